@@ -1,0 +1,24 @@
+/*
+ * Gives the ASPX code builder its display name by overriding DisplayName from CodeBuilder.
+ */
+using System.ComponentModel;
+using System.Windows.Forms;
+
+using System.Data.CData.Twitter;
+
+
+
+namespace CodeBuilders {
+ internal sealed class AspxCodeBuilder : CodeBuilder {
+
+
+    public override string DisplayName() {
+string displayName = "ASPX Code Builder";
+return displayName;
+    }
+
+
+
+
+}
+}

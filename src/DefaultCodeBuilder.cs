@@ -1,0 +1,98 @@
+/*
+ * Writes source text for a constructor call, and optionally for a variable declaration that
+ * assigns it, through the CodeBuilder base's c member. CreateVariable writes the type, a derived
+ * variable name and " = ", then calls WriteConstructorCall and returns the name.
+ * WriteConstructorCall writes each argument according to its type and returns the builder, so
+ * calls can be chained.
+ */
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+using System.Data.CData.Twitter;
+
+
+
+namespace CodeBuilders {
+ internal sealed class DefaultCodeBuilder : CodeBuilder {
+
+
+    public override string DisplayName() {
+string displayName = "Default Code Builder";
+return displayName;
+    }
+
+
+/// <summary>
+/// Example: CreateVariable("Foo", null, true) writes "Foo ", the name from Y, then " = new
+/// Foo(null, true)", and returns that name.
+/// </summary>
+public string CreateVariable(string typeName, params object[] args) {
+string variableName = this.Y(StringUtil.SX(typeName));
+base.c.kv(typeName).kv(" ").kv(variableName).kv(" = ");
+WriteConstructorCall(typeName, args);
+string result = variableName;
+return result;
+}
+public CodeBuilder WriteConstructorCall(string typeName, params object[] args) {
+int i;
+// Only this and super are written without a leading "new ".
+bool cond = typeName.Equals("this") || typeName.Equals("super");
+if (!cond) {
+            base.c.kv("new ");
+}
+base.c.kv(typeName).kv("(");
+// When args is null or empty, only the parentheses are written, as in "Foo()".
+cond = args != null && args.Length > 0;
+if (cond) {
+                  for (i = 0; i < args.Length; i++) {
+                     if (i > 0) {
+                        base.c.kv(", ");
+                     }
+                     object arg = args[i];
+                     cond = arg == null;
+                     if (cond) {
+                        base.c.kv("null");
+                     } else {
+                        cond = arg is string || arg is RawCode;
+                        if (cond) {
+                           string text = arg.ToString();
+                           // Only these two exact texts go to j; every other string or RawCode
+                           // text goes to d.
+                           cond = text.Equals("getFileBeingParsed()") || text.Equals("getWorkingDirectory()");
+                           if (cond) {
+                              j(arg.ToString());
+                           } else {
+                              d(arg.ToString());
+                           }
+                        } else {
+                           cond = arg is bool;
+                           if (cond) {
+                              // bool.ToString gives "True" or "False", and lowering it gives true
+                              // or false.
+                              j(arg.ToString().ToLower());
+                           } else {
+                              cond = arg is ValueLiteral;
+                              if (cond) {
+                                 j(((ValueLiteral) arg).J);
+                              } else {
+                                 // Any other value, such as a number, is passed to kv as an
+                                 // object.
+                                 base.c.kv(arg);
+                              }
+                           }
+                        }
+                     }
+                  }
+}
+base.c.kv(")");
+CodeBuilder result = this;
+return result;
+}
+
+
+
+
+
+}
+}

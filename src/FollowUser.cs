@@ -1,0 +1,60 @@
+namespace CodeBuilders
+{
+    using CodeBuilders;
+    using System;
+
+    class FollowUser : TwitterOperationBase, IApiProcedure {
+        public void Execute(ResultBuilder context) {
+            Context = context;
+            HttpRequestSender sender = new HttpRequestSender(Context.Ci());
+            try {
+                SendFollowRequest(sender);
+            } catch (Exception e) {
+                throw new ConnectorException(StringUtil.Bf(e));
+            } finally {
+                if (!sender.T()) {
+                    sender.M();
+                }
+            }
+        }
+
+        private void SendFollowRequest(HttpRequestSender sender) {
+            InitializeAuthentication();
+            String userId = Context.Ci("user_id");
+            String screenName = Context.Ci("screen_name");
+            if (StringUtil.Sr(userId) && StringUtil.Sr(screenName)) {
+                throw ApiErrorFactory.h("User Follow", "The user_id or screen_name must be specified.");
+            }
+            String url = "https://api.twitter.com/1.1/friendships/create.json";
+            // Build partial signature
+            PathMap parameters = new PathMap();
+            if (userId != null && !userId.Equals("") ) {
+                parameters.I("user_id", userId);
+            }
+            if (screenName != null && !screenName.Equals("")) {
+                parameters.I("screen_name", screenName);
+            }
+            String follow = Context.Ci("follow");
+            if (follow.Equals("true") ) {
+                parameters.I("follow", follow);
+            }
+            this.SendRequest(sender, "POST", url, parameters);
+            this.GetPage(sender.h(), "/json");
+        }
+
+        public string GetDescription() {
+            TextBuffer description = new TextBuffer();
+            description.kv("<mirorel:info desc='Begin following the specified screen name or id.'>");
+            description.kv(TwitterOperationBase.AuthInputSchema);
+            description.kv("<input name='user_id' desc='The ID of the user to return results for.' />");
+            description.kv("<input name='screen_name' desc='The screen name of the user to return results for.' />");
+            description.kv("<input name='follow' desc='The screen name of the user to return results for. Default false.' values='true,false' default='false' />");
+            description.kv(TwitterOperationBase.ConnectionInputSchema);
+            description.kv(TwitterOperationBase.CreateUserOutput(""));
+            description.kv("</mirorel:info>");
+            String result = description.ToString();
+            return result;
+        }
+    }
+
+}

@@ -1,0 +1,96 @@
+namespace CodeBuilders
+{
+    using CodeBuilders;
+    using System;
+
+    partial class FollowerIdsFetcher : TwitterOperationBase, IApiProcedure, IResponseListener {
+        private int mode = ModeIds;
+
+        private string nextPage = null;
+        private string[] ids = new string[1] {""};
+
+        private static int ModeIds = 0;
+        private static int ModeUsers = 1;
+
+        public void Execute(ResultBuilder context) {
+            Context = context;
+            HttpRequestSender sender = new HttpRequestSender(Context.Ci());
+            try {
+                FetchIds(sender);
+            } catch (Exception e) {
+                throw new ConnectorException(StringUtil.Bf(e));
+            } finally {
+                if (!sender.T()) {
+                    sender.M();
+                }
+            }
+        }
+
+        private void FetchIds(HttpRequestSender sender) {
+            InitializeAuthentication();
+            String url = "https://api.twitter.com/1.1/followers/ids.json";
+            if (StringUtil.Sr(Context.Ci("user_id")) && StringUtil.Sr(Context.Ci("screen_name")) && (StringUtil.Sr(Context.Ci("token")) || StringUtil.Sr(Context.Ci("secret_key")))) {
+                throw ApiErrorFactory.h("User Followers", "Either a screen name or user Id must be specified to call this operation with app-only authentication.");
+            }
+            PathMap parameters = new PathMap();
+            int count = 5000;
+            if (!StringUtil.Sr(Context.Ci("limit"))) {
+                int limit = StringUtil.SU(Context.Ci("limit"));
+                if (limit > 0 && limit < count) {
+                    count = limit;
+                }
+            }
+            parameters.I("count", "" + count);
+            if (!StringUtil.Sr(Context.Ci("user_id")) ) {
+                parameters.I("user_id", Context.Ci("user_id"));
+            }
+            if (!StringUtil.Sr(Context.Ci("screen_name")) ) {
+                parameters.I("screen_name", Context.Ci("screen_name"));
+            }
+            if (!StringUtil.Sr(Context.Ci("nextpagetoken")) ) {
+                parameters.I("cursor", Context.Ci("nextpagetoken"));
+            } else {
+                parameters.I("cursor", "-1");
+            }
+
+            this.mode = ModeIds;
+            this.SendRequest(sender, "GET", url, parameters);
+            GetPagedResults(sender.h(), "/json", this);
+            LookupUsers(sender);
+        }
+
+        public string GetDescription() {
+            TextBuffer description = new TextBuffer();
+            description.kv("<mirorel:info desc='Retrieves a list of followers of the authenticated user.'>");
+            description.kv(TwitterOperationBase.AuthInputSchema);
+            description.kv("<input name='user_id' desc='The ID of the user to return results for. Helpful for distinguishing when a valid user ID is also a valid screen name.' />");
+            description.kv("<input name='screen_name' desc='The screen name of the user to return results for. Helpful for distinguishing when a valid screen name is also a user ID.' />");
+            description.kv("<input name='nextpagetoken' desc='Breaks the results into pages.' />");
+            description.kv("<input name='maxuserlookup' desc='The maximum number of users to lookup. Each lookup operation is an extra request to Twitter and can get 100 users at a maximum per request.' default='100' />");
+            description.kv("<input name='lookupusers' desc='Specifies whether or not to perform an additional request to lookup user information. Normally only Id's will be returned, but additional requests can be made to Twitter to retrieve user data.' default='false' />");
+            description.kv("<input name='resultsreturned' desc='Number of results already returned - for use with maxuserlookup.' default='0' />");
+            description.kv(TwitterOperationBase.ConnectionInputSchema);
+            description.kv(TwitterOperationBase.CreateUserOutput(""));
+            description.kv("<output name='user_id' desc='Id of the user.' />");
+            description.kv("</mirorel:info>");
+            String result = description.ToString();
+            return result;
+        }
+
+        public void OnResponse(ResultBuilder context) {
+            if (this.mode == ModeIds ) {
+                if (!StringUtil.Sr(context.CA().qk("ids"))) {
+                    this.ids = StringUtil.mU(context.CA().qk("ids"),",");
+                }
+                this.nextPage = context.CA().qk("nextpage");
+            } else if (this.mode == ModeUsers ) {
+                context.nC("nextpage", this.nextPage);
+                context.nC("user_id", context.CA().qk("id"));
+                context.qv();
+            }
+        }
+
+        public void OnBatch(StringCollection<ResultItem> items) {
+        }
+    }
+}

@@ -1,0 +1,277 @@
+/*
+ * Uploads media to Twitter.
+ * The video API is used automatically when uploading a video.
+ */
+namespace CodeBuilders
+{
+    using CodeBuilders;
+    using System;
+    using System.IO;
+    using System.Security.Cryptography;
+    using System.Text;
+
+
+
+
+    class MediaUploader : TwitterOperationBase, IApiProcedure, IResponseListener {
+
+        private string boundary = "";
+        private bool collectMediaIds = false;
+        private StringCollection<string> mediaIds = null;
+
+        internal HttpRequestSender sender ;
+
+        public void Upload(ResultBuilder context) {
+            Context = context;
+            mediaIds = new StringCollection<string>();
+            collectMediaIds = true;
+            StringCollection<string> files = new StringCollection<string>();
+            sender = new HttpRequestSender(Context.Ci());
+            // ---------------------
+            // Iterate the files.
+            // ---------------------
+            for (int index = 0; index < Context.CH("MediaFilePath"); index++) {
+                files.Add(Context.nw("MediaFilePath", index));
+            }
+            ValidateFiles(files);
+            for (int index = 0; index < files.T(); index++) {
+                string path = files.mz(index);
+                MediaFile file = new MediaFile(path);
+                if (StringUtil.mH("mp4",GetMediaType(file.B(), true))) {
+                    UploadVideo(file);
+                } else {
+                    UploadImage(file);
+                }
+            }
+            // --------------------------
+            // Post the Media Items if any...
+            // --------------------------
+            Context.CA().qX("*");
+            for (int index = 0; index < mediaIds.T(); index++) {
+                Context.CA().mm("MediaId#" + (index + 1), mediaIds.mz(index));
+            }
+            Context.qv();
+        }
+
+        private void UploadImage(MediaFile file) {
+            string imageBoundary = StringUtil.fX("{0}", "XUlPV_AtI1-uGU0dtt-ebGl0zL9pZudYnaI8t6v");
+            // Process the file itself.
+            ByteStream body = new ByteStream();
+            FileReader reader = null;
+            byte[] content = new byte[(int) file.x()];
+                
+            try {
+                reader = new FileReader(file);
+                reader.CL(content);
+            }
+            catch (FileNotFoundException)
+            {
+                throw ApiErrorFactory.h("500", "File not found.");
+            }
+            catch (IOException)
+            {
+                throw ApiErrorFactory.h("500", "Could not read the file.");
+            }
+            string header = StringUtil.fX("\r\n--{0}\r\nContent-Disposition: form-data; name=\"{1}\"; \r\nContent-Type: {2}\r\n\r\n",
+                imageBoundary, "media", "application/octet-stream");
+            string footer = "\r\n--" + imageBoundary + "--\r\n";
+            byte[] headerBytes = System.Text.Encoding.UTF8.GetBytes(header);
+            byte[] footerBytes = System.Text.Encoding.UTF8.GetBytes(footer);
+            body.vi(headerBytes, 0, headerBytes.Length);
+            body.vi(content, 0, content.Length);
+            body.vi(footerBytes, 0, footerBytes.Length);
+            byte[] bodyBytes = body.c();
+
+            sender.l(bodyBytes);
+            sender.h("ContentType", "multipart/form-data; boundary = " + imageBoundary);
+
+            PostMedia(sender);
+        }
+
+        // Design is: "INIT", then a series of 2 MB "APPEND" blocks, followed by a "FINALIZE" block.
+        private static string CommandInit = "INIT";
+        private static string CommandAppend = "APPEND";
+        private static string CommandFinalize = "FINALIZE";
+
+        private void UploadVideo(MediaFile file) {
+            boundary = StringUtil.fX("{0}", "XUlPV_AtI1-uGU0dtt-ebGl0zL9pZudYnaI8t6v");
+            string fileName = file.B();
+            // Process the file itself.
+            ByteStream body = new ByteStream();
+            FileReader reader = null;
+            byte[] content = new byte[(int) file.x()];
+            long totalBytes = content.Length;
+            if (totalBytes > maxVideoSize) {
+                throw ApiErrorFactory.h("500", "Video file can't be longer than: " + (maxVideoSize / 1048576) + "MBytes");
+            }
+            try {
+                reader = new FileReader(file);
+            }
+            catch (FileNotFoundException)
+            {
+                throw ApiErrorFactory.h("500", "File not found.");
+            }
+            string mediaType = GetMediaType(file.B(), false);
+
+            // -----------------------
+            // INIT Video Chunk
+            // -----------------------
+            ResultItem item = Context.qy();
+            StringUtil.Bp(Context.Ci(), item, false);
+            this.requestParameters = new PathMap();
+            this.requestParameters.I("command", CommandInit);
+            this.requestParameters.I("media_type", mediaType);
+            this.requestParameters.I("total_bytes", ""+totalBytes);
+            PostMedia(sender);
+            int segmentIndex = 0;
+            int offset = 0;
+            int bytesRead = 0;
+            string mediaId = mediaIds.mz(0);
+            offset += bytesRead;
+            long bufferSize = chunkSize;
+            if ((totalBytes - (offset)) <= chunkSize) {
+                bufferSize = totalBytes;
+            } 
+            byte[] chunk = new byte[(int) bufferSize];
+
+            try {
+
+                while ((bytesRead = reader.CL(chunk)) > 0 ) {
+                    // Process the file itself.
+                    body = new ByteStream();
+                    this.requestParameters = new PathMap();
+                    collectMediaIds = false;
+                    string header =  StringUtil.fX("--{0}\r\nContent-Disposition: form-data; name=\"{1}\"",
+                    boundary, "command");
+                    header += StringUtil.fX("\r\n\r\nAPPEND\r\n--{0}\r\nContent-Disposition: form-data; name=\"{1}\"",
+                        boundary, "media_id");
+                    header += StringUtil.fX("\r\n\r\n{0}\r\n--{1}\r\nContent-Disposition: form-data; name=\"{2}\"",
+                        mediaId, boundary, "segment_index");
+                    header += StringUtil.fX("\r\n\r\n{0}\r\n--{1}\r\nContent-Disposition: form-data; name=\"{2}\"; filename=\"{3}\"; \r\nContent-Type: {4}\r\n\r\n",
+                        "" + segmentIndex, boundary, "media", fileName, "application/octet-stream");
+                    string footer = "\r\n--" + boundary + "--\r\n";
+                    byte[] headerBytes = System.Text.Encoding.UTF8.GetBytes(header);
+                    byte[] footerBytes = System.Text.Encoding.UTF8.GetBytes(footer);
+                    body.vi(headerBytes, 0, headerBytes.Length);
+                    body.vi(chunk, 0, bytesRead);
+                    body.vi(footerBytes, 0, footerBytes.Length);
+                    byte[] bodyBytes = body.c();
+
+                    sender.l(bodyBytes);
+                    sender.h("ContentType", "multipart/form-data; boundary = " + boundary);
+
+                    // Blank out video bytes to avoid mangling
+                    chunk = new byte[(int) bufferSize];
+                    segmentIndex++;
+                    PostMedia(sender);
+                } 
+            } catch (Exception ex) {
+                throw new ConnectorException(StringUtil.Bf(ex));
+            }
+
+            // -----------------------
+            // Complete Video Chunk
+            // -----------------------
+            sender.l(null);
+            sender.h("ContentType", null);
+            this.requestParameters = new PathMap();
+            this.requestParameters.I("command", CommandFinalize);
+            this.requestParameters.I("media_id", mediaId);
+            collectMediaIds = false;
+            PostMedia(sender);
+        }
+
+        private string uploadBaseUrl = "https://upload.twitter.com/1.1/";
+        private readonly int maxVideoSize = 15728640;
+        private readonly int chunkSize = 2097152;
+        private PathMap requestParameters = new PathMap();
+
+        private void PostMedia(HttpRequestSender request) {
+
+            try {
+                
+                String url = this.uploadBaseUrl + "media/upload.json";
+
+                InitializeAuthentication();
+                this.SendRequest(request, "POST", url, this.requestParameters);
+
+                GetPagedResults(request.h(), "/json", this);
+
+            } catch (Exception ex) {
+                throw new ConnectorException(StringUtil.Bf(ex));
+            }
+
+        }
+
+        public string GetNullString() {
+            string result = null;
+            return result;
+        }
+
+        public void OnResponse(ResultBuilder context) {
+            if(collectMediaIds) {
+                ResultItem item = context.CA();
+                mediaIds.Add(item.qk("media_id_string"));
+            }
+        }
+
+        public void OnBatch(StringCollection<ResultItem> items) {
+        }
+
+        private string GetMediaType(string fileName, bool extensionOnly) {
+            String extension = "";
+            int dotIndex = fileName.LastIndexOf('.');
+            if (dotIndex > 0) {
+                extension = StringHelper.Y(fileName, dotIndex + 1);
+            }
+            if(extensionOnly) {
+                return extension;
+            } else {
+                String[] formats = new String[5]{"mp4","JPG","PNG","GIF","WEBP"};
+                for (int index = 0; index < formats.Length; index++) {
+                    if (StringUtil.mH(extension,"mp4") ) {
+                        return "video/mp4";
+                    }
+                }
+                return "image/" + extension;
+            }
+        }
+
+        private bool IsSupportedFormat(String fileName) {
+            String extension = "";
+            int dotIndex = fileName.LastIndexOf('.');
+            if (dotIndex > 0) {
+                extension = StringHelper.Y(fileName, dotIndex + 1);
+            }
+            String[] formats = new String[5]{"JPG","PNG","GIF","WEBP", "mp4"};
+            for (int index = 0; index < formats.Length; index++) {
+                if (StringUtil.mH(formats[index], extension) ) {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private void ValidateFiles(StringCollection<string> files) {
+            if (files.T() == 1) {
+                if(!IsSupportedFormat(files.mz(0) ) ) {
+                    throw ApiErrorFactory.h("500", "Only JPG, PNG, GIF, WEBP, MP4 format are supported!");
+                }
+            } else if(files.T() > 1) {
+                if ( files.T() > 4 ) {
+                    throw ApiErrorFactory.h("500", "Provide up to four images or only one video!");
+                }
+                String extension = "";
+                for (int index = 0; index < files.T(); index++) {
+                    if(!IsSupportedFormat(files.mz(index))) {
+                        throw ApiErrorFactory.h("500", "Only JPG, PNG, GIF, WEBP, MP4 format are supported!");
+                    } 
+                    extension = GetMediaType(files.mz(index), true);
+                    if(StringUtil.mH(extension,"mp4") || StringUtil.mH(extension,"GIF")) {
+                        throw ApiErrorFactory.h("500", "You may include up to 4 photos or 1 animated GIF or 1 video in a Tweet!" );
+                    } 
+                }
+            }
+        }
+    }
+}
