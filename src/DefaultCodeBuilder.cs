@@ -9,7 +9,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using System.Data.CData.Twitter;
 
 
 
