@@ -42,12 +42,9 @@ namespace EvdeFen.Sql {
     public const string MYSQL_DIALECT = "MySQL";
     public const string ORACLE_DIALECT = "Oracle";
 
-    private readonly SqlDialect dialect;
     private RebuildOptions buildOptions;
 
-    protected SqlBuilder(SqlDialect dialect) {
-      this.dialect = dialect;
-    }
+    protected SqlBuilder(SqlDialect dialect) {}
 
     public RebuildOptions GetBuildOptions() {
       return buildOptions;
