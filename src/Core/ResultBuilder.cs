@@ -1,0 +1,159 @@
+/*
+ * The procedure context: named inputs in, output rows out. A procedure reads its inputs, fills
+ * the current row (CurrentRow/SetOutput) and pushes it (PushRow); the caller reads GetRows().
+ */
+using System.Collections.Generic;
+
+namespace CodeBuilders {
+  /// <summary>A stored procedure: Execute fills the context's rows; GetDescription lists its
+  /// inputs and outputs.</summary>
+  internal interface IApiProcedure {
+    void Execute(IProcedureContext context);
+    string GetDescription();
+  }
+
+  /// <summary>Receives each mapped row (MapRow) and then the rows of the page (Finish).</summary>
+  internal interface IResponseListener {
+    void MapRow(IProcedureContext context);
+    void Finish(ItemList<ApiResponse> rows);
+  }
+
+  /// <summary>One row: named string columns in the order they were first set.</summary>
+  internal class ResultItem {
+    private readonly List<string> names = new List<string>();
+    private readonly List<string> values = new List<string>();
+
+    public string GetValue(string name) {
+      int index = qu(name);
+      return index < 0 ? null : values[index];
+    }
+
+    public string qk(string name) {
+      return GetValue(name);
+    }
+
+    public string[] GetNames() {
+      return names.ToArray();
+    }
+
+    /// <summary>Index of the column, or -1.</summary>
+    public int qu(string name) {
+      return names.IndexOf(name);
+    }
+
+    public void mm(string name, object value) {
+      int index = qu(name);
+      if (index < 0) {
+        names.Add(name);
+        values.Add(null);
+        index = names.Count - 1;
+      }
+      mm(index, value);
+    }
+
+    public void mm(int index, object value) {
+      values[index] = value == null ? null : value.ToString();
+    }
+
+    /// <summary>Removes the column, or every column for "*".</summary>
+    public void qX(string name) {
+      if (name == "*") {
+        names.Clear();
+        values.Clear();
+      } else if (qu(name) >= 0) {
+        values.RemoveAt(qu(name));
+        names.Remove(name);
+      }
+    }
+  }
+
+  internal class ResultBuilder {
+    private readonly ResultItem inputs;
+    private ResultItem current = new ResultItem();
+    private readonly ItemList<ResultItem> rows = new ItemList<ResultItem>();
+
+    public ResultBuilder() : this(new ResultItem()) {
+    }
+
+    public ResultBuilder(ResultItem inputs) {
+      this.inputs = inputs;
+    }
+
+    public ResultItem GetInputs() {
+      return inputs;
+    }
+
+    public ResultItem Ci() {
+      return inputs;
+    }
+
+    public string GetInput(string name) {
+      return inputs.GetValue(name);
+    }
+
+    public string Ci(string name) {
+      return GetInput(name);
+    }
+
+    /// <summary>Number of values of a multi-valued input, given as name#1, name#2, ... or as a
+    /// single name.</summary>
+    public int CH(string name) {
+      int count = 0;
+      while (inputs.qu(name + "#" + (count + 1)) >= 0) count++;
+      return count == 0 && inputs.qu(name) >= 0 ? 1 : count;
+    }
+
+    public string nw(string name, int index) {
+      string value = inputs.GetValue(name + "#" + (index + 1));
+      return value == null && index == 0 ? inputs.GetValue(name) : value;
+    }
+
+    public ResultItem CurrentRow() {
+      return current;
+    }
+
+    public ResultItem CA() {
+      return current;
+    }
+
+    public void SetOutput(string name, object value) {
+      current.mm(name, value);
+    }
+
+    public void nC(string name, object value) {
+      SetOutput(name, value);
+    }
+
+    public void PushRow() {
+      rows.Add(current);
+      current = new ResultItem();
+    }
+
+    public void qv() {
+      PushRow();
+    }
+
+    public ResultItem CreateItem() {
+      return new ResultItem();
+    }
+
+    public ResultItem qy() {
+      return CreateItem();
+    }
+
+    public ItemList<ResultItem> GetRows() {
+      return rows;
+    }
+
+    /// <summary>Runs another procedure with the given inputs and returns its rows.</summary>
+    public ResultItem[] ExecuteProcedure(IApiProcedure procedure, ResultItem inputs) {
+      ResultBuilder context = new ResultBuilder(inputs);
+      procedure.Execute(context);
+      return new List<ResultItem>(context.rows).ToArray();
+    }
+
+    public ResultItem[] nS(IApiProcedure procedure, ResultItem inputs) {
+      return ExecuteProcedure(procedure, inputs);
+    }
+  }
+}
