@@ -3,6 +3,7 @@
  */
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 
 namespace CodeBuilders {
   /// <summary>Walks the keys of a map: qH moves to the next key, qe reads it.</summary>
@@ -26,11 +27,9 @@ namespace CodeBuilders {
 
   /// <summary>Ordered name/value pairs; enumerates as DictionaryEntry.</summary>
   internal class ParameterCollection : IEnumerable {
-    private readonly List<string> keys = new List<string>();
-    private readonly Dictionary<string, object> values = new Dictionary<string, object>();
+    private readonly OrderedDictionary values = new OrderedDictionary();
 
     public void Set(string key, object value) {
-      if (!values.ContainsKey(key)) keys.Add(key);
       values[key] = value;
     }
 
@@ -39,8 +38,7 @@ namespace CodeBuilders {
     }
 
     public object Get(string key) {
-      object value;
-      return key != null && values.TryGetValue(key, out value) ? value : null;
+      return key == null ? null : values[key];
     }
 
     public object h(string key) {
@@ -48,7 +46,7 @@ namespace CodeBuilders {
     }
 
     public bool ContainsKey(string key) {
-      return key != null && values.ContainsKey(key);
+      return key != null && values.Contains(key);
     }
 
     public bool Contains(string key) {
@@ -56,15 +54,15 @@ namespace CodeBuilders {
     }
 
     public int o() {
-      return keys.Count;
+      return values.Count;
     }
 
     public KeyEnumerator a() {
-      return new KeyEnumerator(keys);
+      return new KeyEnumerator(values.Keys);
     }
 
     public IEnumerator GetEnumerator() {
-      foreach (string key in keys) yield return new DictionaryEntry(key, values[key]);
+      return values.GetEnumerator();
     }
   }
 

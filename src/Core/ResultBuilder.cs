@@ -32,10 +32,6 @@ namespace CodeBuilders {
       return GetValue(name);
     }
 
-    public string[] GetNames() {
-      return names.ToArray();
-    }
-
     /// <summary>Index of the column, or -1.</summary>
     public int qu(string name) {
       return names.IndexOf(name);
@@ -57,12 +53,13 @@ namespace CodeBuilders {
 
     /// <summary>Removes the column, or every column for "*".</summary>
     public void qX(string name) {
+      int index = qu(name);
       if (name == "*") {
         names.Clear();
         values.Clear();
-      } else if (qu(name) >= 0) {
-        values.RemoveAt(qu(name));
-        names.Remove(name);
+      } else if (index >= 0) {
+        values.RemoveAt(index);
+        names.RemoveAt(index);
       }
     }
   }
