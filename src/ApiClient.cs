@@ -12,14 +12,14 @@ namespace CodeBuilders
         internal ApiClient(ResultBuilder context)
         {
             bool appOnly = false;
-            if (!CodeBuilders.StringUtil.Sr(context.Ci("use_app_only_authentication"))) {
-                appOnly = CodeBuilders.StringUtil.mA(context.Ci("use_app_only_authentication"), false);
+            if (!CodeBuilders.StringUtil.IsNullOrEmpty(context.Ci("use_app_only_authentication"))) {
+                appOnly = CodeBuilders.StringUtil.ParseBoolean(context.Ci("use_app_only_authentication"), false);
             }
 
-            if ((appOnly) && (!CodeBuilders.StringUtil.Sr(context.Ci("token")))) {
+            if ((appOnly) && (!CodeBuilders.StringUtil.IsNullOrEmpty(context.Ci("token")))) {
                 SetOAuthVersion("2.0");
                 SetAccessTokenUrl("https://api.twitter.com/oauth2/token");
-                SetToken(CodeBuilders.StringUtil.SW(context.Ci("token")));
+                SetToken(CodeBuilders.StringUtil.DecodeToken(context.Ci("token")));
             } else {
                 SetClientId(context.Ci("oauth_client_id"));
                 SetClientSecret(context.Ci("oauth_client_secret"));
@@ -28,11 +28,11 @@ namespace CodeBuilders
                 this.SetRequestTokenUrl("https://api.twitter.com/oauth/request_token");
                 SetReturnUrl(context.Ci("callbackurl"));
 
-                String authMode = CodeBuilders.StringUtil.mX(context.Ci("authmode"),"Web").ToUpper();
+                String authMode = CodeBuilders.StringUtil.ValueOrDefault(context.Ci("authmode"),"Web").ToUpper();
                 if(!authMode.Equals("APP") ) {
                     String user = context.Ci("user");
                     String password = context.Ci("password");
-                    if(!CodeBuilders.StringUtil.Sr(user) && !CodeBuilders.StringUtil.Sr(password) ) {
+                    if(!CodeBuilders.StringUtil.IsNullOrEmpty(user) && !CodeBuilders.StringUtil.IsNullOrEmpty(password) ) {
                         // Do client based authentication. They need to use this to generate an access token.
                         String authBody = "x_auth_mode=client_auth&x_auth_username=";
                         authBody += TwitterOperationBase.UrlEncode(user);
@@ -73,7 +73,7 @@ namespace CodeBuilders
             // Check max rate value
             // ---------------------
             int maxDelay = 60;
-            if (!CodeBuilders.StringUtil.Sr(context.Ci("maxRateLimitDelay"))) {
+            if (!CodeBuilders.StringUtil.IsNullOrEmpty(context.Ci("maxRateLimitDelay"))) {
                 maxDelay = CodeBuilders.StringUtil.mm(context.Ci("maxRateLimitDelay"), maxDelay);
             }
 
@@ -82,7 +82,7 @@ namespace CodeBuilders
             // -----------------------
             String endpoint = url;
             if (url.IndexOf("?") > -1) {
-                endpoint = StringHelper.K(url, 0, url.IndexOf("?"));
+                endpoint = StringHelper.Slice(url, 0, url.IndexOf("?"));
             }
 
 						 
@@ -99,13 +99,13 @@ namespace CodeBuilders
             
             if (rateLimit.RemainingCalls < 1) {
                 long resetTime = rateLimit.ResetTime;
-                long now = DateValue.Q().CU();
+                long now = DateValue.Now().ToUnixTime();
                 if (resetTime - now > maxDelay) {
                     string code = "429";
                     string message = "The request limit of [{0}] has been reached for "+
                             "endpoint [{1}]. Please wait until {2} to submit " +
                             "additional requests.";
-                    throw ApiErrorFactory.h(code, message, rateLimit.CallLimit, endpoint, DateValue.c(rateLimit.ResetTime, true).ToString());
+                    throw ApiErrorFactory.h(code, message, rateLimit.CallLimit, endpoint, DateValue.FromUnixTime(rateLimit.ResetTime, true).ToString());
                 }
                 if (resetTime - now > 0) {
                     try {
@@ -140,11 +140,11 @@ namespace CodeBuilders
             bool retryNeeded = false;
             if (method.Equals("GET") || method.Equals("DELETE")) {
                 url = url + (query.Length > 0 ? "?"+query : "");
-            } else if (method.Equals("POST") && CodeBuilders.StringUtil.Sr(sender.I())) {
+            } else if (method.Equals("POST") && CodeBuilders.StringUtil.IsNullOrEmpty(sender.I())) {
                 // Create request body...
                 sender.V(query);
                 SetPostData(query);
-                if (!CodeBuilders.StringUtil.Sr( ((String)sender.K().h("ContentType")) ) ) {
+                if (!CodeBuilders.StringUtil.IsNullOrEmpty( ((String)sender.K().h("ContentType")) ) ) {
                     sender.W(((String)sender.K().h("ContentType")));
                 } else {
                     sender.W("application/x-www-form-urlencoded");
@@ -165,7 +165,7 @@ namespace CodeBuilders
                 }
             } catch (XmlStreamException ex) {
                 if (sender.g() != 404) {
-                    String error = CodeBuilders.StringUtil.Bf(ex);
+                    String error = CodeBuilders.StringUtil.GetErrorMessage(ex);
                     if (!retry && (error.Contains("Too Many Requests")) ) {
                         retryNeeded = true;
                     }  else {

@@ -16,6 +16,27 @@ namespace CodeBuilders
         return this.callbackUrl;
     }
 
+    public void SetCallbackUrl(string value) 
+    {
+        this.callbackUrl = value ?? "";
+    }
+
+    public void SetGrantType(string value) 
+    {
+        this.grantType = value ?? "";
+    }
+
+    /// <summary>The reply text of the last token request, kept for its error details.</summary>
+    public string GetLastResponse() 
+    {
+        return this.lastResponse;
+    }
+
+    public void SetLastResponse(string value) 
+    {
+        this.lastResponse = value ?? "";
+    }
+
     public string GetAccessTokenUrl() 
     {
         return this.accessTokenUrl;
@@ -613,5 +634,6 @@ namespace CodeBuilders
     private string proxyPort = "";
     private string recordToFile = "";
     private bool queryAuthentication = false;
+    private string lastResponse = "";
     }
 }

@@ -10,7 +10,7 @@ namespace CodeBuilders
             try {
                 SendFollowRequest(sender);
             } catch (Exception e) {
-                throw new ConnectorException(StringUtil.Bf(e));
+                throw new ConnectorException(StringUtil.GetErrorMessage(e));
             } finally {
                 if (!sender.T()) {
                     sender.M();
@@ -22,7 +22,7 @@ namespace CodeBuilders
             InitializeAuthentication();
             String userId = Context.Ci("user_id");
             String screenName = Context.Ci("screen_name");
-            if (StringUtil.Sr(userId) && StringUtil.Sr(screenName)) {
+            if (StringUtil.IsNullOrEmpty(userId) && StringUtil.IsNullOrEmpty(screenName)) {
                 throw ApiErrorFactory.h("User Follow", "The user_id or screen_name must be specified.");
             }
             String url = "https://api.twitter.com/1.1/friendships/create.json";

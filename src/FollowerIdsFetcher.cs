@@ -18,7 +18,7 @@ namespace CodeBuilders
             try {
                 FetchIds(sender);
             } catch (Exception e) {
-                throw new ConnectorException(StringUtil.Bf(e));
+                throw new ConnectorException(StringUtil.GetErrorMessage(e));
             } finally {
                 if (!sender.T()) {
                     sender.M();
@@ -29,25 +29,25 @@ namespace CodeBuilders
         private void FetchIds(HttpRequestSender sender) {
             InitializeAuthentication();
             String url = "https://api.twitter.com/1.1/followers/ids.json";
-            if (StringUtil.Sr(Context.Ci("user_id")) && StringUtil.Sr(Context.Ci("screen_name")) && (StringUtil.Sr(Context.Ci("token")) || StringUtil.Sr(Context.Ci("secret_key")))) {
+            if (StringUtil.IsNullOrEmpty(Context.Ci("user_id")) && StringUtil.IsNullOrEmpty(Context.Ci("screen_name")) && (StringUtil.IsNullOrEmpty(Context.Ci("token")) || StringUtil.IsNullOrEmpty(Context.Ci("secret_key")))) {
                 throw ApiErrorFactory.h("User Followers", "Either a screen name or user Id must be specified to call this operation with app-only authentication.");
             }
             PathMap parameters = new PathMap();
             int count = 5000;
-            if (!StringUtil.Sr(Context.Ci("limit"))) {
+            if (!StringUtil.IsNullOrEmpty(Context.Ci("limit"))) {
                 int limit = StringUtil.SU(Context.Ci("limit"));
                 if (limit > 0 && limit < count) {
                     count = limit;
                 }
             }
             parameters.I("count", "" + count);
-            if (!StringUtil.Sr(Context.Ci("user_id")) ) {
+            if (!StringUtil.IsNullOrEmpty(Context.Ci("user_id")) ) {
                 parameters.I("user_id", Context.Ci("user_id"));
             }
-            if (!StringUtil.Sr(Context.Ci("screen_name")) ) {
+            if (!StringUtil.IsNullOrEmpty(Context.Ci("screen_name")) ) {
                 parameters.I("screen_name", Context.Ci("screen_name"));
             }
-            if (!StringUtil.Sr(Context.Ci("nextpagetoken")) ) {
+            if (!StringUtil.IsNullOrEmpty(Context.Ci("nextpagetoken")) ) {
                 parameters.I("cursor", Context.Ci("nextpagetoken"));
             } else {
                 parameters.I("cursor", "-1");
@@ -77,10 +77,10 @@ namespace CodeBuilders
             return result;
         }
 
-        public void OnResponse(ResultBuilder context) {
+        public void MapRow(IProcedureContext context) {
             if (this.mode == ModeIds ) {
-                if (!StringUtil.Sr(context.CA().qk("ids"))) {
-                    this.ids = StringUtil.mU(context.CA().qk("ids"),",");
+                if (!StringUtil.IsNullOrEmpty(context.CA().qk("ids"))) {
+                    this.ids = StringUtil.Split(context.CA().qk("ids"),",");
                 }
                 this.nextPage = context.CA().qk("nextpage");
             } else if (this.mode == ModeUsers ) {
@@ -90,7 +90,7 @@ namespace CodeBuilders
             }
         }
 
-        public void OnBatch(StringCollection<ResultItem> items) {
+        public void Finish(ItemList<ApiResponse> items) {
         }
     }
 }

@@ -101,7 +101,7 @@ namespace CodeBuilders
 						// No usable script for the table: reports the error at level 2 and builds
 						// nothing. For example, catalog "db" and name "Users" give "Invalid object
 						// name 'db.Users'.".
-						if (StringUtil.Sr(af))
+						if (StringUtil.IsNullOrEmpty(af))
 						{
 							string actualTableName = cn;
 							string catalog = P.CJ();
@@ -216,7 +216,7 @@ namespace CodeBuilders
 
 			string rsbconn = dc.GetConnectionProperty("_userconnection");
 
-			if (StringUtil.Sr(rsbconn))
+			if (StringUtil.IsNullOrEmpty(rsbconn))
 			{//we should never reach here if there is a missing connection string.
 				throw gI.P("rsb:pageresult:acquire page", "Unknown connection: _userconnection is not defined", new object[0]);
 			}
@@ -487,7 +487,7 @@ namespace CodeBuilders
 					else
 					{
 						string script = schema.GetScript(tableName);
-						if (StringUtil.Sr(script))
+						if (StringUtil.IsNullOrEmpty(script))
 						{
 							var actualTableName = objectName;
 							var catalogName = P.CJ();
@@ -699,7 +699,7 @@ namespace CodeBuilders
 		/// <summary>
 		/// Double-checked creation as in CreateQuery. With multiple schemas supported it always
 		/// uses "Twitter". Otherwise the connection's schema name replaces "Twitter" when
-		/// StringUtil.Sr returns false for it.
+		/// StringUtil.IsNullOrEmpty returns false for it.
 		/// </summary>
 		public ScriptRegistry GetSchema()
 		{
@@ -723,7 +723,7 @@ namespace CodeBuilders
 						{
 							string def = "Twitter";
 							string ib = GetConnection().GetSchemaName();
-							if (!StringUtil.Sr(ib))
+							if (!StringUtil.IsNullOrEmpty(ib))
 							{
 								def = ib;
 							}
@@ -767,7 +767,7 @@ namespace CodeBuilders
 			}
 
 			string af = m.GetScript(tn);
-			if (StringUtil.Sr(af))
+			if (StringUtil.IsNullOrEmpty(af))
 			{
 				string cn = StringUtil.h(r);
 				string actualTableName = cn;
@@ -809,7 +809,7 @@ namespace CodeBuilders
 			try
 			{
 				string mg = StringUtil.Sf(c.CO());
-				if (!StringUtil.Sr(mg))
+				if (!StringUtil.IsNullOrEmpty(mg))
 				{
 					string sb = StringUtil.s(mg, "bin");
 					if (StringUtil.U(mg, "*.dll").Length > 0)

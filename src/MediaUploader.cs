@@ -21,7 +21,7 @@ namespace CodeBuilders
 
         internal HttpRequestSender sender ;
 
-        public void Upload(ResultBuilder context) {
+        public void Execute(IProcedureContext context) {
             Context = context;
             mediaIds = new StringCollection<string>();
             collectMediaIds = true;
@@ -37,7 +37,7 @@ namespace CodeBuilders
             for (int index = 0; index < files.T(); index++) {
                 string path = files.mz(index);
                 MediaFile file = new MediaFile(path);
-                if (StringUtil.mH("mp4",GetMediaType(file.B(), true))) {
+                if (StringUtil.EqualsIgnoreCase("mp4",GetMediaType(file.B(), true))) {
                     UploadVideo(file);
                 } else {
                     UploadImage(file);
@@ -54,7 +54,7 @@ namespace CodeBuilders
         }
 
         private void UploadImage(MediaFile file) {
-            string imageBoundary = StringUtil.fX("{0}", "XUlPV_AtI1-uGU0dtt-ebGl0zL9pZudYnaI8t6v");
+            string imageBoundary = StringUtil.Format("{0}", "XUlPV_AtI1-uGU0dtt-ebGl0zL9pZudYnaI8t6v");
             // Process the file itself.
             ByteStream body = new ByteStream();
             FileReader reader = null;
@@ -72,7 +72,7 @@ namespace CodeBuilders
             {
                 throw ApiErrorFactory.h("500", "Could not read the file.");
             }
-            string header = StringUtil.fX("\r\n--{0}\r\nContent-Disposition: form-data; name=\"{1}\"; \r\nContent-Type: {2}\r\n\r\n",
+            string header = StringUtil.Format("\r\n--{0}\r\nContent-Disposition: form-data; name=\"{1}\"; \r\nContent-Type: {2}\r\n\r\n",
                 imageBoundary, "media", "application/octet-stream");
             string footer = "\r\n--" + imageBoundary + "--\r\n";
             byte[] headerBytes = System.Text.Encoding.UTF8.GetBytes(header);
@@ -94,7 +94,7 @@ namespace CodeBuilders
         private static string CommandFinalize = "FINALIZE";
 
         private void UploadVideo(MediaFile file) {
-            boundary = StringUtil.fX("{0}", "XUlPV_AtI1-uGU0dtt-ebGl0zL9pZudYnaI8t6v");
+            boundary = StringUtil.Format("{0}", "XUlPV_AtI1-uGU0dtt-ebGl0zL9pZudYnaI8t6v");
             string fileName = file.B();
             // Process the file itself.
             ByteStream body = new ByteStream();
@@ -117,7 +117,7 @@ namespace CodeBuilders
             // INIT Video Chunk
             // -----------------------
             ResultItem item = Context.qy();
-            StringUtil.Bp(Context.Ci(), item, false);
+            StringUtil.CopyValues(Context.Ci(), item, false);
             this.requestParameters = new PathMap();
             this.requestParameters.I("command", CommandInit);
             this.requestParameters.I("media_type", mediaType);
@@ -141,13 +141,13 @@ namespace CodeBuilders
                     body = new ByteStream();
                     this.requestParameters = new PathMap();
                     collectMediaIds = false;
-                    string header =  StringUtil.fX("--{0}\r\nContent-Disposition: form-data; name=\"{1}\"",
+                    string header =  StringUtil.Format("--{0}\r\nContent-Disposition: form-data; name=\"{1}\"",
                     boundary, "command");
-                    header += StringUtil.fX("\r\n\r\nAPPEND\r\n--{0}\r\nContent-Disposition: form-data; name=\"{1}\"",
+                    header += StringUtil.Format("\r\n\r\nAPPEND\r\n--{0}\r\nContent-Disposition: form-data; name=\"{1}\"",
                         boundary, "media_id");
-                    header += StringUtil.fX("\r\n\r\n{0}\r\n--{1}\r\nContent-Disposition: form-data; name=\"{2}\"",
+                    header += StringUtil.Format("\r\n\r\n{0}\r\n--{1}\r\nContent-Disposition: form-data; name=\"{2}\"",
                         mediaId, boundary, "segment_index");
-                    header += StringUtil.fX("\r\n\r\n{0}\r\n--{1}\r\nContent-Disposition: form-data; name=\"{2}\"; filename=\"{3}\"; \r\nContent-Type: {4}\r\n\r\n",
+                    header += StringUtil.Format("\r\n\r\n{0}\r\n--{1}\r\nContent-Disposition: form-data; name=\"{2}\"; filename=\"{3}\"; \r\nContent-Type: {4}\r\n\r\n",
                         "" + segmentIndex, boundary, "media", fileName, "application/octet-stream");
                     string footer = "\r\n--" + boundary + "--\r\n";
                     byte[] headerBytes = System.Text.Encoding.UTF8.GetBytes(header);
@@ -166,7 +166,7 @@ namespace CodeBuilders
                     PostMedia(sender);
                 } 
             } catch (Exception ex) {
-                throw new ConnectorException(StringUtil.Bf(ex));
+                throw new ConnectorException(StringUtil.GetErrorMessage(ex));
             }
 
             // -----------------------
@@ -198,24 +198,24 @@ namespace CodeBuilders
                 GetPagedResults(request.h(), "/json", this);
 
             } catch (Exception ex) {
-                throw new ConnectorException(StringUtil.Bf(ex));
+                throw new ConnectorException(StringUtil.GetErrorMessage(ex));
             }
 
         }
 
-        public string GetNullString() {
+        public string GetDescription() {
             string result = null;
             return result;
         }
 
-        public void OnResponse(ResultBuilder context) {
+        public void MapRow(IProcedureContext context) {
             if(collectMediaIds) {
                 ResultItem item = context.CA();
                 mediaIds.Add(item.qk("media_id_string"));
             }
         }
 
-        public void OnBatch(StringCollection<ResultItem> items) {
+        public void Finish(ItemList<ApiResponse> items) {
         }
 
         private string GetMediaType(string fileName, bool extensionOnly) {
@@ -229,7 +229,7 @@ namespace CodeBuilders
             } else {
                 String[] formats = new String[5]{"mp4","JPG","PNG","GIF","WEBP"};
                 for (int index = 0; index < formats.Length; index++) {
-                    if (StringUtil.mH(extension,"mp4") ) {
+                    if (StringUtil.EqualsIgnoreCase(extension,"mp4") ) {
                         return "video/mp4";
                     }
                 }
@@ -245,7 +245,7 @@ namespace CodeBuilders
             }
             String[] formats = new String[5]{"JPG","PNG","GIF","WEBP", "mp4"};
             for (int index = 0; index < formats.Length; index++) {
-                if (StringUtil.mH(formats[index], extension) ) {
+                if (StringUtil.EqualsIgnoreCase(formats[index], extension) ) {
                     return true;
                 }
             }
@@ -267,7 +267,7 @@ namespace CodeBuilders
                         throw ApiErrorFactory.h("500", "Only JPG, PNG, GIF, WEBP, MP4 format are supported!");
                     } 
                     extension = GetMediaType(files.mz(index), true);
-                    if(StringUtil.mH(extension,"mp4") || StringUtil.mH(extension,"GIF")) {
+                    if(StringUtil.EqualsIgnoreCase(extension,"mp4") || StringUtil.EqualsIgnoreCase(extension,"GIF")) {
                         throw ApiErrorFactory.h("500", "You may include up to 4 photos or 1 animated GIF or 1 video in a Tweet!" );
                     } 
                 }

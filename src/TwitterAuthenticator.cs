@@ -130,7 +130,7 @@ namespace CodeBuilders
 					}
 
 					// The token may be empty here when user or password was given instead.
-					Authnego.SetAuthToken(auth.GetInput("authtoken"));
+					Authnego.SetToken(auth.GetInput("authtoken"));
 					AuthHeaderBuilder.Authorize(Authnego, auth, true, 0);
 				}
 			}
@@ -138,7 +138,7 @@ namespace CodeBuilders
 			{
 				// Application-only authentication uses OAuth 2.0
 				Authnego.SetOAuthVersion("2.0");
-				Authnego.SetTokenUrl("https://api.twitter.com/oauth2/token");
+				Authnego.SetAccessTokenUrl("https://api.twitter.com/oauth2/token");
 
 				// Append the body with the grant type
 				ParameterCollection dataNvc = Authnego.GetTokenCollection();
@@ -156,11 +156,11 @@ namespace CodeBuilders
 			// other paths are output as returned.
 			if (Authnego.GetGrantType().Equals("client_credentials"))
 			{
-				auth.SetOutput("access_token", ConnectorUtils.DecodeToken(Authnego.GetAccessToken()));
+				auth.SetOutput("access_token", ConnectorUtils.DecodeToken(Authnego.GetToken()));
 			}
 			else
 			{
-				auth.SetOutput("access_token", Authnego.GetAccessToken());
+				auth.SetOutput("access_token", Authnego.GetToken());
 			}
 
 			// One row is pushed holding both outputs; secret_key is the client's token secret.

@@ -75,7 +75,7 @@ namespace CodeBuilders {
       // entered into it.
       OperationTypes = new LookupTable<string, Type>();
       OperationTypes.R("MELMETRO.TWITTERADOOPS.OPERATION",typeof(AdsOperation));
-      OperationTypes.R("MELMETRO.TWITTERADOOPS.GETACCESSTOKEN",typeof(GetAccessTokenOperation));
+      OperationTypes.R("MELMETRO.TWITTERADOOPS.GETACCESSTOKEN",typeof(TwitterAuthenticator));
       OperationTypes.R("MELMETRO.TWITTERADOOPS.TESTCONNECTION",typeof(TestConnectionOperation));
       OperationTypes.R("MELMETRO.TWITTERADOOPS.DISCONNECT",typeof(DisconnectOperation));
     }
@@ -257,7 +257,7 @@ namespace CodeBuilders {
             if ( !o ) {
             // The bounds 1 and Length - 1 sit just inside the quotes. For the five-character text
             // "abc" with its quotes, that is 1 and 4.
-            i = StringHelper.K( k, 1, (k.Length - 1) );
+            i = StringHelper.Slice( k, 1, (k.Length - 1) );
           } else {
             return k;
           }
@@ -281,9 +281,9 @@ namespace CodeBuilders {
       // m defaults to false. It is computed through ConnectorUtils.mA only when Sr returns false
       // for the use_app_only_authentication input, with false as mA's second argument.
       bool m=false;
-      bool n = ConnectorUtils.Sr(Context.Ci("use_app_only_authentication"));
+      bool n = ConnectorUtils.IsNullOrEmpty(Context.Ci("use_app_only_authentication"));
       if (!n) {
-        m = ConnectorUtils.mA( Context.Ci( "use_app_only_authentication" ), false );
+        m = ConnectorUtils.ParseBoolean( Context.Ci( "use_app_only_authentication" ), false );
       }
       // Connection is assigned before the checks so that AuthHeaderBuilder.d receives a client on
       // the user/password path.
@@ -291,11 +291,11 @@ namespace CodeBuilders {
       // With m false, n needs Sr to return false for both token and secret_key. With m true, the
       // expression reduces to Sr returning false for token alone. For example, app-only on with a
       // token but no secret_key still takes the token branch.
-      n = (!ConnectorUtils.Sr( b ) && !ConnectorUtils.Sr( e ) || m) && ( !ConnectorUtils.Sr( b ) || !m );
+      n = (!ConnectorUtils.IsNullOrEmpty( b ) && !ConnectorUtils.IsNullOrEmpty( e ) || m) && ( !ConnectorUtils.IsNullOrEmpty( b ) || !m );
        if ( !n ) {
         // This is the user/password path. It passes only when Sr returns false for both user and
         // password; otherwise the error below is thrown and no request is made.
-        n = !ConnectorUtils.Sr( i ) && !ConnectorUtils.Sr( k );
+        n = !ConnectorUtils.IsNullOrEmpty( i ) && !ConnectorUtils.IsNullOrEmpty( k );
         if ( !n )
       {
         throw ApiErrorFactory.h( "Core", "Either user/password or oauth access token/secret must be specified.", new object[0] );
@@ -314,7 +314,7 @@ namespace CodeBuilders {
     protected internal void RequireAttribute( string b ) {
       // e is false when Sr accepts the input's value. In that case the error carries the attribute
       // name, so RequireAttribute("token") fails with "The 'token' attribute must be specified."
-      bool e = !ConnectorUtils.Sr( Context.Ci( b ) );
+      bool e = !ConnectorUtils.IsNullOrEmpty( Context.Ci( b ) );
       if ( !e ) {
         string k="Core";
         string m = "The '{0}' attribute must be specified.";
@@ -386,7 +386,7 @@ namespace CodeBuilders {
       n.l( q );
       // aggregateformat is passed on only when Sr returns false for it; otherwise the query keeps
       // its own default.
-      bool s = ConnectorUtils.Sr(Context.Ci("aggregateformat"));
+      bool s = ConnectorUtils.IsNullOrEmpty(Context.Ci("aggregateformat"));
       if (!s) {
         n.K(Context.Ci("aggregateformat"));
       }
@@ -395,15 +395,15 @@ namespace CodeBuilders {
       // the GetCursorPages call with true.
       s = !m;
       if (!s) {
-        n.x(true);
+        n.SetAggregate(true);
         n.U(true);
         n.Y(true);
       }
       // i may be null when the query was started through GetPage.
-      n.Q( i );
+      n.SetListener( i );
       // b is the text the caller took from the sender's h method, k the extra mappings such as
       // next_cursor, and e the root path the xpaths were prefixed with.
-      n.c( b, k, e, true );
+      n.Run( b, k, e, true );
     }
 
     //INTENT: Gets an account Id if present, or gets the first in the list for the current account.
@@ -412,7 +412,7 @@ namespace CodeBuilders {
       // runs AccountsOperation through b.nS and takes the id of the first result.
       ApiResponse[] e;
       string i;
-      bool k = ConnectorUtils.Sr( b.Ci( "accountId" ) );
+      bool k = ConnectorUtils.IsNullOrEmpty( b.Ci( "accountId" ) );
       if ( !k ) {
         i = b.Ci("accountId");
       } else {
@@ -500,7 +500,7 @@ namespace CodeBuilders {
                 try {
           QuerySettings( e );
         } catch ( Exception i ) {
-          throw new ConnectorException( ConnectorUtils.Bf( i ) );
+          throw new ConnectorException( ConnectorUtils.GetErrorMessage( i ) );
         }
       }
       finally {
@@ -549,7 +549,7 @@ namespace CodeBuilders {
         try {
           QueryAccounts( e );
         } catch ( Exception i ) {
-          throw new ConnectorException( ConnectorUtils.Bf( i ) );
+          throw new ConnectorException( ConnectorUtils.GetErrorMessage( i ) );
         }
       }
       finally {
@@ -581,7 +581,7 @@ namespace CodeBuilders {
   //INTENT: Implementation behind the AUDIENCEINTELLIGENCECONVERSATION view.
   internal class AudienceConversationOperation : TwitterOperationBase,IApiProcedure,IResponseListener {
     /// <summary>
-    /// Set by LoadCriteria and copied into every row by WriteResult.
+    /// Set by LoadCriteria and copied into every row by MapRow.
     /// </summary>
     string accountId;
     /// <summary>
@@ -600,7 +600,7 @@ namespace CodeBuilders {
         try {
           QueryConversations( e );
         } catch ( Exception i ) {
-          throw new ConnectorException( ConnectorUtils.Bf( i ) );
+          throw new ConnectorException( ConnectorUtils.GetErrorMessage( i ) );
         }
       }
       finally {
@@ -626,10 +626,10 @@ namespace CodeBuilders {
       k[0] = accountId;
       // k carries the account id into ConnectorUtils.fX for the {0} slot of the template. An id of
       // abc puts accounts/abc/audience_intelligence/conversations in the path.
-      i = ConnectorUtils.fX( ny, k );
+      i = ConnectorUtils.Format( ny, k );
       this.SendRequest( b, "POST", i, new ParameterCollection() );
       // Passes this as the listener and true for cursor mode, so each result row goes through
-      // WriteResult and receives the account id.
+      // MapRow and receives the account id.
       GetCursorPages( b.h(), "/json/data", this, true );
     }
 
@@ -641,23 +641,23 @@ namespace CodeBuilders {
       // [0] and GEO to [1].
       ApiResponse b = Context.Ci();
       JsonBuilder e = new JsonBuilder();
-      e.d("/json/conversation_type", conversationType, OptionSet<PathFormat>.aik );
-      e.d("/json/audience_definition", audienceDefinition, OptionSet<PathFormat>.aik );
+      e.Set("/json/conversation_type", conversationType, OptionSet<PathFormat>.Text );
+      e.Set("/json/audience_definition", audienceDefinition, OptionSet<PathFormat>.Text );
       int i = 0;
       string k = b.qk( "gender" );
       string m, n, o;
 
-        bool p = ConnectorUtils.Sr(k);
+        bool p = ConnectorUtils.IsNullOrEmpty(k);
         if (!p) {
         AddTargetingInput( e, i++, "GENDER", k );
       }
  m = b.qk( "agebucket" );
-      p = ConnectorUtils.Sr(m);
+      p = ConnectorUtils.IsNullOrEmpty(m);
         if (!p) {
         AddTargetingInput( e, i++, "AGEBUCKET", m );
       }
        n = b.qk( "geo" );
-      p = ConnectorUtils.Sr(n);
+      p = ConnectorUtils.IsNullOrEmpty(n);
         if (!p) {
         // No increment is needed because GEO is the last possible entry.
         AddTargetingInput( e, i, "GEO", n );
@@ -670,8 +670,8 @@ namespace CodeBuilders {
     void AddTargetingInput( JsonBuilder b, int e, string i, string k ) {
       // Writes two fields under the same array slot. With e = 1 and i = GEO, this sets
       // /json/targeting_inputs[1]/targeting_type to GEO and targeting_value to k.
-      b.d( "/json/targeting_inputs[" + e + "]/targeting_type", i, OptionSet<PathFormat>.aik );
-      b.d( "/json/targeting_inputs[" + e + "]/targeting_value", k, OptionSet<PathFormat>.aik );
+      b.Set( "/json/targeting_inputs[" + e + "]/targeting_type", i, OptionSet<PathFormat>.Text );
+      b.Set( "/json/targeting_inputs[" + e + "]/targeting_value", k, OptionSet<PathFormat>.Text );
     }
 
     //INTENT: Gets required criteria.
@@ -687,7 +687,7 @@ namespace CodeBuilders {
       string e;
                 // An input that Sr rejects throws ApiErrorException naming it, for example "A
                 // valid non-empty value must be supplied for conversationtype."
-                bool i = !ConnectorUtils.Sr(Context.Ci(b));
+                bool i = !ConnectorUtils.IsNullOrEmpty(Context.Ci(b));
         if (!i) {
         throw new ApiErrorException( "", "A valid non-empty value must be supplied for " + b + "." );
       }
@@ -697,7 +697,7 @@ namespace CodeBuilders {
     }
 
     //INTENT: Adds the account id to each result row.
-    public void WriteResult( IProcedureContext b ) {
+    public void MapRow( IProcedureContext b ) {
       // On the first row accountIdColumn is -1, so the accountid column is added and its index
       // cached; later rows reuse that index. Each row gets accountId at that index before b.qv()
       // is called.
@@ -710,7 +710,7 @@ namespace CodeBuilders {
       e.mm( accountIdColumn, accountId );
       b.qv();
     }
-    public void OnRows( ItemList<ApiResponse> b ) {
+    public void Finish( ItemList<ApiResponse> b ) {
     }
     
     //INTENT: Gets the schema.

@@ -139,7 +139,7 @@ namespace CodeBuilders
                     if (at > 0)
                     {
                         attribute = StringHelper.Y(path, at);
-                        path = StringHelper.K(path, 0, at);
+                        path = StringHelper.Slice(path, 0, at);
                     }
                     if (!HasBracketAggregate && path.EndsWith(@"]"))
                     {
@@ -154,7 +154,7 @@ namespace CodeBuilders
                             string plainPath = StringUtil.BB(path, "[0]", "");
                             if (path.EndsWith("[0]"))
                             {
-                                path = StringHelper.K(path, 0, path.Length - 3);
+                                path = StringHelper.Slice(path, 0, path.Length - 3);
                             }
                             IndexMap.R(plainPath + attribute, path + attribute);
                         }

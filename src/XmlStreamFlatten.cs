@@ -72,7 +72,7 @@ namespace CodeBuilders
                     if (at > 0)
                     {
                         attribute = StringHelper.Y(path, at);
-                        path = StringHelper.K(path, 0, at);
+                        path = StringHelper.Slice(path, 0, at);
                     }
                     if (!HasBracketPaths && path.EndsWith(@"]"))
                     {
@@ -91,7 +91,7 @@ namespace CodeBuilders
                             string plainPath = StringUtil.BB(path, "[0]", "");
                             if (path.EndsWith("[0]"))
                             {
-                                path = StringHelper.K(path, 0, path.Length - 3);
+                                path = StringHelper.Slice(path, 0, path.Length - 3);
                             }
                             IndexMap.R(plainPath + attribute, path + attribute);
                         }
@@ -279,7 +279,7 @@ namespace CodeBuilders
             {
                 // The key is the part of the path before its last '@', then "[n]@" and the
                 // attribute name. For n = 3 and name "id" that gives "/a/b[3]@id".
-                string itemPath = StringHelper.K(path, 0, path.LastIndexOf('@')) + @"[" + ElementStack.Q() + @"]@" + name;
+                string itemPath = StringHelper.Slice(path, 0, path.LastIndexOf('@')) + @"[" + ElementStack.Q() + @"]@" + name;
                 if (Paths.ContainsKey(itemPath))
                 {
                     Output.W(itemPath, (string)Paths.h(itemPath), value);

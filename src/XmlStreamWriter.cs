@@ -115,7 +115,7 @@ namespace CodeBuilders
                         string path = j(item, true);
                         if (path.EndsWith(@"/*"))
                         {
-                            WildcardPaths.Add(StringHelper.K(path, 0, path.Length - 2));
+                            WildcardPaths.Add(StringHelper.Slice(path, 0, path.Length - 2));
                         }
                         else
                         {
@@ -280,7 +280,7 @@ namespace CodeBuilders
                 }
                 else if (HasWildcards && Output.Y().Equals(path) && path.EndsWith(@"/*"))
                 {
-                    path = StringHelper.K(path, 0, path.Length - 1) + PendingElement;
+                    path = StringHelper.Slice(path, 0, path.Length - 1) + PendingElement;
                     SeenPaths.I(path, "");
                 }
                 PushPath(@"/" + name);
@@ -332,7 +332,7 @@ namespace CodeBuilders
             }
             if (HasWildcards && WildcardPaths.Contains(path) == false && path.EndsWith(@"/*"))
             {
-                path = StringHelper.K(path, 0, path.Length - 1) + name;
+                path = StringHelper.Slice(path, 0, path.Length - 1) + name;
             }
             // pathDepth 0 means the outermost element still on the stack is closing. Results are
             // flushed, or with "/" configured and Output.R() true its value is written, and the
@@ -486,7 +486,7 @@ namespace CodeBuilders
             {
                 if (HasWildcards && !WildcardPaths.Contains(path) && path.EndsWith(@"/*"))
                 {
-                    path = StringHelper.K(path, 0, path.Length - 1) + name;
+                    path = StringHelper.Slice(path, 0, path.Length - 1) + name;
                 }
                 Output.P(path, ValueBuffer.ToString());
             }

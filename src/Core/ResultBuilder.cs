@@ -19,9 +19,24 @@ namespace CodeBuilders {
   }
 
   /// <summary>One row: named string columns in the order they were first set.</summary>
+  /// <summary>The values of one row, in column order.</summary>
+  internal sealed class ValueRow : List<object> {
+  }
+
   internal class ResultItem {
     private readonly List<string> names = new List<string>();
     private readonly List<string> values = new List<string>();
+    private ParameterCollection columns = new ParameterCollection();
+
+    /// <summary>Column names paired with their positions in the rows AddRow gets.</summary>
+    public void SetColumns(ParameterCollection namesToPositions) {
+      columns = namesToPositions;
+    }
+
+    /// <summary>Sets each column from its position in the row.</summary>
+    public void AddRow(ValueRow row) {
+      foreach (System.Collections.DictionaryEntry column in columns) mm((string)column.Key, row[(int)column.Value]);
+    }
 
     public string GetValue(string name) {
       int index = qu(name);
@@ -51,10 +66,18 @@ namespace CodeBuilders {
       values[index] = value == null ? null : value.ToString();
     }
 
-    /// <summary>Removes the column, or every column for "*".</summary>
+    public string[] GetKeys() {
+      return names.ToArray();
+    }
+
+    /// <summary>Removes the column, or every column for null or "*".</summary>
     public void qX(string name) {
+      Remove(name);
+    }
+
+    public void Remove(string name) {
       int index = qu(name);
-      if (name == "*") {
+      if (name == null || name == "*") {
         names.Clear();
         values.Clear();
       } else if (index >= 0) {
@@ -113,6 +136,12 @@ namespace CodeBuilders {
       return current;
     }
 
+    /// <summary>The current row after removing the column (every column for "*").</summary>
+    public ResultItem CurrentRow(string remove) {
+      current.Remove(remove);
+      return current;
+    }
+
     public void SetOutput(string name, object value) {
       current.mm(name, value);
     }
@@ -136,6 +165,13 @@ namespace CodeBuilders {
 
     public ResultItem qy() {
       return CreateItem();
+    }
+
+    /// <summary>A new item naming the script file a query runs.</summary>
+    public ResultItem qy(string script) {
+      ResultItem item = CreateItem();
+      item.mm("script", script);
+      return item;
     }
 
     public ItemList<ResultItem> GetRows() {

@@ -1,0 +1,54 @@
+/*
+ * A media file on disk, its reader, and the byte buffer an upload body is built in.
+ */
+using System.IO;
+
+namespace CodeBuilders {
+  internal sealed class MediaFile {
+    private readonly FileInfo file;
+
+    public MediaFile(string path) {
+      file = new FileInfo(path);
+    }
+
+    /// <summary>The file name without its folder.</summary>
+    public string B() {
+      return file.Name;
+    }
+
+    /// <summary>The length in bytes.</summary>
+    public long x() {
+      return file.Length;
+    }
+
+    public string FullName {
+      get { return file.FullName; }
+    }
+  }
+
+  internal sealed class FileReader {
+    private readonly Stream stream;
+
+    public FileReader(MediaFile file) {
+      stream = File.OpenRead(file.FullName);
+    }
+
+    /// <summary>Fills the buffer as far as the file allows; 0 at the end.</summary>
+    public int CL(byte[] buffer) {
+      int total = 0, read;
+      while (total < buffer.Length && (read = stream.Read(buffer, total, buffer.Length - total)) > 0) total += read;
+      if (total == 0) stream.Dispose();
+      return total;
+    }
+  }
+
+  internal sealed class ByteStream : MemoryStream {
+    public void vi(byte[] bytes, int offset, int count) {
+      Write(bytes, offset, count);
+    }
+
+    public byte[] c() {
+      return ToArray();
+    }
+  }
+}
