@@ -1,9 +1,9 @@
 /*
  * Reads a JSON response (or an XML one, see XmlErrorReader) into rows. The records are the nodes
  * at a root path such as /json/data (each array item), /json/event (the object) or /json/data/*
- * (each property of the object). A record's scalar fields become columns; arrays of scalars are
- * joined with commas; nested objects and arrays are written as JSON text unless SetAggregate
- * flattens them. Each row goes to the listener's MapRow, or is pushed to the context.
+ * (each property of the object). A record's scalar fields become columns, and a nested object's
+ * fields parent_child columns; arrays of scalars are joined with commas; arrays of objects are
+ * written as JSON text unless SetAggregate flattens them. Each row goes to the listener's MapRow, or is pushed to the context.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -47,8 +47,8 @@ namespace CodeBuilders {
       documentKind = kind;
     }
 
-    /// <summary>Nested objects become name_child columns; the items of an array of objects
-    /// become name_child, name_1_child, name_2_child, ...</summary>
+    /// <summary>The items of an array of objects become name_child, name_1_child,
+    /// name_2_child, ... columns.</summary>
     public void SetAggregate(bool value) {
       flatten = value;
     }
@@ -86,7 +86,7 @@ namespace CodeBuilders {
       Select(document, Steps(root), 0, null, records);
       for (int order = 0; order < records.Count; order++) {
         ResultItem row = toContext ? context.CurrentRow() : new ResultItem();
-        row.Remove(null);
+        foreach (string column in row.GetKeys()) row.mm(column, null);
         string prefix = metaPrefix ? "json:" : "";
         if (records[order].Key != null) row.mm(prefix + "repeatelementname", records[order].Key);
         if (metaPrefix) row.mm(prefix + "repeatelementorder", order);
@@ -188,8 +188,7 @@ namespace CodeBuilders {
         } else if (key == "#text") {
           row.mm(prefix.TrimEnd('_'), Scalar(entry.Value));
         } else if (entry.Value is IDictionary) {
-          if (flatten || IsText(entry.Value)) AddColumns(row, prefix + key + "_", entry.Value);
-          else row.mm(prefix + key, Aggregate(entry.Value));
+          AddColumns(row, prefix + key + "_", entry.Value);
         } else if (entry.Value is IList && !IsScalarList((IList)entry.Value)) {
           IList items = (IList)entry.Value;
           for (int i = 0; i < items.Count; i++) {
@@ -206,12 +205,6 @@ namespace CodeBuilders {
       }
     }
 
-    private static bool IsText(object node) {
-      foreach (DictionaryEntry entry in (IDictionary)node) {
-        if (!((string)entry.Key).StartsWith("@") && (string)entry.Key != "#text") return false;
-      }
-      return true;
-    }
 
     private static bool IsScalarList(IList items) {
       foreach (object item in items) {

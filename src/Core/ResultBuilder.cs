@@ -150,9 +150,11 @@ namespace CodeBuilders {
       SetOutput(name, value);
     }
 
+    /// <summary>Adds a copy of the current row; the current row keeps its columns and values.</summary>
     public void PushRow() {
-      rows.Add(current);
-      current = new ResultItem();
+      ResultItem row = new ResultItem();
+      StringUtil.CopyValues(current, row, true);
+      rows.Add(row);
     }
 
     public void qv() {

@@ -1,0 +1,196 @@
+#!/usr/bin/env python3
+"""Stand-in for the social-network API, ads API, upload API and OAuth sign-in, for tests and the
+example only. It answers, on 127.0.0.1, each endpoint the component's procedures call, computing
+every reply from the request: followed users and direct messages are kept in memory, lists page
+with cursors, uploads keep their chunks. Requests come as /<host label>/<path>, e.g.
+/api/1.1/friendships/create.json (see CONNECTOR_API_BASE_URL in README.md). An access token named
+limited-N gets N replies of 429 before it is served. Usage: api_server.py [port] (default 8765)."""
+import json, sys, time, zlib
+from http.server import ThreadingHTTPServer, BaseHTTPRequestHandler
+from urllib.parse import urlsplit, parse_qs
+
+STATE = {"followed": {}, "messages": {str(i): "message %d" % i for i in range(1, 8)},
+         "uploads": {}, "limited": {}, "calls": {}, "next_media": 1000}
+
+
+def user(uid=None, screen_name=None):
+    uid = uid or str(zlib.crc32(screen_name.encode()) % 100000000)
+    screen_name = screen_name or "user" + uid
+    return {"id": int(uid), "id_str": uid, "screen_name": screen_name, "name": screen_name.title(),
+            "location": "City of " + screen_name, "followers_count": len(screen_name) * 10}
+
+
+def page(items, cursor, count):
+    start = 0 if cursor in (None, "-1", "0") else int(cursor)
+    end = start + count
+    return items[start:end], (str(end) if end < len(items) else "0")
+
+
+class Handler(BaseHTTPRequestHandler):
+    def log_message(self, *args):
+        pass
+
+    def reply(self, status, body, reason=None):
+        data = (body if isinstance(body, str) else json.dumps(body)).encode()
+        self.send_response(status, reason)
+        self.send_header("Content-Type", "text/plain" if isinstance(body, str) else "application/json")
+        reset = int(time.time()) + 2
+        self.send_header("x-rate-limit-limit", "15")
+        self.send_header("x-rate-limit-remaining", "0" if status == 429 else str(15 - self.server_calls()))
+        self.send_header("x-rate-limit-reset", str(reset))
+        self.send_header("Content-Length", str(len(data)))
+        self.end_headers()
+        self.wfile.write(data)
+
+    def server_calls(self):
+        return min(STATE["calls"].get(self.token, 0), 14)
+
+    def handle_any(self, method):
+        url = urlsplit(self.path)
+        q = {k: v[0] for k, v in parse_qs(url.query, keep_blank_values=True).items()}
+        length = int(self.headers.get("Content-Length") or 0)
+        raw = self.rfile.read(length) if length else b""
+        ctype = self.headers.get("Content-Type", "")
+        if "json" in ctype or raw[:1] == b"{":
+            body = json.loads(raw or b"{}")
+        elif "multipart" in ctype:
+            body = {"_multipart": raw}
+        else:
+            body = {k: v[0] for k, v in parse_qs(raw.decode(), keep_blank_values=True).items()}
+        q.update({k: v for k, v in body.items() if isinstance(v, str)})
+        auth = self.headers.get("Authorization", "")
+        self.token = ""
+        for part in auth.replace("OAuth ", "").split(","):
+            if part.strip().startswith("oauth_token="):
+                self.token = part.split("=", 1)[1].strip('" ')
+        if auth.startswith("Bearer "):
+            self.token = auth[7:]
+        STATE["calls"][self.token] = STATE["calls"].get(self.token, 0) + 1
+        if not auth and not self.path.startswith("/api/oauth/authorize"):
+            return self.reply(401, {"errors": [{"code": 215, "message": "Bad Authentication data."}]})
+        if self.token.startswith("limited-"):
+            left = STATE["limited"].setdefault(self.token, int(self.token.split("-")[1]))
+            if left > 0:
+                STATE["limited"][self.token] = left - 1
+                return self.reply(429, {"errors": [{"code": 88, "message": "Rate limit exceeded"}]}, "Too Many Requests")
+        try:
+            status, result = self.route(method, url.path, q, body)
+        except KeyError as missing:
+            status, result = 400, {"errors": [{"code": 38, "message": "%s parameter is missing." % missing}]}
+        self.reply(status, result)
+
+    def route(self, method, path, q, body):
+        if path == "/api/1.1/friendships/create.json":
+            u = user(q.get("user_id"), q.get("screen_name"))
+            STATE["followed"][u["id_str"]] = u
+            u["following"] = True
+            return 200, u
+        if path == "/api/1.1/followers/ids.json":
+            who = q.get("user_id") or q.get("screen_name") or "me"
+            seed = zlib.crc32(who.encode()) % 1000
+            ids = [seed * 100 + i for i in range(1, 8)]
+            chunk, nxt = page(ids, q.get("cursor"), int(q["count"]))
+            return 200, {"ids": chunk, "next_cursor": nxt}
+        if path == "/api/1.1/users/lookup.json":
+            return 200, [user(i) for i in q["user_id"].split(",")]
+        if path == "/api/1.1/account/settings.json":
+            return 200, {"screen_name": "me" + self.token[:4], "language": "en", "protected": False,
+                         "time_zone": {"name": "UTC", "tzinfo_name": "Etc/UTC", "utc_offset": 0}}
+        if path.startswith("/api/1.1/direct_messages/events/"):
+            return self.messages(method, path.rsplit("/", 1)[1], q)
+        if path.startswith("/api/oauth"):
+            return self.oauth(path, q, body)
+        if path.startswith("/ads-api/3/"):
+            return self.ads(method, path[len("/ads-api/3/"):].strip("/").split("/"), q, body)
+        if path == "/upload/1.1/media/upload.json":
+            return self.upload(q, body)
+        return 404, {"errors": [{"code": 34, "message": "Sorry, that page does not exist."}]}
+
+    def messages(self, method, action, q):
+        msgs = STATE["messages"]
+        if action == "list.json":
+            ids = sorted(msgs, key=int, reverse=True)
+            chunk, nxt = page(ids, q.get("cursor"), 3)
+            return 200, {"events": [{"id": i, "created_at": "2026-01-0%s" % i, "text": msgs[i]} for i in chunk],
+                         "next_cursor": nxt}
+        if q["id"] not in msgs:
+            return 404, {"errors": [{"code": 34, "message": "No message with id %s." % q["id"]}]}
+        if action == "destroy.json" and method == "DELETE":
+            msgs.pop(q["id"])
+            return 204, ""
+        return 200, {"event": {"id": q["id"], "created_at": "2026-01-01", "text": msgs[q["id"]]}}
+
+    def oauth(self, path, q, body):
+        if path == "/api/oauth2/token":
+            return 200, {"token_type": "bearer", "access_token": "app%2B" + q["grant_type"]}
+        if path == "/api/oauth/request_token":
+            return 200, "oauth_token=req-%s&oauth_token_secret=reqsecret&oauth_callback_confirmed=true" % (abs(hash(self.headers["Authorization"])) % 1000)
+        if path == "/api/oauth/authorize":
+            return 200, "oauth_token=%s&oauth_verifier=verified-%s" % (q["oauth_token"], q["oauth_token"])
+        if path == "/api/oauth/access_token":
+            user_name = q.get("x_auth_username") or self.token
+            return 200, "oauth_token=access-%s&oauth_token_secret=secret-%s" % (user_name, user_name)
+        return 404, "unknown"
+
+    def ads(self, method, parts, q, body):
+        if parts == ["accounts"]:
+            return 200, {"data": [{"id": "acc-" + self.token[:6], "name": "Account of " + self.token, "timezone": "Etc/UTC"}]}
+        if parts[0] == "accounts" and len(parts) == 3:
+            kind = parts[2]
+            items = [{"id": "%s-%s-%d" % (parts[1], kind, i), "name": "%s %d" % (kind, i)} for i in range(1, 5)]
+            chunk, nxt = page(items, q.get("cursor"), 2)
+            return 200, {"data": chunk, "next_cursor": nxt}
+        if parts[0] == "accounts" and parts[2:] == ["audience_intelligence", "conversations"]:
+            return 200, {"data": [{"targeting_type": t["targeting_type"], "localized_targeting_value": t["targeting_value"],
+                                   "conversation_type": body["conversation_type"]} for t in body.get("targeting_inputs", [])] +
+                         [{"targeting_type": "TOTAL", "conversation_type": body["conversation_type"]}], "next_cursor": "0"}
+        if parts[0] == "accounts" and parts[2:] == ["audience_intelligence", "demographics"]:
+            data = {t["targeting_type"].lower(): {"match_rate": "0.5", "source": body["audience_definition"],
+                    "results": [{"name": t["targeting_value"] + "-" + str(i), "value": str(i), "percentage": str(i * 10)} for i in (1, 2)]}
+                    for t in body.get("targeting_inputs", [])}
+            return 200, {"data": data}
+        if parts[0] == "insights" and parts[3:] == ["available_audiences"]:
+            return 200, {"data": [{"audience_type": "ORGANIC", "account": parts[2]}, {"audience_type": "DEVICES", "account": parts[2]}]}
+        if parts[0] == "insights":
+            return 200, {"data": {"interests": {"results": [{"name": q["audience_type"] + " fans", "percentage": "0.7", "value": "70"},
+                                                            {"name": "News", "percentage": "0.3", "value": "30"}]}}}
+        if parts[0] == "stats":
+            groups = q["metric_groups"].split(",")
+            return 200, {"request": {"params": {k: q.get(k) for k in ("start_time", "end_time", "entity", "placement")}},
+                         "data": [{"id": e, "impressions": [len(e), len(e) + 1], "engagements": [1, 2], "groups": groups}
+                                  for e in q["entity_ids"].split(",")]}
+        return 404, {"errors": [{"code": 34, "message": "Unknown ads path."}]}
+
+    def upload(self, q, body):
+        if "_multipart" in body:
+            raw = body["_multipart"]
+            if b'name="command"' in raw:
+                media = raw.split(b'name="media_id"\r\n\r\n')[1].split(b"\r\n")[0].decode()
+                STATE["uploads"][media] += raw.split(b"application/octet-stream\r\n\r\n")[1].rsplit(b"\r\n--", 1)[0]
+                return 200, {}
+            STATE["next_media"] += 1
+            size = len(raw.split(b"application/octet-stream\r\n\r\n")[1].rsplit(b"\r\n--", 1)[0])
+            return 200, {"media_id_string": "%d" % STATE["next_media"], "size": size}
+        if q["command"] == "INIT":
+            STATE["next_media"] += 1
+            media = "%d" % STATE["next_media"]
+            STATE["uploads"][media] = b""
+            return 200, {"media_id_string": media, "total_bytes": q["total_bytes"]}
+        if q["command"] == "FINALIZE":
+            return 200, {"media_id_string": q["media_id"], "size": len(STATE["uploads"][q["media_id"]])}
+        return 400, {"errors": [{"code": 38, "message": "Unknown command."}]}
+
+    def do_GET(self):
+        self.handle_any("GET")
+
+    def do_POST(self):
+        self.handle_any("POST")
+
+    def do_DELETE(self):
+        self.handle_any("DELETE")
+
+
+if __name__ == "__main__":
+    server = ThreadingHTTPServer(("127.0.0.1", int(sys.argv[1]) if len(sys.argv) > 1 else 8765), Handler)
+    print("listening on", server.server_address, flush=True)
+    server.serve_forever()

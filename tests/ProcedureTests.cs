@@ -1,0 +1,134 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using CodeBuilders;
+using Xunit;
+
+/// <summary>Starts stubs/api_server.py on a free port and points the component at it.</summary>
+public sealed class ApiStub : IDisposable {
+  private readonly Process server;
+
+  public ApiStub() {
+    TcpListener probe = new TcpListener(System.Net.IPAddress.Loopback, 0);
+    probe.Start();
+    int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+    probe.Stop();
+    string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "api_server.py");
+    server = Process.Start(new ProcessStartInfo("python3", "\"" + script + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
+    server.StandardOutput.ReadLine();
+    Environment.SetEnvironmentVariable(HttpRequestSender.BaseUrlSetting, "http://127.0.0.1:" + port);
+  }
+
+  public void Dispose() {
+    server.Kill();
+  }
+}
+
+[CollectionDefinition("api")]
+public sealed class ApiCollection : ICollectionFixture<ApiStub> {
+}
+
+[Collection("api")]
+public class ProcedureTests {
+  internal static ItemList<ResultItem> Run(IApiProcedure procedure, params string[] inputs) {
+    ResultItem values = new ResultItem();
+    values.mm("token", "t1");
+    values.mm("secret_key", "s1");
+    values.mm("oauth_client_id", "ck");
+    values.mm("oauth_client_secret", "cs");
+    for (int i = 0; i < inputs.Length; i += 2) values.mm(inputs[i], inputs[i + 1]);
+    ResultBuilder context = new ResultBuilder(values);
+    procedure.Execute(context);
+    return context.GetRows();
+  }
+
+  [Fact]
+  public void FollowUserReturnsTheFollowedUserAndNeedsAName() {
+    Assert.Equal("alice", Run(new FollowUser(), "screen_name", "alice", "follow", "false").ItemAt(0).GetValue("screen_name"));
+    Assert.Equal("42", Run(new FollowUser(), "user_id", "42", "follow", "true").ItemAt(0).GetValue("id"));
+    ConnectorException error = Assert.Throws<ConnectorException>(() => Run(new FollowUser(), "follow", "false"));
+    Assert.Contains("user_id or screen_name", error.Message);
+  }
+
+  [Fact]
+  public void FollowerIdsArePagedAndLookedUp() {
+    ItemList<ResultItem> ids = Run(new FollowerIdsFetcher(), "screen_name", "bob", "limit", "3");
+    Assert.Equal(3, ids.Size());
+    Assert.Equal("3", ids.ItemAt(0).GetValue("nextpage"));
+    ItemList<ResultItem> next = Run(new FollowerIdsFetcher(), "screen_name", "bob", "limit", "3", "nextpagetoken", "3");
+    Assert.Equal(long.Parse(ids.ItemAt(2).GetValue("user_id")) + 1, long.Parse(next.ItemAt(0).GetValue("user_id")));
+    ItemList<ResultItem> users = Run(new FollowerIdsFetcher(), "screen_name", "bob", "limit", "2", "lookupusers", "true");
+    Assert.Equal("user" + ids.ItemAt(1).GetValue("user_id"), users.ItemAt(1).GetValue("screen_name"));
+  }
+
+  [Fact]
+  public void DirectMessagesAreListedReadAndDestroyed() {
+    ItemList<ResultItem> first = Run(new ListDirectMessages());
+    Assert.Equal(new[] { "7", "6", "5" }, new[] { first.ItemAt(0).GetValue("id"), first.ItemAt(1).GetValue("id"), first.ItemAt(2).GetValue("id") });
+    Assert.Equal("4", Run(new ListDirectMessages(), "nextpagetoken", first.ItemAt(0).GetValue("nextpage")).ItemAt(0).GetValue("id"));
+    Assert.Equal("message 3", Run(new GetDirectMessage(), "id", "3").ItemAt(0).GetValue("text"));
+    Assert.Equal("message 2", Run(new GetDirectMessage(), "id", "2.0").ItemAt(0).GetValue("text"));
+    Assert.Equal(0, Run(new DestroyDirectMessage(), "id", "1").Size());
+    Assert.Equal(0, Run(new GetDirectMessage(), "id", "1").Size());
+    Assert.Throws<ConnectorException>(() => Run(new GetDirectMessage()));
+  }
+
+  [Fact]
+  public void AdsEntitiesAndAccountsComeFromTheResolvedAccount() {
+    Assert.Equal("acc-t1", Run(new AccountsOperation()).ItemAt(0).GetValue("id"));
+    ItemList<ResultItem> campaigns = Run(new ListEntities(), "EntityType", "campaigns", "includedeleted", "False");
+    Assert.Equal("acc-t1-campaigns-1", campaigns.ItemAt(0).GetValue("id"));
+    ItemList<ResultItem> items = Run(new ListEntities(), "EntityType", "line_items", "includedeleted", "True", "accountId", "x9", "nextpagetoken", "2");
+    Assert.Equal("x9-line_items-3", items.ItemAt(0).GetValue("id"));
+    Assert.Equal("x9", Run(new ListAvailableAudiences(), "accountId", "x9").ItemAt(0).GetValue("account"));
+  }
+
+  [Fact]
+  public void AudienceProceduresMapTheirResults() {
+    ItemList<ResultItem> demographics = Run(new AudienceDemographics(), "audiencedefinition", "TARGETING_CRITERIA", "gender", "f");
+    Assert.Equal(new[] { "gender", "f-1", "10" }, new[] { demographics.ItemAt(0).GetValue("category"), demographics.ItemAt(0).GetValue("name"), demographics.ItemAt(0).GetValue("percentage") });
+    Assert.Equal(2, demographics.Size());
+    ItemList<ResultItem> insights = Run(new GetAudienceInsights(), "audiencetype", "DEVICES");
+    Assert.Equal("DEVICES fans", insights.ItemAt(0).GetValue("Type"));
+    Assert.Equal("News", insights.ItemAt(1).GetValue("Type"));
+    ItemList<ResultItem> conversations = Run(new AudienceConversationOperation(), "conversationtype", "HASHTAGS", "geo", "US", "accountId", "a7");
+    Assert.Equal(new[] { "GEO", "US", "a7" }, new[] { conversations.ItemAt(0).GetValue("targeting_type"), conversations.ItemAt(0).GetValue("localized_targeting_value"), conversations.ItemAt(0).GetValue("accountid") });
+  }
+
+  [Fact]
+  public void AccountStatsSplitEachIntervalIntoARow() {
+    ItemList<ResultItem> rows = Run(new GetAccountStats(), "accountId", "acct", "granularity", "DAY", "metrics", "impressions",
+      "starttime", "2026-01-01T00:00:00Z", "endtime", "2026-01-03T00:00:00Z", "placement", "ALL_ON_TWITTER");
+    Assert.Equal(2, rows.Size());
+    Assert.Equal(new[] { "4", "5" }, new[] { rows.ItemAt(0).GetValue("impressions"), rows.ItemAt(1).GetValue("impressions") });
+    Assert.Throws<ConnectorException>(() => Run(new GetAccountStats(), "accountId", "acct", "granularity", "DAY", "metrics", "impressions",
+      "starttime", "2026-01-01T00:00:00Z", "endtime", "2026-01-30T00:00:00Z"));
+  }
+
+  [Fact]
+  public void AccountSettingsComeFromTheToken() {
+    Assert.Equal("UTC", Run(new AccountSettingsOperation()).ItemAt(0).GetValue("time_zone_name"));
+  }
+
+  [Fact]
+  public void AuthenticatorGetsTokensForEachMode() {
+    ItemList<ResultItem> web = Run(new TwitterAuthenticator(), "authmode", "WEB", "authtoken", "req-1", "verifier", "v");
+    Assert.Equal("access-req-1", web.ItemAt(0).GetValue("access_token"));
+    ItemList<ResultItem> app = Run(new TwitterAuthenticator(), "authmode", "APP", "token", "");
+    Assert.StartsWith("access-req-", app.ItemAt(0).GetValue("access_token"));
+    Assert.Equal("app+client_credentials", Run(new TwitterAuthenticator(), "use_app_only_authentication", "true").ItemAt(0).GetValue("access_token"));
+    Assert.Throws<ApiErrorException>(() => Run(new TwitterAuthenticator(), "authmode", "OTHER"));
+  }
+
+  [Fact]
+  public void MediaIsUploadedWholeOrInChunks() {
+    string image = Path.GetTempFileName() + ".png", video = Path.GetTempFileName() + ".mp4";
+    File.WriteAllBytes(image, new byte[10]);
+    File.WriteAllBytes(video, new byte[2097152 + 5]);
+    string imageId = Run(new MediaUploader(), "MediaFilePath", image).ItemAt(0).GetValue("MediaId#1");
+    string videoId = Run(new MediaUploader(), "MediaFilePath", video).ItemAt(0).GetValue("MediaId#1");
+    Assert.NotEqual(imageId, videoId);
+    Assert.Throws<ApiErrorException>(() => Run(new MediaUploader(), "MediaFilePath", image + ".txt"));
+  }
+}
