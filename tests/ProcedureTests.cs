@@ -131,4 +131,12 @@ public class ProcedureTests {
     Assert.NotEqual(imageId, videoId);
     Assert.Throws<ApiErrorException>(() => Run(new MediaUploader(), "MediaFilePath", image + ".txt"));
   }
+
+  [Fact]
+  public void RateLimitedRequestsAreRetriedOnceAfterTheReset() {
+    Assert.Equal("UTC", Run(new AccountSettingsOperation(), "token", "limited-1").ItemAt(0).GetValue("time_zone_name"));
+    Assert.Contains("Too Many Requests", Assert.Throws<ConnectorException>(() => Run(new AccountSettingsOperation(), "token", "limited-3")).Message);
+    ConnectorException tooLong = Assert.Throws<ConnectorException>(() => Run(new AccountSettingsOperation(), "token", "limited-4", "maxRateLimitDelay", "1"));
+    Assert.Contains("request limit of [15]", tooLong.Message);
+  }
 }
