@@ -73,6 +73,16 @@ namespace CodeBuilders
         private StringBucket<string> attributeNames;
         private StringBucket<string> attributeValues;
 
+        public XmlStreamAggregate(ResultBuilder results) : base(results)
+        {
+            cursor = new PathCursor();
+            pendingArrays = new StringMap<string, StringBucket<string>>();
+            remainingPaths = new PathMap();
+            documentArrays = new StringMap<string, string>();
+            attributeNames = new StringBucket<string>();
+            attributeValues = new StringBucket<string>();
+        }
+
         public override void Initialize(StringCollection<string> items)
         {
             // The base setup runs first; tracking is then reset when aggregate mode is off.

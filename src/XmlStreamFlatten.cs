@@ -54,6 +54,14 @@ namespace CodeBuilders
         /// </summary>
         private bool childValuesEnabled;
 
+        public XmlStreamFlatten(ResultBuilder results) : base(results)
+        {
+            IndexBuffer = new TextBuffer();
+            indexStack = new int[64];
+            indexDepth = -1;
+            IndexMap = new StringMap<string, string>();
+        }
+
         public override void SetFlattenPaths(PathMap paths)
         {
             // fillMissing is false, unlike the base SetFlattenPaths.

@@ -89,6 +89,21 @@ namespace CodeBuilders
         /// </summary>
         protected internal string PendingElement;
 
+        public XmlStreamWriter(ResultBuilder results)
+        {
+            Results = results;
+            Output = new XmlOutput();
+            ElementStack = new XmlStreamBase.DepthTracker();
+            ValueBuffer = new TextBuffer();
+            PathBuffer = new TextBuffer();
+            SeenPaths = new PathMap();
+            ContainerPaths = new PathList();
+            WildcardPaths = new PathList();
+            AllowUpdate = true;
+            RecordLeaves = true;
+            ParseOptions = new ParserOptions(this);
+        }
+
         public virtual void Initialize(StringCollection<string> items)
         {
             ParseOptions = new ParserOptions(this);

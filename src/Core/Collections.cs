@@ -27,7 +27,14 @@ namespace CodeBuilders {
 
   /// <summary>Ordered name/value pairs; enumerates as DictionaryEntry.</summary>
   internal class ParameterCollection : IEnumerable {
-    private readonly OrderedDictionary values = new OrderedDictionary();
+    private readonly OrderedDictionary values;
+
+    public ParameterCollection() : this(0) {
+    }
+
+    public ParameterCollection(int capacity) {
+      values = new OrderedDictionary(capacity);
+    }
 
     public void Set(string key, object value) {
       values[key] = value;
@@ -55,6 +62,14 @@ namespace CodeBuilders {
 
     public int o() {
       return values.Count;
+    }
+
+    public void Y(string key) {
+      values.Remove(key);
+    }
+
+    public void Clear() {
+      values.Clear();
     }
 
     public KeyEnumerator a() {

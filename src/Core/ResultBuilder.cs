@@ -66,6 +66,20 @@ namespace CodeBuilders {
       values[index] = value == null ? null : value.ToString();
     }
 
+    /// <summary>With true, removes every column.</summary>
+    public void qr(bool clear) {
+      if (clear) Remove(null);
+    }
+
+    /// <summary>Adds the named columns, then qb sets their values in the same order.</summary>
+    public void qL(string[] columnNames) {
+      foreach (string name in columnNames) mm(name, null);
+    }
+
+    public void qb(string[] columnValues) {
+      for (int index = 0; index < columnValues.Length; index++) mm(index, columnValues[index]);
+    }
+
     public string[] GetKeys() {
       return names.ToArray();
     }
