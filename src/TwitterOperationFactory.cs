@@ -133,7 +133,7 @@ namespace CodeBuilders {
           "<output name='" + b+"profile_use_background_image' desc='Boolean indicating if the user is using the background image.'/>" +
         "<output name='" + b+"show_all_inline_media' desc='Boolean indicating if the user has enabled viewing all inline media (pictures, videos, etc).'/>" +
           "<output name='" + b+"statuses_count' desc='The number of tweets the user has made.'/>" +
-        "<output name='" + b+"time_zone desc='The time zone of the user.'/>" +
+        "<output name='" + b+"time_zone' desc='The time zone of the user.'/>" +
           "<output name='" + b+"utc_offset' desc='UTC offset for the user.'/>" +
             "<output name='" + b+"verified' desc='Boolean inicating if the user has a verified account.'/>";
       return e;

@@ -140,3 +140,24 @@ public class ProcedureTests {
     Assert.Contains("request limit of [15]", tooLong.Message);
   }
 }
+
+[Collection("api")]
+public class DataAccessTests {
+  private static ItemList<ResultItem> Query(string table) {
+    ParameterCollection inputs = new ParameterCollection();
+    inputs.I("token", "t7");
+    inputs.I("secret_key", "s7");
+    inputs.I("oauth_client_id", "ck");
+    inputs.I("oauth_client_secret", "cs");
+    inputs.I("includedeleted", "false");
+    var request = new QueryRequest(new EvdeFen.Sql.SQLQuery("SELECT * FROM " + table, table), null, 0, table, 0, rtds.jU.Table, inputs);
+    return TwitterOperationFactory.CreateDataAccess(EvdeFen.Sql.DataAccessOptions.EnhancedQuery).Query(request);
+  }
+
+  [Fact]
+  public void TablesRunTheirScriptsThroughTheChainAndUnknownOnesFail() {
+    Assert.Equal("UTC", Query("AccountSettings").ItemAt(0).GetValue("time_zone_name"));
+    Assert.Equal("acc-t7", Query("AdAccounts").ItemAt(0).GetValue("id"));
+    Assert.Contains("Invalid object name 'Nothing'", Assert.Throws<ConnectorException>(() => Query("Nothing")).Message);
+  }
+}
