@@ -43,7 +43,7 @@ internal static class Program {
       // Each child of the document element is one record.
       items.Add("/" + document.DocumentElement.Name + "/" + document.DocumentElement.FirstChild.Name);
       writer.Initialize(items);
-      XmlStreamReader.Read(writer, XmlReader.Create(new StringReader(xml)));
+      XmlStreamReader.Read(writer, new XmlNodeReader(document));
       Print("Flattened XML", rows.GetRows());
       DefaultCodeBuilder code = new DefaultCodeBuilder();
       code.WriteConstructorCall(className, screenName, new RawCode("getWorkingDirectory()"), false, 42);
@@ -76,8 +76,9 @@ internal static class Program {
 
   /// <summary>Runs a table or procedure script through the data-access chain.</summary>
   private static ItemList<ResultItem> Query(string name, string extension, params string[] inputs) {
+    ResultItem given = Inputs(inputs);
     ParameterCollection values = new ParameterCollection();
-    foreach (string key in Inputs(inputs).GetKeys()) values.I(key, Inputs(inputs).GetValue(key));
+    foreach (string key in given.GetKeys()) values.I(key, given.GetValue(key));
     string script = name + "." + extension;
     var request = new QueryRequest(new EvdeFen.Sql.SQLQuery("SELECT * FROM " + script, script), null, 0, script, 0, rtds.jU.Table, values);
     return TwitterOperationFactory.CreateDataAccess(EvdeFen.Sql.DataAccessOptions.EnhancedQuery).Query(request);

@@ -7,13 +7,12 @@ public class XmlStreamTests {
   const string Users = "<users><user id='1'><photo><url>a1</url></photo><photo><url>a2</url></photo><tags><tag>x</tag><tag>y</tag></tags></user>"
     + "<user id='2'><photo><url>b1</url></photo><photo><url>b2</url></photo><tags><tag>z</tag></tags></user></users>";
 
-  static ResultBuilder Read(XmlStreamWriter writer, ResultBuilder results) {
+  static void Read(XmlStreamWriter writer, ResultBuilder results) {
     StringCollection<string> items = new StringCollection<string>();
     items.Add("/users/user");
     writer.Initialize(items);
     XmlStreamReader.Read(writer, XmlReader.Create(new StringReader(Users)));
     Assert.Equal(2, results.GetRows().Size());
-    return results;
   }
 
   [Fact]
