@@ -35,7 +35,7 @@ namespace CodeBuilders
                 parameters.I("screen_name", screenName);
             }
             String follow = Context.Ci("follow");
-            if (follow.Equals("true") ) {
+            if ("true".Equals(follow) ) {
                 parameters.I("follow", follow);
             }
             this.SendRequest(sender, "POST", url, parameters);

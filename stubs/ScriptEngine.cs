@@ -1,9 +1,13 @@
 /*
  * Stand-in for the host script engine that loads this component (namespaces rtds and rtdsrs). It
  * is not the engine: it holds only the members QueryFactory and the query runners call, and runs
- * a table or procedure script plainly: the rsb:set values become inputs (an "_input." prefix is
- * dropped) and each rsb:call op="twitteradoX" runs the operation registered as
- * MELMETRO.TWITTERADOOPS.X in TwitterOperationFactory.OperationTypes, whose rows the query returns.
+ * the parts of the script language that the scripts of ScriptRegistry use: the top-level steps and
+ * the rsb:script block of the context's "@x-http-method" (GET when none); the default or
+ * other:default of an input or attr for an input the query does not give; rsb:set (an "item."
+ * prefix names the item, _input the inputs) with [item.attr | def('x')] values; rsb:call
+ * op="twitteradoX", which runs MELMETRO.TWITTERADOOPS.X of TwitterOperationFactory.OperationTypes
+ * and its body once per row, that row in the item its output/out attribute names; rsb:push of an
+ * item (the query's rows); rsb:check; rsb:throw; and the engine operations of rsb:push op.
  */
 using System;
 using System.Collections.Generic;
@@ -330,19 +334,135 @@ namespace rtdsrs {
         script = new xjU((string)source);
         script.d();
       }
+      string text = Regex.Replace(script.Text, "<!--.*?-->", "", RegexOptions.Singleline);
+      foreach (Match field in Regex.Matches(text, "<(?:input|attr)((?:\\s+[^\\s=/>]+" + Value + ")*)\\s*/?>")) {
+        Dictionary<string, string> attributes = Attributes(field.Groups[1].Value);
+        string name, value;
+        if (attributes.TryGetValue("name", out name) && values.GetValue(name) == null
+            && (attributes.TryGetValue("default", out value) || attributes.TryGetValue("other:default", out value))) values.mm(name, value);
+      }
+      Dictionary<string, ResultItem> items = new Dictionary<string, ResultItem>(StringComparer.OrdinalIgnoreCase);
+      items["_input"] = values;
       ItemList<ResultItem> result = new ItemList<ResultItem>();
-      foreach (Match step in Regex.Matches(script.Text, "<rsb:(set|call)\\s+(?:attr=\"([^\"]*)\"\\s+value=\"([^\"]*)\"|op=\"twitterado([^\"]*)\")", RegexOptions.IgnoreCase)) {
-        if (step.Groups[1].Value == "set") {
-          string name = step.Groups[2].Value;
-          if (name.StartsWith("_input.")) name = name.Substring(7);
-          if (values.GetValue(name) == null) values.mm(name, step.Groups[3].Value);
+      string method = (string)context.s().Context.Get("@x-http-method") ?? "GET";
+      RunSteps(Parse(text).Body, items, method, null, result);
+      return result;
+    }
+
+    /// <summary>A script element: rsb:script, info, set, call, push, check or throw.</summary>
+    private sealed class Step {
+      public string Name;
+      public Dictionary<string, string> Attributes;
+      public readonly List<Step> Body = new List<Step>();
+    }
+
+    private const string Value = "(?:\\s*=\\s*(?:\"[^\"]*\"|'[^']*'|[^\\s\"'>]+?(?=\\s|/?>|$)))";
+
+    private static Dictionary<string, string> Attributes(string text) {
+      Dictionary<string, string> attributes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+      foreach (Match pair in Regex.Matches(text, "([^\\s=/>]+)\\s*=\\s*(?:\"([^\"]*)\"|'([^']*)'|([^\\s\"'>]+?)(?=\\s|/?>|$))")) {
+        attributes[pair.Groups[1].Value] = pair.Groups[2].Success ? pair.Groups[2].Value : pair.Groups[3].Success ? pair.Groups[3].Value : pair.Groups[4].Value;
+      }
+      return attributes;
+    }
+
+    private static Step Parse(string text) {
+      Step root = new Step();
+      Stack<Step> open = new Stack<Step>();
+      open.Push(root);
+      foreach (Match tag in Regex.Matches(text, "<(/?)rsb:(\\w+)((?:\\s+[^\\s=/>]+" + Value + ")*)\\s*(/?)>")) {
+        if (tag.Groups[1].Value == "/") {
+          if (open.Count > 1) open.Pop();
           continue;
         }
-        string key = "MELMETRO.TWITTERADOOPS." + step.Groups[4].Value.ToUpperInvariant();
-        if (!TwitterOperationFactory.OperationTypes.ContainsKey(key)) throw new ConnectorException("Unknown operation: " + step.Groups[4].Value);
-        foreach (ResultItem row in Execute((IApiProcedure)Activator.CreateInstance(TwitterOperationFactory.OperationTypes.V(key)), values)) result.Add(row);
+        Step step = new Step { Name = tag.Groups[2].Value.ToLowerInvariant(), Attributes = Attributes(tag.Groups[3].Value) };
+        open.Peek().Body.Add(step);
+        if (tag.Groups[4].Value != "/") open.Push(step);
       }
-      return result;
+      return root;
+    }
+
+    /// <summary>Runs the steps in order: a method block only for the query's method, and a call's
+    /// body once for each row of the operation, with that row in the call's output item.</summary>
+    private void RunSteps(List<Step> steps, Dictionary<string, ResultItem> items, string method, string output, ItemList<ResultItem> result) {
+      foreach (Step step in steps) {
+        string attribute = Attribute(step, "attr");
+        switch (step.Name) {
+          case "script":
+            string block = Attribute(step, "method");
+            if (block == null || block.Equals(method, StringComparison.OrdinalIgnoreCase)) RunSteps(step.Body, items, method, output, result);
+            break;
+          case "set":
+            Item(items, ref attribute).mm(attribute, Resolve(Attribute(step, "value") ?? "", items));
+            break;
+          case "check":
+            if (Attribute(step, "item") != null) attribute = Attribute(step, "item") + "." + attribute;
+            if (!string.IsNullOrEmpty(Item(items, ref attribute).GetValue(attribute))) RunSteps(step.Body, items, method, output, result);
+            break;
+          case "throw":
+            throw new ApiErrorException(Attribute(step, "code"), Attribute(step, "desc"));
+          case "push":
+            if (Attribute(step, "op") != null) {
+              EngineOperation(Attribute(step, "op"));
+            } else {
+              ResultItem row = new ResultItem();
+              StringUtil.CopyValues(Item(items, Attribute(step, "item") ?? output), row, true);
+              result.Add(row);
+            }
+            break;
+          case "call":
+            string name = Regex.Replace(Attribute(step, "op"), "^twitterado", "", RegexOptions.IgnoreCase);
+            string key = "MELMETRO.TWITTERADOOPS." + name.ToUpperInvariant();
+            if (!TwitterOperationFactory.OperationTypes.ContainsKey(key)) throw new ConnectorException("Unknown operation: " + name);
+            string into = Attribute(step, "output") ?? Attribute(step, "out") ?? "_out";
+            foreach (ResultItem row in Execute((IApiProcedure)Activator.CreateInstance(TwitterOperationFactory.OperationTypes.V(key)), items["_input"])) {
+              items[into] = row;
+              RunSteps(step.Body, items, method, into, result);
+            }
+            break;
+        }
+      }
+    }
+
+    private static string Attribute(Step step, string name) {
+      string value;
+      return step.Attributes.TryGetValue(name, out value) ? value : null;
+    }
+
+    /// <summary>The item an "item.attr" name addresses (the inputs, _input, when it has no item);
+    /// the name is left as the attribute's.</summary>
+    private static ResultItem Item(Dictionary<string, ResultItem> items, ref string name) {
+      int dot = name.IndexOf('.');
+      string item = dot < 0 ? "_input" : name.Substring(0, dot);
+      name = name.Substring(dot + 1);
+      return Item(items, item);
+    }
+
+    private static ResultItem Item(Dictionary<string, ResultItem> items, string item) {
+      ResultItem found;
+      if (!items.TryGetValue(item ?? "_input", out found)) items[item ?? "_input"] = found = new ResultItem();
+      return found;
+    }
+
+    /// <summary>Replaces each [item.attr] or [item.attr | def('x')] in a value.</summary>
+    private static string Resolve(string value, Dictionary<string, ResultItem> items) {
+      return Regex.Replace(value, "\\[\\s*([^\\]|\\s]+)\\s*(?:\\|\\s*def\\('([^']*)'\\)\\s*)?\\]", match => {
+        string name = match.Groups[1].Value;
+        return Item(items, ref name).GetValue(name) ?? match.Groups[2].Value;
+      });
+    }
+
+    /// <summary>The engine's own operations: no licence is ever installed here; the metadata cache
+    /// clear empties the chain's query cache and the connection's iterator caches.</summary>
+    private void EngineOperation(string name) {
+      if (name.Equals("coreInstallLicense", StringComparison.OrdinalIgnoreCase)) {
+        throw new ApiErrorException("License", "No license can be installed.");
+      }
+      if (!name.Equals("coreClearMetadataCache", StringComparison.OrdinalIgnoreCase)) throw new ConnectorException("Unknown operation: " + name);
+      for (EvdeFen.Sql.IDataNode node = context.s().Values.Get("dataaccess") as EvdeFen.Sql.IDataNode; node != null; node = node.GetParent()) {
+        if (node is CacheLayer) ((CacheLayer)node).Clear();
+      }
+      PageQueryRunner.ClearConnectionCaches((pY)context.s().Values.Get("connection"));
     }
 
     private static ItemList<ResultItem> Execute(IApiProcedure procedure, ResultItem values) {

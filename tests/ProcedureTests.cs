@@ -143,15 +143,19 @@ public class ProcedureTests {
 
 [Collection("api")]
 public class DataAccessTests {
-  private static ItemList<ResultItem> Query(string table) {
-    ParameterCollection inputs = new ParameterCollection();
-    inputs.I("token", "t7");
-    inputs.I("secret_key", "s7");
-    inputs.I("oauth_client_id", "ck");
-    inputs.I("oauth_client_secret", "cs");
-    inputs.I("includedeleted", "false");
-    var request = new QueryRequest(new EvdeFen.Sql.SQLQuery("SELECT * FROM " + table, table), null, 0, table, 0, rtds.jU.Table, inputs);
-    return TwitterOperationFactory.CreateDataAccess(EvdeFen.Sql.DataAccessOptions.EnhancedQuery).Query(request);
+  internal static ItemList<ResultItem> Query(string table, int method = 0, params string[] inputs) {
+    return Query(TwitterOperationFactory.CreateDataAccess(EvdeFen.Sql.DataAccessOptions.EnhancedQuery), table, method, inputs);
+  }
+
+  internal static ItemList<ResultItem> Query(EvdeFen.Sql.IDataAccess chain, string table, int method, params string[] inputs) {
+    ParameterCollection values = new ParameterCollection();
+    values.I("token", "t7");
+    values.I("secret_key", "s7");
+    values.I("oauth_client_id", "ck");
+    values.I("oauth_client_secret", "cs");
+    for (int i = 0; i < inputs.Length; i += 2) values.I(inputs[i], inputs[i + 1]);
+    var request = new QueryRequest(new EvdeFen.Sql.SQLQuery("SELECT * FROM " + table, table), null, 0, table, method, rtds.jU.Table, values);
+    return chain.Query(request);
   }
 
   [Fact]
@@ -159,5 +163,37 @@ public class DataAccessTests {
     Assert.Equal("UTC", Query("AccountSettings").ItemAt(0).GetValue("time_zone_name"));
     Assert.Equal("acc-t7", Query("AdAccounts").ItemAt(0).GetValue("id"));
     Assert.Contains("Invalid object name 'Nothing'", Assert.Throws<ConnectorException>(() => Query("Nothing")).Message);
+  }
+
+  [Fact]
+  public void EachMethodRunsItsBlockWithTheScriptDefaults() {
+    string[] tables = { "AdCampaigns", "campaigns", "AdFundingInstruments", "funding_instruments", "AdLineItems", "line_items", "AdPromotedTweets", "promoted_tweets" };
+    for (int i = 0; i < tables.Length; i += 2) Assert.Equal("acc-t7-" + tables[i + 1] + "-1", Query(tables[i]).ItemAt(0).GetValue("Id"));
+    Assert.Equal("ALL_ON_TWITTER fans", Query("AdInsights").ItemAt(0).GetValue("Type"));
+    ItemList<ResultItem> stats = Query("AdStats", 0, "AccountId", "acct", "Metrics", "impressions", "StartTime", "2026-01-01T00:00:00Z", "EndTime", "2026-01-03T00:00:00Z");
+    Assert.Equal(new[] { "ALL_ON_TWITTER", "2" }, new[] { stats.ItemAt(0).GetValue("placement"), stats.Size().ToString() });
+    ItemList<ResultItem> messages = Query("DirectMessages");
+    Assert.Equal(new[] { "7", "6", "5" }, new[] { messages.ItemAt(0).GetValue("ID"), messages.ItemAt(1).GetValue("ID"), messages.ItemAt(2).GetValue("ID") });
+    Assert.Equal(3, messages.Size());
+    Assert.Equal("carol", Query("Following", 1, "Screen_Name", "carol").ItemAt(0).GetValue("screen_name"));
+    Assert.Equal(0, Query("DirectMessages", 3, "ID", "1").Size());
+    Assert.Equal(0, ProcedureTests.Run(new GetDirectMessage(), "id", "1").Size());
+    Assert.Equal("Updates cannot be performed on tweets.", Assert.Throws<ApiErrorException>(() => Query("Tweets", 2, "ID", "1")).Message);
+    EvdeFen.Sql.IDataAccess chain = TwitterOperationFactory.CreateDataAccess(EvdeFen.Sql.DataAccessOptions.EnhancedQuery);
+    Assert.Equal("a1-campaigns-1", Query(chain, "AdCampaigns", 0, "AccountId", "a1").ItemAt(0).GetValue("id"));
+    Assert.Equal("a2-campaigns-1", Query(chain, "AdCampaigns", 0, "AccountId", "a2").ItemAt(0).GetValue("id"));
+  }
+
+  [Fact]
+  public void ProceduresHandOnTheOutputsTheirScriptsMap() {
+    string image = Path.GetTempFileName() + ".png";
+    File.WriteAllBytes(image, new byte[10]);
+    Assert.NotEmpty(Query("UploadMedia.rsb", 0, "MediaFilePath#1", image).ItemAt(0).GetValue("MediaId#1"));
+    ResultItem token = Query("GetOAuthAccessToken.rsb", 0, "AuthMode", "WEB", "AuthToken", "req-5", "Verifier", "v").ItemAt(0);
+    Assert.Equal(new[] { "access-req-5", "secret-req-5", "-1" }, new[] { token.GetValue("OAuthAccessToken"), token.GetValue("OAuthAccessTokenSecret"), token.GetValue("ExpiresIn") });
+    string license = Path.GetTempFileName();
+    File.Delete(license);
+    Assert.Throws<ApiErrorException>(() => Query("Sys_InstallTrialLicense.rsb", 0, "Name", "n", "Email", "e@example.com", "FileLocation", license));
+    Assert.False(File.Exists(license));
   }
 }

@@ -1,110 +1,29 @@
 /*
- * The data-access chain that TwitterOperationFactory.CreateDataAccess builds, and the SQL-side
- * types QueryFactory reads. A query goes in at the outer DataAccess and down the chain:
- * CacheLayer answers a repeated query from its cache, RetryLayer runs a failed query once more,
- * RequestPipeline runs it through a PageQueryRunner, and ConnectionSource holds the connection.
+ * The data-access chain that TwitterOperationFactory.CreateDataAccess builds. A query goes in at
+ * the outer DataAccess and down the chain: CacheLayer answers a repeated query from its cache,
+ * RetryLayer runs a failed query once more, RequestPipeline runs it through a PageQueryRunner, and
+ * ConnectionSource holds the connection. The EvdeFen.Sql types they implement are in
+ * stubs/SqlData.cs.
  */
 using System.Collections.Generic;
 using rtds;
 using rtdsrs;
-
-namespace EvdeFen.Sql {
-  internal interface IDataNode {
-    IDataNode GetParent();
-  }
-
-  internal interface IDataAccess : IDataNode {
-    CodeBuilders.ItemList<CodeBuilders.ResultItem> Query(CodeBuilders.QueryRequest request);
-  }
-
-  internal interface IDataConnection {
-    string GetConnectionProperty(string name);
-  }
-
-  internal sealed class DataAccessOptions {
-    public static readonly DataAccessOptions EnhancedQuery = new DataAccessOptions();
-  }
-
-  /// <summary>Names of the connection options.</summary>
-  internal static class DbOptions {
-    public const string UseOAuth = "UseOAuth";
-    public const string XAuthProperties = "XAuthProperties";
-    public const string HasEmbeddedOAuthToken = "HasEmbeddedOAuthToken";
-    public const string NormalizationOptions = "NormalizationOptions";
-    public const string TimeColumnFormat = "TimeColumnFormat";
-    public const string SupportsAccessMultipleIdSelect = "SupportsAccessMultipleIdSelect";
-    public const string SupportsMultipleSchemas = "SupportsMultipleSchemas";
-  }
-
-  internal static class NormalizationOption {
-    public const string Default = "Default";
-
-    /// <summary>The default normalizations with the given changes, such as "-CriteriaWithSubQuery".</summary>
-    public static string AddToDefaultNormalizations(string changes) {
-      return Default + "," + changes;
-    }
-  }
-
-  internal sealed class DbOptionBuilder {
-    private readonly Dictionary<string, object> options = new Dictionary<string, object>();
-
-    public void Config(string name, object value) {
-      options[name] = value;
-    }
-
-    public bool GetConfigAsBoolean(string name) {
-      object value;
-      return options.TryGetValue(name, out value) && CodeBuilders.StringUtil.ParseBoolean(value.ToString(), false);
-    }
-  }
-
-  /// <summary>A parsed statement.</summary>
-  internal sealed class SqlParser {
-    public readonly string Text;
-
-    public SqlParser(string text) {
-      Text = text;
-    }
-
-    public object Clone() {
-      return new SqlParser(Text);
-    }
-  }
-
-  internal sealed class SQLQuery {
-    private readonly SqlParser query;
-    private readonly string queryId;
-
-    public SQLQuery(string text, string queryId) {
-      query = new SqlParser(text);
-      this.queryId = queryId;
-    }
-
-    public SqlParser GetQuery() {
-      return query;
-    }
-
-    public string GetQueryId() {
-      return queryId;
-    }
-  }
-
-  internal sealed class QueryParameterCollection : CodeBuilders.ParameterCollection {
-  }
-}
 
 namespace CodeBuilders {
   using EvdeFen.Sql;
 
   internal abstract class DataLayer : IDataAccess {
     protected readonly IDataAccess Inner;
+    private IDataNode parent;
 
     protected DataLayer(IDataAccess inner) {
       Inner = inner;
+      if (inner is DataLayer) ((DataLayer)inner).parent = this;
     }
 
+    /// <summary>The layer that wraps this one.</summary>
     public IDataNode GetParent() {
-      return Inner;
+      return parent;
     }
 
     public virtual ItemList<ResultItem> Query(QueryRequest request) {
@@ -138,15 +57,24 @@ namespace CodeBuilders {
     }
   }
 
-  /// <summary>Answers a query whose id was seen before from the rows it gave then.</summary>
+  /// <summary>Answers a query seen before (the same statement, method and inputs) from the rows
+  /// it gave then.</summary>
   internal sealed class CacheLayer : DataLayer {
     private readonly Dictionary<string, ItemList<ResultItem>> cache = new Dictionary<string, ItemList<ResultItem>>();
 
     public CacheLayer(IDataAccess inner) : base(inner) {
     }
 
+    public void Clear() {
+      lock (cache) cache.Clear();
+    }
+
     public override ItemList<ResultItem> Query(QueryRequest request) {
-      string key = request.GetQuery() == null ? null : request.GetQuery().GetQueryId();
+      string key = null;
+      if (request.GetQuery() != null) {
+        key = request.GetQuery().GetQuery().Text + "\n" + request.GetMethod();
+        if (request.GetContext() != null) foreach (System.Collections.DictionaryEntry input in request.GetContext()) key += "\n" + input.Key + "=" + input.Value;
+      }
       ItemList<ResultItem> rows;
       lock (cache) {
         if (!string.IsNullOrEmpty(key) && cache.TryGetValue(key, out rows)) return rows;

@@ -47,9 +47,9 @@ namespace CodeBuilders {
       return GetValue(name);
     }
 
-    /// <summary>Index of the column, or -1.</summary>
+    /// <summary>Index of the column, matched without regard to case, or -1.</summary>
     public int qu(string name) {
-      return names.IndexOf(name);
+      return names.FindIndex(column => string.Equals(column, name, System.StringComparison.OrdinalIgnoreCase));
     }
 
     public void mm(string name, object value) {

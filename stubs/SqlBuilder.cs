@@ -1,6 +1,7 @@
 /*
- * SQL builder base with its dialects and the rebuild option presets that the dialect-specific
- * builders start from.
+ * Stand-in for the host's SQL library (namespace EvdeFen.Sql): the SQL builder base with its
+ * dialects and the rebuild option presets that the dialect-specific builders of src/CodeBuilders.cs
+ * start from.
  */
 namespace EvdeFen.Sql {
   internal class SqlDialect {
