@@ -6,8 +6,9 @@
  * other:default of an input or attr for an input the query does not give; rsb:set (an "item."
  * prefix names the item, _input the inputs) with [item.attr | def('x')] values; rsb:call
  * op="twitteradoX", which runs MELMETRO.TWITTERADOOPS.X of TwitterOperationFactory.OperationTypes
- * and its body once per row, that row in the item its output/out attribute names; rsb:push of an
- * item (the query's rows); rsb:check; rsb:throw; and the engine operations of rsb:push op.
+ * and its body once per row, that row in the item its output/out attribute names, then again for
+ * the next page while the last row's nextpage names one (as rows@next and nextpagetoken); rsb:push
+ * of an item (the query's rows); rsb:check; rsb:throw; and the engine operations of rsb:push op.
  */
 using System;
 using System.Collections.Generic;
@@ -415,9 +416,21 @@ namespace rtdsrs {
             string key = "MELMETRO.TWITTERADOOPS." + name.ToUpperInvariant();
             if (!TwitterOperationFactory.OperationTypes.ContainsKey(key)) throw new ConnectorException("Unknown operation: " + name);
             string into = Attribute(step, "output") ?? Attribute(step, "out") ?? "_out";
-            foreach (ResultItem row in Execute((IApiProcedure)Activator.CreateInstance(TwitterOperationFactory.OperationTypes.V(key)), items["_input"])) {
-              items[into] = row;
-              RunSteps(step.Body, items, method, into, result);
+            ResultItem values = items["_input"];
+            // The page the query names, then each next page that the last row names, goes to the
+            // operation as both rows@next and nextpagetoken.
+            for (string next = values.GetValue("rows@next") ?? values.GetValue("nextpagetoken"); ; ) {
+              if (!string.IsNullOrEmpty(next)) {
+                values.mm("rows@next", next);
+                values.mm("nextpagetoken", next);
+              }
+              ItemList<ResultItem> page = Execute((IApiProcedure)Activator.CreateInstance(TwitterOperationFactory.OperationTypes.V(key)), values);
+              foreach (ResultItem row in page) {
+                items[into] = row;
+                RunSteps(step.Body, items, method, into, result);
+              }
+              next = page.Size() == 0 ? null : page.ItemAt(page.Size() - 1).GetValue("nextpage");
+              if (string.IsNullOrEmpty(next) || next == "0") break;
             }
             break;
         }

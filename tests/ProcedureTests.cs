@@ -172,9 +172,6 @@ public class DataAccessTests {
     Assert.Equal("ALL_ON_TWITTER fans", Query("AdInsights").ItemAt(0).GetValue("Type"));
     ItemList<ResultItem> stats = Query("AdStats", 0, "AccountId", "acct", "Metrics", "impressions", "StartTime", "2026-01-01T00:00:00Z", "EndTime", "2026-01-03T00:00:00Z");
     Assert.Equal(new[] { "ALL_ON_TWITTER", "2" }, new[] { stats.ItemAt(0).GetValue("placement"), stats.Size().ToString() });
-    ItemList<ResultItem> messages = Query("DirectMessages");
-    Assert.Equal(new[] { "7", "6", "5" }, new[] { messages.ItemAt(0).GetValue("ID"), messages.ItemAt(1).GetValue("ID"), messages.ItemAt(2).GetValue("ID") });
-    Assert.Equal(3, messages.Size());
     Assert.Equal("carol", Query("Following", 1, "Screen_Name", "carol").ItemAt(0).GetValue("screen_name"));
     Assert.Equal(0, Query("DirectMessages", 3, "ID", "1").Size());
     Assert.Equal(0, ProcedureTests.Run(new GetDirectMessage(), "id", "1").Size());
@@ -182,6 +179,28 @@ public class DataAccessTests {
     EvdeFen.Sql.IDataAccess chain = TwitterOperationFactory.CreateDataAccess(EvdeFen.Sql.DataAccessOptions.EnhancedQuery);
     Assert.Equal("a1-campaigns-1", Query(chain, "AdCampaigns", 0, "AccountId", "a1").ItemAt(0).GetValue("id"));
     Assert.Equal("a2-campaigns-1", Query(chain, "AdCampaigns", 0, "AccountId", "a2").ItemAt(0).GetValue("id"));
+  }
+
+  /// <summary>The values of one column, each followed by a space.</summary>
+  internal static string Column(ItemList<ResultItem> rows, string name) {
+    string values = "";
+    foreach (ResultItem row in rows) values += row.GetValue(name) + " ";
+    return values;
+  }
+
+  [Fact]
+  public void ASelectReturnsEveryPageInOrder() {
+    string pages = "";
+    for (string next = ""; next != "0"; ) {
+      ItemList<ResultItem> page = ProcedureTests.Run(new ListDirectMessages(), "nextpagetoken", next);
+      pages += Column(page, "id");
+      next = page.ItemAt(page.Size() - 1).GetValue("nextpage");
+    }
+    Assert.Equal(pages, Column(Query("DirectMessages"), "ID"));
+    Assert.StartsWith("7 6 5 4 3 2 ", pages);
+    Assert.Equal("a3-campaigns-1 a3-campaigns-2 a3-campaigns-3 a3-campaigns-4 ", Column(Query("AdCampaigns", 0, "AccountId", "a3"), "Id"));
+    Assert.Equal("a3-campaigns-3 a3-campaigns-4 ", Column(Query("AdCampaigns", 0, "AccountId", "a3", "rows@next", "2"), "Id"));
+    Assert.Equal(7, Query("Followers", 0, "Screen_Name", "bob", "limit", "3").Size());
   }
 
   [Fact]
