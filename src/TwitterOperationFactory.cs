@@ -324,6 +324,15 @@ namespace CodeBuilders {
       }
     }
 
+    //INTENT: Sends an input, when it is given, as the named request parameter; true when it was given.
+    protected internal bool SetParameter( ParameterCollection b, string e, string i ) {
+      if ( ConnectorUtils.IsNullOrEmpty( Context.Ci( i ) ) ) {
+        return false;
+      }
+      b.Set( e, Context.Ci( i ) );
+      return true;
+    }
+
     //INTENT: Executes request in a number of common ways.
     protected internal void SendRequest( HttpRequestSender b, string e, string i, ParameterCollection k ) {
       // Connection is null until InitializeAuthentication assigns it, so calling this earlier

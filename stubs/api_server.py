@@ -10,7 +10,7 @@ from http.server import ThreadingHTTPServer, BaseHTTPRequestHandler
 from urllib.parse import urlsplit, parse_qs
 
 STATE = {"followed": {}, "messages": {str(i): "message %d" % i for i in range(1, 8)},
-         "uploads": {}, "limited": {}, "calls": {}, "next_media": 1000}
+         "uploads": {}, "limited": {}, "calls": {}, "next_media": 1000, "likes": set()}
 
 
 def user(uid=None, screen_name=None):
@@ -18,6 +18,42 @@ def user(uid=None, screen_name=None):
     screen_name = screen_name or "user" + uid
     return {"id": int(uid), "id_str": uid, "screen_name": screen_name, "name": screen_name.title(),
             "location": "City of " + screen_name, "followers_count": len(screen_name) * 10}
+
+
+def tweet(tid, author, text, retweets=0):
+    words = text.split()
+    return {"id": tid, "id_str": str(tid), "created_at": time.strftime("%a %b %d %H:%M:%S +0000 %Y", time.gmtime(1767225600 + tid * 60)),
+            "full_text": text, "text": text, "lang": "en", "source": "web", "retweet_count": retweets, "retweeted": False,
+            "user": user(screen_name=author), "entities": {"hashtags": [{"text": w[1:]} for w in words if w[0] == "#"],
+                                                           "user_mentions": [{"screen_name": w[1:]} for w in words if w[0] == "@"], "urls": []}}
+
+
+STATE["tweets"] = {101 + i: tweet(101 + i, *t) for i, t in enumerate([
+    ("alice", "Hello #world"), ("bob", "@me have a look", 2), ("me", "My first tweet", 3),
+    ("carol", "#world news for @me"), ("alice", "Second from alice", 1), ("me", "Another one from me")])}
+
+
+def tweets(items, q):
+    """Newest first, between since_id and max_id, at most count; favorited says whether it is liked."""
+    items = sorted(items, key=lambda t: -t["id"])
+    items = [t for t in items if t["id"] > int(q.get("since_id") or 0) and t["id"] <= int(q.get("max_id") or 1 << 62)]
+    return [dict(t, favorited=t["id"] in STATE["likes"], favorite_count=int(t["id"] in STATE["likes"]))
+            for t in items[:int(q.get("count") or 20)]]
+
+
+def twitter_list(lid, owner):
+    return {"id": int(lid), "id_str": str(lid), "name": "List %s" % lid, "slug": "list-%s" % lid, "full_name": "@%s/list-%s" % (owner, lid),
+            "description": "Members of list %s" % lid, "member_count": 5, "subscriber_count": 4, "mode": "public",
+            "created_at": "Thu Jan 01 00:00:00 +0000 2026", "following": False, "uri": "/%s/lists/list-%s" % (owner, lid), "user": user(screen_name=owner)}
+
+
+def members(lid, kind):
+    return [user(screen_name="alice"), user(screen_name="bob")] + [user(str(int(lid) * 10 + i)) for i in range(kind, kind + 3)]
+
+
+def place(pid, lat, lng, kind):
+    return {"id": pid, "name": "Place %s" % pid, "full_name": "Place %s, Land" % pid, "country": "Land", "country_code": "LD",
+            "place_type": kind, "centroid": [lng, lat], "url": "https://api.twitter.com/1.1/geo/id/%s.json" % pid}
 
 
 def page(items, cursor, count):
@@ -92,7 +128,34 @@ class Handler(BaseHTTPRequestHandler):
             chunk, nxt = page(ids, q.get("cursor"), int(q["count"]))
             return 200, {"ids": chunk, "next_cursor": nxt}
         if path == "/api/1.1/users/lookup.json":
-            return 200, [user(i) for i in q["user_id"].split(",")]
+            return 200, [STATE["followed"].get(i) or user(i) for i in q.get("user_id", "").split(",") if i] + \
+                [user(screen_name=n) for n in q.get("screen_name", "").split(",") if n]
+        if path == "/api/1.1/friends/ids.json":
+            who = q.get("user_id") or q.get("screen_name")
+            ids = [int(i) for i in STATE["followed"]] if not who else [zlib.crc32(who.encode()) % 1000 * 100 + 50 + i for i in range(1, 5)]
+            chunk, nxt = page(ids, q.get("cursor"), int(q["count"]))
+            return 200, {"ids": chunk, "next_cursor": nxt}
+        if path.startswith("/api/1.1/lists/"):
+            return self.lists(path[len("/api/1.1/lists/"):], q)
+        if path.startswith("/api/1.1/trends/"):
+            return self.trends(path, q)
+        if path.startswith("/api/1.1/geo/"):
+            lat, lng = float(q.get("lat") or 10), float(q.get("long") or 20)
+            base = q.get("query") or q.get("ip") or q.get("contained_within") or "%s,%s" % (lat, lng)
+            kind = q.get("granularity") or "neighborhood"
+            count = int(q.get("max_results") or 2)
+            return 200, {"result": {"places": [place("%08x" % (zlib.crc32((base + str(i)).encode())), lat + i, lng - i, kind) for i in range(count)]}}
+        if path.startswith("/api/1.1/statuses/") or path.startswith("/api/1.1/favorites/") or "search" in path:
+            return self.statuses(method, path, q)
+        if path == "/api/1.1/application/rate_limit_status.json":
+            reset = int(time.time()) + 900
+            return 200, {"resources": {r: {"/%s/%s" % (r, e): {"limit": 15, "remaining": 15 - self.server_calls(), "reset": reset}
+                                           for e in ("show", "lookup")} for r in (q.get("resources") or "statuses").split(",")}}
+        if path in ("/stream/1.1/statuses/filter.json", "/stream/1.1/statuses/sample.json"):
+            found = [t for t in sorted(STATE["tweets"].values(), key=lambda t: t["id"])
+                     if (not q.get("track") or any(w.lower() in t["text"].lower() for w in q["track"].split(",")))
+                     and (not q.get("follow") or t["user"]["id_str"] in q["follow"].split(","))]
+            return 200, "".join(json.dumps(t) + "\r\n" for t in found)
         if path == "/api/1.1/account/settings.json":
             return 200, {"screen_name": "me" + self.token[:4], "language": "en", "protected": False,
                          "time_zone": {"name": "UTC", "tzinfo_name": "Etc/UTC", "utc_offset": 0}}
@@ -105,6 +168,56 @@ class Handler(BaseHTTPRequestHandler):
         if path == "/upload/1.1/media/upload.json":
             return self.upload(q, body)
         return 404, {"errors": [{"code": 34, "message": "Sorry, that page does not exist."}]}
+
+    def statuses(self, method, path, q):
+        every = STATE["tweets"].values()
+        name = path.rsplit("/", 1)[1]
+        if name == "home_timeline.json":
+            return 200, tweets(every, q)
+        if name == "mentions_timeline.json":
+            return 200, tweets([t for t in every if "@me" in t["full_text"]], q)
+        if name == "retweets_of_me.json":
+            return 200, tweets([t for t in every if t["user"]["screen_name"] == "me" and t["retweet_count"]], q)
+        if name == "user_timeline.json":
+            return 200, tweets([t for t in every if q.get("user_id") == t["user"]["id_str"] or q.get("screen_name") == t["user"]["screen_name"]], q)
+        if path == "/api/1.1/lists/statuses.json":
+            return 200, tweets([t for t in every if t["user"]["screen_name"] in ("alice", "bob")], q)
+        if path == "/api/1.1/favorites/list.json":
+            return 200, tweets([t for t in every if t["id"] in STATE["likes"]], q)
+        if path == "/api/1.1/search/tweets.json":
+            return 200, {"statuses": tweets([t for t in every if q["q"].lower() in t["full_text"].lower()], q), "search_metadata": {"query": q["q"]}}
+        if path.startswith("/api/1.1/tweets/search/"):
+            found = tweets([t for t in every if q["query"].lower() in t["full_text"].lower()], {"count": 1 << 20})
+            chunk, nxt = page(found, q.get("next"), int(q["maxResults"]))
+            return 200, dict({"results": chunk}, **({"next": nxt} if nxt != "0" else {}))
+        if path == "/api/1.1/users/search.json":
+            start = (int(q.get("page") or 1) - 1) * int(q["count"])
+            found = [user(screen_name="%s%d" % (q["q"], i)) for i in range(1, 6)]
+            return 200, found[start:start + int(q["count"])]
+        return 404, {"errors": [{"code": 34, "message": "Sorry, that page does not exist."}]}
+
+    def lists(self, name, q):
+        owner = q.get("screen_name") or q.get("user_id") or "me"
+        if name == "list.json":
+            return 200, [twitter_list(zlib.crc32(owner.encode()) % 1000 * 10 + i, owner) for i in (1, 2)]
+        if name in ("subscriptions.json", "memberships.json", "ownerships.json"):
+            found = [twitter_list(zlib.crc32((owner + name).encode()) % 1000 * 10 + i, owner if name[0] == "o" else "user%d" % i) for i in range(1, 4)]
+            chunk, nxt = page(found, q.get("cursor"), int(q.get("count") or 20))
+            return 200, {"lists": chunk, "next_cursor": nxt}
+        if name in ("members.json", "subscribers.json"):
+            lid = q.get("list_id") or str(zlib.crc32((q["slug"] + q.get("owner_screen_name", "")).encode()) % 1000)
+            chunk, nxt = page(members(lid, 1 if name[0] == "m" else 4), q.get("cursor"), int(q.get("count") or 20))
+            return 200, {"users": chunk, "next_cursor": nxt}
+        return self.statuses("GET", "/api/1.1/lists/" + name, q)
+
+    def trends(self, path, q):
+        if path.endswith("closest.json"):
+            lat, lng = float(q["lat"]), float(q["long"])
+            return 200, [{"woeid": int(abs(lat * 1000) + abs(lng)), "name": "Town at %s,%s" % (lat, lng), "country": "Land", "countryCode": "LD"}]
+        woeid = q["id"]
+        return 200, [{"as_of": "2026-01-01T00:00:00Z", "created_at": "2026-01-01T00:00:00Z", "locations": [{"name": "Place " + woeid, "woeid": int(woeid)}],
+                      "trends": [{"name": "#topic%d_%s" % (i, woeid), "url": "http://twitter.com/search?q=topic%d" % i, "promoted_content": None,
+                                  "query": "topic%d" % i, "events": None, "tweet_volume": 100 * i} for i in (1, 2, 3)]}]
 
     def messages(self, method, action, q):
         msgs = STATE["messages"]

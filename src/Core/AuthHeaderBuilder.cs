@@ -39,14 +39,8 @@ namespace CodeBuilders {
         return;
       }
       if (mode == 1) {
-        ParameterCollection extra = new ParameterCollection();
-        extra.Set("oauth_callback", client.GetCallbackUrl());
-        ParameterCollection request = Exchange(client, context, client.GetRequestTokenUrl(), "", "", extra, "");
-        string token = (string)request.Get("oauth_token");
         HttpRequestSender sender = new HttpRequestSender(context.GetInputs());
-        sender.a(client.GetAuthorizationUrl() + "?oauth_token=" + TwitterOperationBase.UrlEncode(token));
-        client.SetToken(token);
-        client.SetTokenSecret((string)request.Get("oauth_token_secret"));
+        sender.a(RequestToken(client, context));
         client.SetVerifier((string)Form(sender.GetResponseText()).Get("oauth_verifier"));
       } else if (!string.IsNullOrEmpty(client.GetPostData())) {
         d(client, context, store);
@@ -56,6 +50,15 @@ namespace CodeBuilders {
       verifier.Set("oauth_verifier", client.GetVerifier());
       ParameterCollection reply = Exchange(client, context, client.GetAccessTokenUrl(), client.GetToken(), client.GetTokenSecret(), verifier, "");
       if (store) Keep(client, reply);
+    }
+
+    /// <summary>Gets a request token for the client's callback URL into the client's token and
+    /// secret; returns the URL where the user authorizes it.</summary>
+    public static string RequestToken(ApiClient client, ResultBuilder context) {
+      ParameterCollection extra = new ParameterCollection();
+      extra.Set("oauth_callback", client.GetCallbackUrl());
+      Keep(client, Exchange(client, context, client.GetRequestTokenUrl(), "", "", extra, ""));
+      return client.GetAuthorizationUrl() + "?oauth_token=" + TwitterOperationBase.UrlEncode(client.GetToken());
     }
 
     private static void Keep(ApiClient client, ParameterCollection reply) {

@@ -24,6 +24,21 @@ namespace CodeBuilders {
       { "twitterUserFollowers", typeof(FollowerIdsFetcher) },
       { "twitterAuth", typeof(TwitterAuthenticator) },
       { "UploadMedia", typeof(MediaUploader) },
+      { "twitterStatusHomeTimeline", typeof(ListTweets) },
+      { "twitterStatusMentions", typeof(ListTweets) },
+      { "twitterStatusRetweetsOfMe", typeof(ListTweets) },
+      { "twitterFavoritesGet", typeof(ListTweets) },
+      { "twitterStatusStreaming", typeof(StreamTweets) },
+      { "twitterUserLookup", typeof(UserLookup) },
+      { "twitterUserFollowing", typeof(FollowerIdsFetcher) },
+      { "twitterListAll", typeof(ListLists) },
+      { "twitterListMembers", typeof(ListLists) },
+      { "twitterListSubscribers", typeof(ListLists) },
+      { "twitterTrends", typeof(GetTrends) },
+      { "twitterGeoSearch", typeof(SearchPlaces) },
+      { "twitterGeoReverseGeocode", typeof(SearchPlaces) },
+      { "twitterRateLimitStatus", typeof(GetRateLimitStatus) },
+      { "twitterGetUserAuthorizationURL", typeof(GetAuthorizationUrl) },
     };
 
     public void Execute(IProcedureContext context) {
