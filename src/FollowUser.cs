@@ -20,12 +20,13 @@ namespace CodeBuilders
 
         private void SendFollowRequest(HttpRequestSender sender) {
             InitializeAuthentication();
-            String userId = Context.Ci("user_id");
+            String userId = StringUtil.ValueOrDefault(Context.Ci("user_id"), Context.Ci("id"));
             String screenName = Context.Ci("screen_name");
             if (StringUtil.IsNullOrEmpty(userId) && StringUtil.IsNullOrEmpty(screenName)) {
                 throw ApiErrorFactory.h("User Follow", "The user_id or screen_name must be specified.");
             }
-            String url = "https://api.twitter.com/1.1/friendships/create.json";
+            // twitterUserUnfollow unfollows; otherwise the user is followed.
+            String url = "https://api.twitter.com/1.1/friendships/" + (StringUtil.EqualsIgnoreCase(Context.Ci("operationname"), "twitterUserUnfollow") ? "destroy" : "create") + ".json";
             // Build partial signature
             PathMap parameters = new PathMap();
             if (userId != null && !userId.Equals("") ) {

@@ -333,6 +333,22 @@ namespace CodeBuilders {
       return true;
     }
 
+    //INTENT: Gets the media ids to attach: the mediaid inputs, or the ids of the mediafilepath files uploaded first.
+    protected internal string GetMediaIds() {
+      string[] b = new string[Context.CH( "mediaid" )];
+      for ( int e = 0; e < b.Length; e++ ) {
+        b[e] = Context.nw( "mediaid", e );
+      }
+      if ( b.Length == 0 && Context.CH( "mediafilepath" ) > 0 ) {
+        ApiResponse i = Context.ExecuteProcedure( new MediaUploader(), Context.Ci() )[0];
+        b = new string[Context.CH( "mediafilepath" )];
+        for ( int e = 0; e < b.Length; e++ ) {
+          b[e] = i.GetValue( "MediaId#" + ( e + 1 ) );
+        }
+      }
+      return string.Join( ",", b );
+    }
+
     //INTENT: Executes request in a number of common ways.
     protected internal void SendRequest( HttpRequestSender b, string e, string i, ParameterCollection k ) {
       // Connection is null until InitializeAuthentication assigns it, so calling this earlier

@@ -121,6 +121,9 @@ class Handler(BaseHTTPRequestHandler):
             STATE["followed"][u["id_str"]] = u
             u["following"] = True
             return 200, u
+        if path == "/api/1.1/friendships/destroy.json":
+            u = STATE["followed"].pop(user(q.get("user_id"), q.get("screen_name"))["id_str"], None)
+            return (200, dict(u, following=False)) if u else (404, {"errors": [{"code": 34, "message": "Not followed."}]})
         if path == "/api/1.1/followers/ids.json":
             who = q.get("user_id") or q.get("screen_name") or "me"
             seed = zlib.crc32(who.encode()) % 1000
@@ -160,7 +163,7 @@ class Handler(BaseHTTPRequestHandler):
             return 200, {"screen_name": "me" + self.token[:4], "language": "en", "protected": False,
                          "time_zone": {"name": "UTC", "tzinfo_name": "Etc/UTC", "utc_offset": 0}}
         if path.startswith("/api/1.1/direct_messages/events/"):
-            return self.messages(method, path.rsplit("/", 1)[1], q)
+            return self.messages(method, path.rsplit("/", 1)[1], q, body)
         if path.startswith("/api/oauth"):
             return self.oauth(path, q, body)
         if path.startswith("/ads-api/3/"):
@@ -172,6 +175,24 @@ class Handler(BaseHTTPRequestHandler):
     def statuses(self, method, path, q):
         every = STATE["tweets"].values()
         name = path.rsplit("/", 1)[1]
+        if path == "/api/1.1/statuses/update.json" or path.startswith("/api/1.1/statuses/retweet/"):
+            tid = max(STATE["tweets"]) + 1
+            text = q.get("status")
+            if text is None:
+                original = STATE["tweets"][int(name.split(".")[0])]
+                original["retweet_count"] += 1
+                text = "RT @%s: %s" % (original["user"]["screen_name"], original["full_text"])
+            STATE["tweets"][tid] = tweet(tid, "me", text)
+            if q.get("media_ids"):
+                STATE["tweets"][tid]["entities"]["media"] = [{"id_str": m} for m in q["media_ids"].split(",")]
+            return 200, tweets([STATE["tweets"][tid]], {})[0]
+        if path.startswith("/api/1.1/statuses/destroy/") or path.startswith("/api/1.1/favorites/") and name != "list.json":
+            tid = int(q.get("id") or name.split(".")[0])
+            if tid not in STATE["tweets"]:
+                return 404, {"errors": [{"code": 144, "message": "No status found with that ID."}]}
+            STATE["likes"].add(tid) if name == "create.json" else STATE["likes"].discard(tid)
+            found = tweets([STATE["tweets"].pop(tid) if "/statuses/" in path else STATE["tweets"][tid]], {})[0]
+            return 200, found
         if name == "home_timeline.json":
             return 200, tweets(every, q)
         if name == "mentions_timeline.json":
@@ -219,13 +240,20 @@ class Handler(BaseHTTPRequestHandler):
                       "trends": [{"name": "#topic%d_%s" % (i, woeid), "url": "http://twitter.com/search?q=topic%d" % i, "promoted_content": None,
                                   "query": "topic%d" % i, "events": None, "tweet_volume": 100 * i} for i in (1, 2, 3)]}]
 
-    def messages(self, method, action, q):
+    def messages(self, method, action, q, body):
         msgs = STATE["messages"]
         if action == "list.json":
             ids = sorted(msgs, key=int, reverse=True)
             chunk, nxt = page(ids, q.get("cursor"), 3)
-            return 200, {"events": [{"id": i, "created_at": "2026-01-0%s" % i, "text": msgs[i]} for i in chunk],
+            return 200, {"events": [{"id": i, "created_at": "2026-01-%02d" % int(i), "text": msgs[i]} for i in chunk],
                          "next_cursor": nxt}
+        if action == "new.json":
+            create = body["event"]["message_create"]
+            mid = str(max(map(int, msgs), default=0) + 1)
+            msgs[mid] = create["message_data"]["text"]
+            media = create["message_data"].get("attachment", {}).get("media", {}).get("id")
+            return 200, {"event": {"id": mid, "created_at": "2026-01-%02d" % int(mid), "text": msgs[mid],
+                                   "recipient_id": create["target"]["recipient_id"], "attachment_id": media}}
         if q["id"] not in msgs:
             return 404, {"errors": [{"code": 34, "message": "No message with id %s." % q["id"]}]}
         if action == "destroy.json" and method == "DELETE":

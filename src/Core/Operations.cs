@@ -39,6 +39,12 @@ namespace CodeBuilders {
       { "twitterGeoReverseGeocode", typeof(SearchPlaces) },
       { "twitterRateLimitStatus", typeof(GetRateLimitStatus) },
       { "twitterGetUserAuthorizationURL", typeof(GetAuthorizationUrl) },
+      { "twitterStatusUpdate", typeof(UpdateTweet) },
+      { "twitterStatusDelete", typeof(UpdateTweet) },
+      { "twitterFavoritesCreate", typeof(UpdateTweet) },
+      { "twitterFavoritesDestroy", typeof(UpdateTweet) },
+      { "twitterDirectMessageSend", typeof(SendDirectMessage) },
+      { "twitterUserUnfollow", typeof(FollowUser) },
     };
 
     public void Execute(IProcedureContext context) {
