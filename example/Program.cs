@@ -2,7 +2,8 @@
  * The component's example. Usage (from the repository root, see README.md):
  *   Example.exe [screen_name] [table] [procedure] [xml] [class]
  * It starts stubs/api_server.py on a free port on 127.0.0.1, points the component at it through
- * CONNECTOR_API_BASE_URL, and prints what each part of the component gives for these inputs.
+ * CONNECTOR_API_BASE_URL, puts the browser stand-in of stubs/ first on PATH, and prints what each
+ * part of the component gives for these inputs.
  */
 using System;
 using System.Diagnostics;
@@ -21,10 +22,12 @@ internal static class Program {
     probe.Start();
     int port = ((IPEndPoint)probe.LocalEndpoint).Port;
     probe.Stop();
-    string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "stubs", "api_server.py");
-    Process server = Process.Start(new ProcessStartInfo("python3", "\"" + script + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
+    string stubs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "stubs");
+    Process server = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(stubs, "api_server.py") + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
     server.StandardOutput.ReadLine();
     Environment.SetEnvironmentVariable(HttpRequestSender.BaseUrlSetting, "http://127.0.0.1:" + port);
+    // The browser stand-in (stubs/xdg-open) is the URL opener for the sign-in of GetOAuthAccessToken.
+    Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
     try {
       Console.WriteLine("Scripts: " + string.Join(", ", ScriptRegistry.GetDefault().GetScriptNames()));
       Print("Table " + table, Query(table, "rsd"));

@@ -7,10 +7,11 @@ with cursors, uploads keep their chunks. Requests come as /<host label>/<path>, 
 limited-N gets N replies of 429 before it is served. Usage: api_server.py [port] (default 8765)."""
 import json, sys, time, zlib
 from http.server import ThreadingHTTPServer, BaseHTTPRequestHandler
-from urllib.parse import urlsplit, parse_qs
+from urllib.parse import urlsplit, parse_qs, unquote, urlencode
 
 STATE = {"followed": {}, "messages": {str(i): "message %d" % i for i in range(1, 8)},
-         "uploads": {}, "limited": {}, "calls": {}, "next_media": 1000, "likes": set()}
+         "uploads": {}, "limited": {}, "calls": {}, "next_media": 1000, "likes": set(),
+         "callbacks": {}, "verifiers": {}}
 
 
 def user(uid=None, screen_name=None):
@@ -69,6 +70,8 @@ class Handler(BaseHTTPRequestHandler):
     def reply(self, status, body, reason=None):
         data = (body if isinstance(body, str) else json.dumps(body)).encode()
         self.send_response(status, reason)
+        if status == 302:
+            self.send_header("Location", body)
         self.send_header("Content-Type", "text/plain" if isinstance(body, str) else "application/json")
         reset = int(time.time()) + 2
         self.send_header("x-rate-limit-limit", "15")
@@ -95,10 +98,8 @@ class Handler(BaseHTTPRequestHandler):
             body = {k: v[0] for k, v in parse_qs(raw.decode(), keep_blank_values=True).items()}
         q.update({k: v for k, v in body.items() if isinstance(v, str)})
         auth = self.headers.get("Authorization", "")
-        self.token = ""
-        for part in auth.replace("OAuth ", "").split(","):
-            if part.strip().startswith("oauth_token="):
-                self.token = part.split("=", 1)[1].strip('" ')
+        self.oauth_params = {k.strip(): unquote(v.strip('" ')) for k, _, v in (p.partition("=") for p in auth.replace("OAuth ", "").split(","))}
+        self.token = self.oauth_params.get("oauth_token", "")
         if auth.startswith("Bearer "):
             self.token = auth[7:]
         STATE["calls"][self.token] = STATE["calls"].get(self.token, 0) + 1
@@ -265,10 +266,18 @@ class Handler(BaseHTTPRequestHandler):
         if path == "/api/oauth2/token":
             return 200, {"token_type": "bearer", "access_token": "app%2B" + q["grant_type"]}
         if path == "/api/oauth/request_token":
-            return 200, "oauth_token=req-%s&oauth_token_secret=reqsecret&oauth_callback_confirmed=true" % (abs(hash(self.headers["Authorization"])) % 1000)
+            token = "req-%d" % (len(STATE["callbacks"]) + 100)
+            STATE["callbacks"][token] = self.oauth_params.get("oauth_callback", "oob")
+            return 200, "oauth_token=%s&oauth_token_secret=reqsecret&oauth_callback_confirmed=true" % token
         if path == "/api/oauth/authorize":
-            return 200, "oauth_token=%s&oauth_verifier=verified-%s" % (q["oauth_token"], q["oauth_token"])
+            # The user signs in and allows the app (or cancels); the page redirects to the callback.
+            token = q["oauth_token"]
+            STATE["verifiers"][token] = "verified-%d" % len(STATE["verifiers"])
+            answer = {"denied": token} if "cancel" in q else {"oauth_token": token, "oauth_verifier": STATE["verifiers"][token]}
+            return 302, STATE["callbacks"][token] + "?" + urlencode(answer)
         if path == "/api/oauth/access_token":
+            if STATE["verifiers"].get(self.token, self.oauth_params.get("oauth_verifier")) != self.oauth_params.get("oauth_verifier"):
+                return 401, {"errors": [{"code": 89, "message": "Invalid request token or verifier."}]}
             user_name = q.get("x_auth_username") or self.token
             return 200, "oauth_token=access-%s&oauth_token_secret=secret-%s" % (user_name, user_name)
         return 404, "unknown"

@@ -10,14 +10,21 @@ public sealed class ApiStub : IDisposable {
   private readonly Process server;
 
   public ApiStub() {
+    int port = FreePort();
+    string stubs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs");
+    server = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(stubs, "api_server.py") + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
+    server.StandardOutput.ReadLine();
+    Environment.SetEnvironmentVariable(HttpRequestSender.BaseUrlSetting, "http://127.0.0.1:" + port);
+    // The browser stand-in is the URL opener.
+    Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+  }
+
+  public static int FreePort() {
     TcpListener probe = new TcpListener(System.Net.IPAddress.Loopback, 0);
     probe.Start();
     int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
     probe.Stop();
-    string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "api_server.py");
-    server = Process.Start(new ProcessStartInfo("python3", "\"" + script + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
-    server.StandardOutput.ReadLine();
-    Environment.SetEnvironmentVariable(HttpRequestSender.BaseUrlSetting, "http://127.0.0.1:" + port);
+    return port;
   }
 
   public void Dispose() {
@@ -115,8 +122,6 @@ public class ProcedureTests {
   public void AuthenticatorGetsTokensForEachMode() {
     ItemList<ResultItem> web = Run(new TwitterAuthenticator(), "authmode", "WEB", "authtoken", "req-1", "verifier", "v");
     Assert.Equal("access-req-1", web.ItemAt(0).GetValue("access_token"));
-    ItemList<ResultItem> app = Run(new TwitterAuthenticator(), "authmode", "APP", "token", "");
-    Assert.StartsWith("access-req-", app.ItemAt(0).GetValue("access_token"));
     Assert.Equal("app+client_credentials", Run(new TwitterAuthenticator(), "use_app_only_authentication", "true").ItemAt(0).GetValue("access_token"));
     Assert.Throws<ApiErrorException>(() => Run(new TwitterAuthenticator(), "authmode", "OTHER"));
   }
@@ -201,6 +206,22 @@ public class DataAccessTests {
     Assert.Equal("a3-campaigns-1 a3-campaigns-2 a3-campaigns-3 a3-campaigns-4 ", Column(Query("AdCampaigns", 0, "AccountId", "a3"), "Id"));
     Assert.Equal("a3-campaigns-3 a3-campaigns-4 ", Column(Query("AdCampaigns", 0, "AccountId", "a3", "rows@next", "2"), "Id"));
     Assert.Equal(7, Query("Followers", 0, "Screen_Name", "bob", "limit", "3").Size());
+  }
+
+  [Fact]
+  public void TheAppSignInGoesThroughTheBrowserAndTheCallback() {
+    string pages = Path.GetTempFileName();
+    Environment.SetEnvironmentVariable("BROWSER_PAGES", pages);
+    ResultItem token = Query("GetOAuthAccessToken.rsb", 0, "CallbackURL", "http://localhost:" + ApiStub.FreePort() + "/").ItemAt(0);
+    Assert.Matches("^access-req-\\d+$", token.GetValue("OAuthAccessToken"));
+    Assert.Equal("Twitter Authorization Successful!", File.ReadAllText(pages).Trim());
+    Environment.SetEnvironmentVariable("BROWSER_CANCEL", "1");
+    try {
+      ConnectorException denied = Assert.Throws<ConnectorException>(() => Query("GetOAuthAccessToken.rsb", 0, "CallbackURL", "http://localhost:" + ApiStub.FreePort() + "/"));
+      Assert.Equal("Twitter Authorization Failed!", denied.Message);
+    } finally {
+      Environment.SetEnvironmentVariable("BROWSER_CANCEL", null);
+    }
   }
 
   [Fact]

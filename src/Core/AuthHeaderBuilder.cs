@@ -4,8 +4,11 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 
 namespace CodeBuilders {
   internal static class AuthHeaderBuilder {
@@ -39,9 +42,7 @@ namespace CodeBuilders {
         return;
       }
       if (mode == 1) {
-        HttpRequestSender sender = new HttpRequestSender(context.GetInputs());
-        sender.a(RequestToken(client, context));
-        client.SetVerifier((string)Form(sender.GetResponseText()).Get("oauth_verifier"));
+        Callback(client, context, RequestToken(client, context));
       } else if (!string.IsNullOrEmpty(client.GetPostData())) {
         d(client, context, store);
         return;
@@ -50,6 +51,34 @@ namespace CodeBuilders {
       verifier.Set("oauth_verifier", client.GetVerifier());
       ParameterCollection reply = Exchange(client, context, client.GetAccessTokenUrl(), client.GetToken(), client.GetTokenSecret(), verifier, "");
       if (store) Keep(client, reply);
+    }
+
+    /// <summary>Hands the authorization URL to the user's browser through the system's URL opener
+    /// and takes the token and verifier from the request the browser then makes to the callback
+    /// URL, answered with the success message, or with the failure message when the user denied
+    /// the authorization.</summary>
+    private static void Callback(ApiClient client, ResultBuilder context, string url) {
+      using (HttpListener listener = new HttpListener()) {
+        listener.Prefixes.Add(new Uri(client.GetCallbackUrl()).GetLeftPart(UriPartial.Authority) + "/");
+        listener.Start();
+        bool unix = Environment.OSVersion.Platform == PlatformID.Unix || Environment.OSVersion.Platform == PlatformID.MacOSX;
+        url = HttpRequestSender.Target(url);
+        Process.Start(unix ? new ProcessStartInfo("xdg-open", "\"" + url + "\"") { UseShellExecute = false } : new ProcessStartInfo(url) { UseShellExecute = true });
+        IAsyncResult waiting = listener.BeginGetContext(null, null);
+        int seconds = StringUtil.mm(context.GetInput("timeout"), 60);
+        if (!waiting.AsyncWaitHandle.WaitOne(seconds > 0 ? seconds * 1000 : Timeout.Infinite)) {
+          throw new ConnectorException("No authorization reached " + client.GetCallbackUrl() + ".");
+        }
+        HttpListenerContext redirect = listener.EndGetContext(waiting);
+        string verifier = redirect.Request.QueryString["oauth_verifier"];
+        byte[] page = Encoding.UTF8.GetBytes(string.IsNullOrEmpty(verifier) ? client.GetAuthFailureMessage() : client.GetAuthSuccessMessage());
+        redirect.Response.ContentType = "text/plain; charset=utf-8";
+        redirect.Response.OutputStream.Write(page, 0, page.Length);
+        redirect.Response.Close();
+        if (string.IsNullOrEmpty(verifier)) throw new ConnectorException(client.GetAuthFailureMessage());
+        client.SetToken(redirect.Request.QueryString["oauth_token"]);
+        client.SetVerifier(verifier);
+      }
     }
 
     /// <summary>Gets a request token for the client's callback URL into the client's token and
