@@ -153,6 +153,7 @@ namespace CodeBuilders
                 SetPostData(query);
             }
 
+            sender.Settings = this;
             sender.j(AuthHeaderBuilder.f(this, method, url));
 
             try {

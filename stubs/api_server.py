@@ -3,7 +3,8 @@
 example only. It answers, on 127.0.0.1, each endpoint the component's procedures call, computing
 every reply from the request: followed users and direct messages are kept in memory, lists page
 with cursors, uploads keep their chunks. Requests come as /<host label>/<path>, e.g.
-/api/1.1/friendships/create.json (see CONNECTOR_API_BASE_URL in README.md). An access token named
+/api/1.1/friendships/create.json (see CONNECTOR_API_BASE_URL in README.md), also with that path
+in an absolute URL when the stand-in is the request's HTTP proxy. An access token named
 limited-N gets N replies of 429 before it is served. Usage: api_server.py [port] (default 8765)."""
 import json, sys, time, zlib
 from http.server import ThreadingHTTPServer, BaseHTTPRequestHandler
@@ -103,7 +104,7 @@ class Handler(BaseHTTPRequestHandler):
         if auth.startswith("Bearer "):
             self.token = auth[7:]
         STATE["calls"][self.token] = STATE["calls"].get(self.token, 0) + 1
-        if not auth and not self.path.startswith("/api/oauth/authorize"):
+        if not auth and url.path != "/api/oauth/authorize":
             return self.reply(401, {"errors": [{"code": 215, "message": "Bad Authentication data."}]})
         if self.token.startswith("limited-"):
             left = STATE["limited"].setdefault(self.token, int(self.token.split("-")[1]))

@@ -225,6 +225,28 @@ public class DataAccessTests {
   }
 
   [Fact]
+  public void RequestsGoThroughTheProxyOrTunnelFirewallGiven() {
+    string stub = Environment.GetEnvironmentVariable(HttpRequestSender.BaseUrlSetting), port = new Uri(stub).Port.ToString();
+    // A name that no resolver knows: only a proxy can carry the request.
+    Environment.SetEnvironmentVariable(HttpRequestSender.BaseUrlSetting, "http://api.stand-in.invalid:" + port);
+    try {
+      Assert.Equal("UTC", Query("AccountSettings", 0, "proxy_server", "127.0.0.1", "proxy_port", port, "proxy_user", "u", "proxy_password", "p").ItemAt(0).GetValue("time_zone_name"));
+      Assert.Equal("UTC", Query("AccountSettings", 0, "firewall_type", "TUNNEL", "firewall_server", "127.0.0.1", "firewall_port", port).ItemAt(0).GetValue("time_zone_name"));
+      Assert.Contains("ConnectFailure", Assert.Throws<ConnectorException>(() => Query("AccountSettings", 0, "proxy_server", "127.0.0.1", "proxy_port", ApiStub.FreePort().ToString())).Message);
+      Assert.Throws<ConnectorException>(() => Query("AccountSettings", 0, "firewall_type", "SOCKS5", "firewall_server", "127.0.0.1", "firewall_port", port));
+    } finally {
+      Environment.SetEnvironmentVariable(HttpRequestSender.BaseUrlSetting, stub);
+    }
+  }
+
+  [Fact]
+  public void EachRequestAndItsReplyAreRecorded() {
+    string record = Path.GetTempFileName();
+    Query("AccountSettings", 0, "recordtofile", record);
+    Assert.Matches("^GET http://[^ ]+/api/1.1/account/settings.json\r\n\r\n\r\n200 OK\r\n\\{.*\"time_zone\"", File.ReadAllText(record));
+  }
+
+  [Fact]
   public void ProceduresHandOnTheOutputsTheirScriptsMap() {
     string image = Path.GetTempFileName() + ".png";
     File.WriteAllBytes(image, new byte[10]);

@@ -103,6 +103,7 @@ namespace CodeBuilders {
     }
 
     private static string Send(ApiClient client, HttpRequestSender sender, string url) {
+      sender.Settings = client;
       try {
         sender.R(url);
       } catch (XmlStreamException error) {

@@ -4,11 +4,16 @@
  * reply of 400 or more raises XmlStreamException after the reply has been read.
  * The environment variable CONNECTOR_API_BASE_URL (for example http://127.0.0.1:8765) sends every
  * request for a *.twitter.com host there instead, as BASE/<host's first label>/<path>.
+ * The settings of the client whose request it is choose the proxy (or a TUNNEL firewall), the one
+ * server certificate accepted, and the file each request and its reply are appended to.
  */
 using System;
 using System.IO;
 using System.Net;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace CodeBuilders {
   internal sealed class HttpRequestSender {
@@ -23,6 +28,9 @@ namespace CodeBuilders {
     private string responseText = "";
     private ParameterCollection responseHeaders = new ParameterCollection();
     private bool closed;
+
+    /// <summary>The proxy, firewall, certificate and record file settings of the request's client.</summary>
+    public ConnectionSettings Settings;
 
     /// <summary>Reads the timeout input (seconds; 0 waits without limit).</summary>
     public HttpRequestSender(ResultItem inputs) {
@@ -117,11 +125,55 @@ namespace CodeBuilders {
       return baseUrl.TrimEnd('/') + "/" + uri.Host.Split('.')[0] + uri.PathAndQuery;
     }
 
+    /// <summary>proxy_auto TRUE takes the system's proxy; else proxy_server, or a TUNNEL firewall,
+    /// is the HTTP proxy. A given sslcert is the one server certificate accepted.</summary>
+    private void Apply(HttpWebRequest request) {
+      if (StringUtil.ParseBoolean(Settings.GetProxyAuto(), false)) {
+        request.Proxy = WebRequest.GetSystemWebProxy();
+      } else if (!StringUtil.IsNullOrEmpty(Settings.GetProxyServer())) {
+        request.Proxy = Proxy(Settings.GetProxyServer(), Settings.GetProxyPort(), Settings.GetProxyUser(), Settings.GetProxyPassword());
+      } else if (StringUtil.EqualsIgnoreCase(Settings.GetFirewallType(), "TUNNEL") && !StringUtil.IsNullOrEmpty(Settings.GetFirewallServer())) {
+        request.Proxy = Proxy(Settings.GetFirewallServer(), Settings.GetFirewallPort(), Settings.GetFirewallUser(), Settings.GetFirewallPassword());
+      }
+      string certificate = Settings.GetSslCert();
+      if (!StringUtil.IsNullOrEmpty(certificate)) {
+        request.ServerCertificateValidationCallback = (sender, server, chain, errors) => Accepts(certificate, server);
+      }
+    }
+
+    private static WebProxy Proxy(string server, string port, string user, string password) {
+      WebProxy proxy = new WebProxy(server, StringUtil.mm(port, 80));
+      if (!StringUtil.IsNullOrEmpty(user)) proxy.Credentials = new NetworkCredential(user, password);
+      return proxy;
+    }
+
+    /// <summary>True when the server's certificate is the one given: a PEM certificate or a file
+    /// holding one, its public key (PEM, base64 or hex), or its MD5 or SHA-1 thumbprint.</summary>
+    private static bool Accepts(string expected, X509Certificate server) {
+      if (File.Exists(expected)) expected = File.ReadAllText(expected);
+      string text = Regex.Replace(expected, "-----[^-]+-----|\\s", "");
+      string hex = text.Replace(":", "").ToUpperInvariant();
+      byte[] raw = server.GetRawCertData(), key = server.GetPublicKey();
+      using (MD5 md5 = MD5.Create()) {
+        if (hex == server.GetCertHashString() || hex == BitConverter.ToString(md5.ComputeHash(raw)).Replace("-", "") || hex == server.GetPublicKeyString()) return true;
+      }
+      byte[] given;
+      try {
+        given = Convert.FromBase64String(text);
+      } catch (FormatException) {
+        return false;
+      }
+      // A PEM public key holds the key itself after its algorithm.
+      string encoded = Convert.ToBase64String(given);
+      return encoded == Convert.ToBase64String(raw) || (given.Length >= key.Length && Convert.ToBase64String(given, given.Length - key.Length, key.Length) == Convert.ToBase64String(key));
+    }
+
     private void Send(string method, string url) {
       HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Target(url));
       request.Method = method;
       request.Timeout = timeoutSeconds > 0 ? timeoutSeconds * 1000 : System.Threading.Timeout.Infinite;
       if (!string.IsNullOrEmpty(authorization)) request.Headers[HttpRequestHeader.Authorization] = authorization;
+      if (Settings != null) Apply(request);
       if (method == "POST") {
         request.ContentType = contentType ?? (string)options.Get("ContentType") ?? "application/x-www-form-urlencoded";
         byte[] bytes = body ?? new byte[0];
@@ -140,6 +192,9 @@ namespace CodeBuilders {
         responseHeaders = new ParameterCollection();
         foreach (string name in response.Headers.AllKeys) responseHeaders.Set(name.ToLowerInvariant(), response.Headers[name]);
         using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8)) responseText = reader.ReadToEnd();
+        if (Settings != null && !string.IsNullOrEmpty(Settings.GetRecordToFile())) {
+          File.AppendAllText(Settings.GetRecordToFile(), method + " " + request.RequestUri + "\r\n" + I() + "\r\n\r\n" + status + " " + response.StatusDescription + "\r\n" + responseText + "\r\n\r\n");
+        }
         if (status >= 400) {
           throw new XmlStreamException(status.ToString(), status + " " + response.StatusDescription + ": " + responseText);
         }
