@@ -4,8 +4,6 @@
  */
 namespace CodeBuilders
 {
-	using System;
-
 	/// <summary>
 	/// The direct stored procedure.
 	/// </summary>
@@ -14,31 +12,20 @@ namespace CodeBuilders
 	{
 		public void Execute(IProcedureContext connection)
 		{
-			this.Context = connection;
-			HttpRequestSender requestClient = new HttpRequestSender(this.Context.GetInputs());
-			try
-			{
-				try
-				{
-					this.InitializeAuthentication();
-					ParameterCollection urlParams = new ParameterCollection();
-					this.SetParameter(urlParams, "resources", "resources");
-					this.SendRequest(requestClient, "GET", "https://api.twitter.com/1.1/application/rate_limit_status.json", urlParams);
-					// Each endpoint of each resource is one record, named by the endpoint.
-					this.GetMappedResults(requestClient.GetResponseText(), "/json/resources/*/*", this, new ParameterCollection());
-				}
-				catch (Exception ex)
-				{
-					throw new ConnectorException(ConnectorUtils.GetErrorMessage(ex));
-				}
-			}
-			finally
-			{
-				if (!requestClient.IsClosed())
-				{
-					requestClient.Close();
-				}
-			}
+			this.ExecuteQuery(connection, this.RunQuery);
+		}
+
+		/// <summary>
+		/// Executes the stored procedure.
+		/// </summary>
+		private void RunQuery(HttpRequestSender requestClient)
+		{
+			this.InitializeAuthentication();
+			ParameterCollection urlParams = new ParameterCollection();
+			this.SetParameter(urlParams, "resources", "resources");
+			this.SendRequest(requestClient, "GET", "https://api.twitter.com/1.1/application/rate_limit_status.json", urlParams);
+			// Each endpoint of each resource is one record, named by the endpoint.
+			this.GetMappedResults(requestClient.GetResponseText(), "/json/resources/*/*", this, new ParameterCollection());
 		}
 
 		/// <summary>

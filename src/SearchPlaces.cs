@@ -5,8 +5,6 @@
  */
 namespace CodeBuilders
 {
-	using System;
-
 	/// <summary>
 	/// The direct stored procedure.
 	/// </summary>
@@ -15,26 +13,7 @@ namespace CodeBuilders
 	{
 		public void Execute(IProcedureContext connection)
 		{
-			this.Context = connection;
-			HttpRequestSender requestClient = new HttpRequestSender(this.Context.GetInputs());
-			try
-			{
-				try
-				{
-					this.RunQuery(requestClient);
-				}
-				catch (Exception ex)
-				{
-					throw new ConnectorException(ConnectorUtils.GetErrorMessage(ex));
-				}
-			}
-			finally
-			{
-				if (!requestClient.IsClosed())
-				{
-					requestClient.Close();
-				}
-			}
+			this.ExecuteQuery(connection, this.RunQuery);
 		}
 
 		/// <summary>

@@ -18,26 +18,7 @@ namespace CodeBuilders
 
 		public void Execute(IProcedureContext connection)
 		{
-			this.Context = connection;
-			HttpRequestSender requestClient = new HttpRequestSender(this.Context.GetInputs());
-			try
-			{
-				try
-				{
-					this.RunQuery(requestClient);
-				}
-				catch (Exception ex)
-				{
-					throw new ConnectorException(ConnectorUtils.GetErrorMessage(ex));
-				}
-			}
-			finally
-			{
-				if (!requestClient.IsClosed())
-				{
-					requestClient.Close();
-				}
-			}
+			this.ExecuteQuery(connection, this.RunQuery);
 		}
 
 		/// <summary>

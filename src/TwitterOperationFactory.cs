@@ -324,7 +324,22 @@ namespace CodeBuilders {
       }
     }
 
-    //INTENT: Sends an input, when it is given, as the named request parameter; true when it was given.
+    //INTENT: Runs a query with a new request sender, rewrapping a failure as a ConnectorException, and closes the sender.
+    protected internal void ExecuteQuery( IProcedureContext b, Action<HttpRequestSender> e ) {
+      Context = b;
+      HttpRequestSender i = new HttpRequestSender( Context.Ci() );
+      try {
+        e( i );
+      } catch ( Exception k ) {
+        throw new ConnectorException( ConnectorUtils.GetErrorMessage( k ) );
+      } finally {
+        if ( !i.T() ) {
+          i.M();
+        }
+      }
+    }
+
+        //INTENT: Sends an input, when it is given, as the named request parameter; true when it was given.
     protected internal bool SetParameter( ParameterCollection b, string e, string i ) {
       if ( ConnectorUtils.IsNullOrEmpty( Context.Ci( i ) ) ) {
         return false;
