@@ -65,6 +65,9 @@ def page(items, cursor, count):
 
 
 class Handler(BaseHTTPRequestHandler):
+    # Connections stay open between requests, as the client expects of an HTTP/1.1 server.
+    protocol_version = "HTTP/1.1"
+
     def log_message(self, *args):
         pass
 
@@ -74,7 +77,7 @@ class Handler(BaseHTTPRequestHandler):
         if status == 302:
             self.send_header("Location", body)
         self.send_header("Content-Type", "text/plain" if isinstance(body, str) else "application/json")
-        reset = int(time.time()) + 2
+        reset = int(time.time()) + 3
         self.send_header("x-rate-limit-limit", "15")
         self.send_header("x-rate-limit-remaining", "0" if status == 429 else str(15 - self.server_calls()))
         self.send_header("x-rate-limit-reset", str(reset))

@@ -194,6 +194,20 @@ public class DataAccessTests {
   }
 
   [Fact]
+  public void TheMetadataCacheClearEmptiesTheChainsCache() {
+    EvdeFen.Sql.IDataAccess chain = TwitterOperationFactory.CreateDataAccess(EvdeFen.Sql.DataAccessOptions.EnhancedQuery);
+    string before = Column(Query(chain, "DirectMessages", 0), "ID");
+    string sent = Query("DirectMessages", 1, "Recipient_ID", "7", "Text", "cached?").ItemAt(0).GetValue("ID");
+    try {
+      Assert.Equal(before, Column(Query(chain, "DirectMessages", 0), "ID"));
+      Assert.Equal(0, Query(chain, "Sys_ClearMetadataCache.rsb", 0).Size());
+      Assert.Equal(sent + " " + before, Column(Query(chain, "DirectMessages", 0), "ID"));
+    } finally {
+      Query("DirectMessages", 3, "ID", sent);
+    }
+  }
+
+  [Fact]
   public void ASelectReturnsEveryPageInOrder() {
     string pages = "";
     for (string next = ""; next != "0"; ) {
