@@ -32,7 +32,8 @@ def tweet(tid, author, text, retweets=0):
 
 STATE["tweets"] = {101 + i: tweet(101 + i, *t) for i, t in enumerate([
     ("alice", "Hello #world"), ("bob", "@me have a look", 2), ("me", "My first tweet", 3),
-    ("carol", "#world news for @me"), ("alice", "Second from alice", 1), ("me", "Another one from me")])}
+    ("carol", "#world news for @me"), ("alice", "Second from alice", 1), ("me", "Another one from me", 1)])}
+STATE["likes"].update((102, 105))
 
 
 def tweets(items, q):

@@ -18,8 +18,8 @@ public class ReadOperationTests {
     Assert.Equal("105 102 101 ", DataAccessTests.Column(Query("Tweets", "List_Id", "9"), "ID"));
     Assert.Equal("105 104 ", DataAccessTests.Column(Query("Tweets", "Min_ID", "103", "Max_ID", "105"), "ID"));
     Assert.Equal("104 102 ", DataAccessTests.Column(Query("Mentions"), "ID"));
-    Assert.Equal("103 ", DataAccessTests.Column(Query("Retweets"), "ID"));
-    Assert.Equal(0, Query("Favorites").Size());
+    Assert.Equal("106 103 ", DataAccessTests.Column(Query("Retweets"), "ID"));
+    Assert.Equal("105 102 ", DataAccessTests.Column(Query("Favorites"), "ID"));
     ItemList<ResultItem> page = ProcedureTests.Run(new ListTweets(), "operationname", "twitterStatusHomeTimeline", "limit", "2");
     Assert.Equal(new[] { null, "104" }, new[] { page.ItemAt(0).GetValue("nextpage"), page.ItemAt(1).GetValue("nextpage") });
   }

@@ -24,9 +24,9 @@ public class WriteOperationTests {
   [Fact]
   public void LikesShowInFavoritesAndAreTakenBack() {
     Assert.Equal("true", DataAccessTests.Query("Favorites", 1, "ID", "104").ItemAt(0).GetValue("Favorited"));
-    Assert.Equal("104 ", DataAccessTests.Column(DataAccessTests.Query("Favorites"), "ID"));
-    DataAccessTests.Query("Favorites", 3, "ID", "104");
-    Assert.Equal(0, DataAccessTests.Query("Favorites").Size());
+    Assert.Equal("105 104 102 ", DataAccessTests.Column(DataAccessTests.Query("Favorites"), "ID"));
+    Assert.Equal("false", DataAccessTests.Query("Favorites", 3, "ID", "104").ItemAt(0).GetValue("Favorited"));
+    Assert.Equal("105 102 ", DataAccessTests.Column(DataAccessTests.Query("Favorites"), "ID"));
     Assert.Contains("'id' attribute must be specified", Assert.Throws<ConnectorException>(() => DataAccessTests.Query("Favorites", 3)).Message);
   }
 
