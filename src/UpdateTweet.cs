@@ -1,6 +1,6 @@
 /*
  * Writes tweets and likes, as the operationname input says: twitterStatusUpdate posts text with
- * the media that mediaid names or that mediafilepath uploads, or retweets retweetid (or id);
+ * the media that mediaid names or that mediafilepath uploads, or retweets retweetid when given;
  * twitterStatusDelete deletes the tweet id; twitterFavoritesCreate and twitterFavoritesDestroy
  * like the tweet id and take the like back. Each answers with the row of the tweet.
  */
@@ -23,7 +23,7 @@ namespace CodeBuilders
 		private void RunQuery(HttpRequestSender requestClient)
 		{
 			string operation = this.Context.GetInput("operationname");
-			string retweetId = ConnectorUtils.ValueOrDefault(this.Context.GetInput("retweetid"), this.Context.GetInput("id"));
+			string retweetId = this.Context.GetInput(ConnectorUtils.EqualsIgnoreCase(operation, "twitterStatusUpdate") ? "retweetid" : "id");
 			ParameterCollection urlParams = new ParameterCollection();
 			string url = "https://api.twitter.com/1.1/";
 

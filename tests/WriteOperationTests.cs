@@ -9,7 +9,7 @@ public class WriteOperationTests {
   public void TweetsArePostedWithMediaRetweetedReadBackAndDeleted() {
     string image = Path.GetTempFileName() + ".png";
     File.WriteAllBytes(image, new byte[10]);
-    ResultItem posted = DataAccessTests.Query("Tweets", 1, "Text", "posted here").ItemAt(0);
+    ResultItem posted = DataAccessTests.Query("Tweets", 1, "Text", "posted here", "ID", "5").ItemAt(0);
     ResultItem withMedia = DataAccessTests.Query("Tweets", 1, "Text", "a picture", "MediaFilePath#1", image).ItemAt(0);
     ResultItem retweet = DataAccessTests.Query("Tweets", 1, "RetweetId", "105").ItemAt(0);
     Assert.Equal(new[] { "posted here", "RT @alice: Second from alice" }, new[] { posted.GetValue("full_text"), retweet.GetValue("full_text") });
