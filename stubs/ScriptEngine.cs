@@ -8,7 +8,11 @@
  * op="twitteradoX", which runs MELMETRO.TWITTERADOOPS.X of TwitterOperationFactory.OperationTypes
  * and its body once per row, that row in the item its output/out attribute names, then again for
  * the next page while the last row's nextpage names one (as rows@next and nextpagetoken); rsb:push
- * of an item (the query's rows); rsb:check; rsb:throw; and the engine operations of rsb:push op.
+ * of an item (the query's rows), where an attr's column takes the value of its other:outputname;
+ * rsb:check; rsb:throw; and the engine operations of rsb:push op. Like the host, it hands the
+ * operations what the attrs declare: each other:relativexpath with the attr's name as
+ * aggregatexpaths#n/aggregatenames#n (other:isaggregate="true") or elementmapxpaths#n/
+ * elementmapnames#n, and the other:outputnames of the other:metric attrs as metrics.
  */
 using System;
 using System.Collections.Generic;
@@ -284,6 +288,7 @@ namespace rtdsrs {
     private int position = -1;
     private int maxRows = -1;
     private oY rowCallback;
+    private readonly Dictionary<string, string> outputNames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
     private xWx(xdz context, object source, PathMap inputs) {
       this.context = context;
@@ -336,12 +341,25 @@ namespace rtdsrs {
         script.d();
       }
       string text = Regex.Replace(script.Text, "<!--.*?-->", "", RegexOptions.Singleline);
-      foreach (Match field in Regex.Matches(text, "<(?:input|attr)((?:\\s+[^\\s=/>]+" + Value + ")*)\\s*/?>")) {
-        Dictionary<string, string> attributes = Attributes(field.Groups[1].Value);
-        string name, value;
-        if (attributes.TryGetValue("name", out name) && values.GetValue(name) == null
-            && (attributes.TryGetValue("default", out value) || attributes.TryGetValue("other:default", out value))) values.mm(name, value);
+      List<string> metrics = new List<string>();
+      foreach (Match field in Regex.Matches(text, "<(input|attr)((?:\\s+[^\\s=/>]+" + Value + ")*)\\s*/?>")) {
+        Dictionary<string, string> attributes = Attributes(field.Groups[2].Value);
+        string name, value, path, flag;
+        if (!attributes.TryGetValue("name", out name)) continue;
+        if (values.GetValue(name) == null && (attributes.TryGetValue("default", out value) || attributes.TryGetValue("other:default", out value))) values.mm(name, value);
+        if (field.Groups[1].Value != "attr") continue;
+        attributes.TryGetValue("other:outputname", out value);
+        if (!string.IsNullOrEmpty(value)) outputNames[name] = value;
+        if (attributes.TryGetValue("other:metric", out flag) && flag == "true") metrics.Add(value);
+        if (attributes.TryGetValue("other:relativexpath", out path)) {
+          string kind = attributes.TryGetValue("other:isaggregate", out flag) && flag == "true" ? "aggregate" : "elementmap";
+          int n = 1;
+          while (values.GetValue(kind + "xpaths#" + n) != null) n++;
+          values.mm(kind + "xpaths#" + n, path);
+          values.mm(kind + "names#" + n, name);
+        }
       }
+      if (metrics.Count > 0 && values.GetValue("metrics") == null) values.mm("metrics", string.Join(",", metrics.ToArray()));
       Dictionary<string, ResultItem> items = new Dictionary<string, ResultItem>(StringComparer.OrdinalIgnoreCase);
       items["_input"] = values;
       ItemList<ResultItem> result = new ItemList<ResultItem>();
@@ -408,6 +426,9 @@ namespace rtdsrs {
             } else {
               ResultItem row = new ResultItem();
               StringUtil.CopyValues(Item(items, Attribute(step, "item") ?? output), row, true);
+              foreach (KeyValuePair<string, string> column in outputNames) {
+                if (row.GetValue(column.Key) == null && row.GetValue(column.Value) != null) row.mm(column.Key, row.GetValue(column.Value));
+              }
               result.Add(row);
             }
             break;

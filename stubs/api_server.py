@@ -7,11 +7,11 @@ with cursors, uploads keep their chunks. Requests come as /<host label>/<path>, 
 in an absolute URL when the stand-in is the request's HTTP proxy. An access token named
 limited-N gets N replies of 429 before it is served. Usage: api_server.py [port] (default 8765)."""
 import json, sys, time, zlib
+from datetime import datetime
 from http.server import ThreadingHTTPServer, BaseHTTPRequestHandler
 from urllib.parse import urlsplit, parse_qs, unquote, urlencode
 
-STATE = {"followed": {}, "messages": {str(i): "message %d" % i for i in range(1, 8)},
-         "uploads": {}, "limited": {}, "calls": {}, "next_media": 1000, "likes": set(),
+STATE = {"followed": {}, "uploads": {}, "limited": {}, "calls": {}, "next_media": 1000, "likes": set(),
          "callbacks": {}, "verifiers": {}}
 
 
@@ -22,18 +22,33 @@ def user(uid=None, screen_name=None):
             "location": "City of " + screen_name, "followers_count": len(screen_name) * 10}
 
 
-def tweet(tid, author, text, retweets=0):
+def entities(text):
     words = text.split()
+    return {"hashtags": [{"text": w[1:]} for w in words if w[0] == "#"], "user_mentions": [{"screen_name": w[1:]} for w in words if w[0] == "@"], "urls": []}
+
+
+def tweet(tid, author, text, retweets=0):
     return {"id": tid, "id_str": str(tid), "created_at": time.strftime("%a %b %d %H:%M:%S +0000 %Y", time.gmtime(1767225600 + tid * 60)),
             "full_text": text, "text": text, "lang": "en", "source": "web", "retweet_count": retweets, "retweeted": False,
-            "user": user(screen_name=author), "entities": {"hashtags": [{"text": w[1:]} for w in words if w[0] == "#"],
-                                                           "user_mentions": [{"screen_name": w[1:]} for w in words if w[0] == "@"], "urls": []}}
+            "user": user(screen_name=author), "entities": entities(text)}
 
 
 STATE["tweets"] = {101 + i: tweet(101 + i, *t) for i, t in enumerate([
     ("alice", "Hello #world"), ("bob", "@me have a look", 2), ("me", "My first tweet", 3),
     ("carol", "#world news for @me"), ("alice", "Second from alice", 1), ("me", "Another one from me", 1)])}
 STATE["likes"].update((102, 105))
+
+
+def message(mid, text, recipient, sender="me", media=None):
+    """A direct message event: its text and entities, sender and recipient under message_create."""
+    data = {"text": text, "entities": entities(text)}
+    if media:
+        data["attachment"] = {"type": "media", "media": {"id_str": media, "type": "photo", "expanded_url": "https://twitter.com/media/" + media}}
+    return {"type": "message_create", "id": mid, "created_timestamp": str(1767225600000 + int(mid) * 60000),
+            "message_create": {"target": {"recipient_id": recipient}, "sender_id": user(screen_name=sender)["id_str"], "message_data": data}}
+
+
+STATE["messages"] = {str(i): message(str(i), "message %d" % i, user(screen_name="me")["id_str"], "user%d" % i) for i in range(1, 8)}
 
 
 def tweets(items, q):
@@ -57,6 +72,10 @@ def members(lid, kind):
 def place(pid, lat, lng, kind):
     return {"id": pid, "name": "Place %s" % pid, "full_name": "Place %s, Land" % pid, "country": "Land", "country_code": "LD",
             "place_type": kind, "centroid": [lng, lat], "url": "https://api.twitter.com/1.1/geo/id/%s.json" % pid}
+
+
+METRICS = {"ENGAGEMENT": ["impressions", "engagements", "clicks", "retweets", "replies", "likes", "follows"],
+           "BILLING": ["billed_engagements", "billed_charge_local_micro"], "VIDEO": ["video_total_views"], "MEDIA": ["media_views"]}
 
 
 def page(items, cursor, count):
@@ -167,7 +186,8 @@ class Handler(BaseHTTPRequestHandler):
             return 200, "".join(json.dumps(t) + "\r\n" for t in found)
         if path == "/api/1.1/account/settings.json":
             return 200, {"screen_name": "me" + self.token[:4], "language": "en", "protected": False,
-                         "time_zone": {"name": "UTC", "tzinfo_name": "Etc/UTC", "utc_offset": 0}}
+                         "time_zone": {"name": "UTC", "tzinfo_name": "Etc/UTC", "utc_offset": 0},
+                         "trend_location": [{"name": "Worldwide", "woeid": 1, "placeType": {"code": 19, "name": "Supername"}}]}
         if path.startswith("/api/1.1/direct_messages/events/"):
             return self.messages(method, path.rsplit("/", 1)[1], q, body)
         if path.startswith("/api/oauth"):
@@ -251,21 +271,19 @@ class Handler(BaseHTTPRequestHandler):
         if action == "list.json":
             ids = sorted(msgs, key=int, reverse=True)
             chunk, nxt = page(ids, q.get("cursor"), 3)
-            return 200, {"events": [{"id": i, "created_at": "2026-01-%02d" % int(i), "text": msgs[i]} for i in chunk],
-                         "next_cursor": nxt}
+            return 200, {"events": [msgs[i] for i in chunk], "next_cursor": nxt}
         if action == "new.json":
             create = body["event"]["message_create"]
             mid = str(max(map(int, msgs), default=0) + 1)
-            msgs[mid] = create["message_data"]["text"]
             media = create["message_data"].get("attachment", {}).get("media", {}).get("id")
-            return 200, {"event": {"id": mid, "created_at": "2026-01-%02d" % int(mid), "text": msgs[mid],
-                                   "recipient_id": create["target"]["recipient_id"], "attachment_id": media}}
+            msgs[mid] = message(mid, create["message_data"]["text"], create["target"]["recipient_id"], media=media)
+            return 200, {"event": msgs[mid]}
         if q["id"] not in msgs:
             return 404, {"errors": [{"code": 34, "message": "No message with id %s." % q["id"]}]}
         if action == "destroy.json" and method == "DELETE":
             msgs.pop(q["id"])
             return 204, ""
-        return 200, {"event": {"id": q["id"], "created_at": "2026-01-01", "text": msgs[q["id"]]}}
+        return 200, {"event": msgs[q["id"]]}
 
     def oauth(self, path, q, body):
         if path == "/api/oauth2/token":
@@ -310,9 +328,12 @@ class Handler(BaseHTTPRequestHandler):
             return 200, {"data": {"interests": {"results": [{"name": q["audience_type"] + " fans", "percentage": "0.7", "value": "70"},
                                                             {"name": "News", "percentage": "0.3", "value": "30"}]}}}
         if parts[0] == "stats":
-            groups = q["metric_groups"].split(",")
+            # One value per DAY or HOUR of the window (one for TOTAL) of each metric of the groups asked.
+            span = datetime.fromisoformat(q["end_time"]) - datetime.fromisoformat(q["start_time"])
+            count = 1 if q["granularity"] == "TOTAL" else -(-int(span.total_seconds()) // (86400 if q["granularity"] == "DAY" else 3600))
+            names = [m for g in q["metric_groups"].split(",") for m in METRICS.get(g, [])]
             return 200, {"request": {"params": {k: q.get(k) for k in ("start_time", "end_time", "entity", "placement")}},
-                         "data": [{"id": e, "impressions": [len(e), len(e) + 1], "engagements": [1, 2], "groups": groups}
+                         "data": [{"id": e, "id_data": {"metrics": {m: [len(e) * (k + 1) + i for i in range(count)] for k, m in enumerate(names)}}}
                                   for e in q["entity_ids"].split(",")]}
         return 404, {"errors": [{"code": 34, "message": "Unknown ads path."}]}
 

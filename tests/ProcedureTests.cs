@@ -74,8 +74,8 @@ public class ProcedureTests {
     ItemList<ResultItem> first = Run(new ListDirectMessages());
     Assert.Equal(new[] { "7", "6", "5" }, new[] { first.ItemAt(0).GetValue("id"), first.ItemAt(1).GetValue("id"), first.ItemAt(2).GetValue("id") });
     Assert.Equal("4", Run(new ListDirectMessages(), "nextpagetoken", first.ItemAt(0).GetValue("nextpage")).ItemAt(0).GetValue("id"));
-    Assert.Equal("message 3", Run(new GetDirectMessage(), "id", "3").ItemAt(0).GetValue("text"));
-    Assert.Equal("message 2", Run(new GetDirectMessage(), "id", "2.0").ItemAt(0).GetValue("text"));
+    Assert.Equal("message 3", Run(new GetDirectMessage(), "id", "3").ItemAt(0).GetValue("message_create_message_data_text"));
+    Assert.Equal("message 2", Run(new GetDirectMessage(), "id", "2.0").ItemAt(0).GetValue("message_create_message_data_text"));
     Assert.Equal(0, Run(new DestroyDirectMessage(), "id", "1").Size());
     Assert.Equal(0, Run(new GetDirectMessage(), "id", "1").Size());
     Assert.Throws<ConnectorException>(() => Run(new GetDirectMessage()));
@@ -105,10 +105,10 @@ public class ProcedureTests {
 
   [Fact]
   public void AccountStatsSplitEachIntervalIntoARow() {
-    ItemList<ResultItem> rows = Run(new GetAccountStats(), "accountId", "acct", "granularity", "DAY", "metrics", "impressions",
+    ItemList<ResultItem> rows = Run(new GetAccountStats(), "accountId", "acct", "granularity", "DAY", "metrics", "id_data_metrics_impressions",
       "starttime", "2026-01-01T00:00:00Z", "endtime", "2026-01-03T00:00:00Z", "placement", "ALL_ON_TWITTER");
     Assert.Equal(2, rows.Size());
-    Assert.Equal(new[] { "4", "5" }, new[] { rows.ItemAt(0).GetValue("impressions"), rows.ItemAt(1).GetValue("impressions") });
+    Assert.Equal(new[] { "4", "5" }, new[] { rows.ItemAt(0).GetValue("id_data_metrics_impressions"), rows.ItemAt(1).GetValue("id_data_metrics_impressions") });
     Assert.Throws<ConnectorException>(() => Run(new GetAccountStats(), "accountId", "acct", "granularity", "DAY", "metrics", "impressions",
       "starttime", "2026-01-01T00:00:00Z", "endtime", "2026-01-30T00:00:00Z"));
   }
@@ -175,8 +175,6 @@ public class DataAccessTests {
     string[] tables = { "AdCampaigns", "campaigns", "AdFundingInstruments", "funding_instruments", "AdLineItems", "line_items", "AdPromotedTweets", "promoted_tweets" };
     for (int i = 0; i < tables.Length; i += 2) Assert.Equal("acc-t7-" + tables[i + 1] + "-1", Query(tables[i]).ItemAt(0).GetValue("Id"));
     Assert.Equal("ALL_ON_TWITTER fans", Query("AdInsights").ItemAt(0).GetValue("Type"));
-    ItemList<ResultItem> stats = Query("AdStats", 0, "AccountId", "acct", "Metrics", "impressions", "StartTime", "2026-01-01T00:00:00Z", "EndTime", "2026-01-03T00:00:00Z");
-    Assert.Equal(new[] { "ALL_ON_TWITTER", "2" }, new[] { stats.ItemAt(0).GetValue("placement"), stats.Size().ToString() });
     Assert.Equal("carol", Query("Following", 1, "Screen_Name", "carol").ItemAt(0).GetValue("screen_name"));
     Assert.Equal(0, Query("DirectMessages", 3, "ID", "1").Size());
     Assert.Equal(0, ProcedureTests.Run(new GetDirectMessage(), "id", "1").Size());
@@ -184,6 +182,16 @@ public class DataAccessTests {
     EvdeFen.Sql.IDataAccess chain = TwitterOperationFactory.CreateDataAccess(EvdeFen.Sql.DataAccessOptions.EnhancedQuery);
     Assert.Equal("a1-campaigns-1", Query(chain, "AdCampaigns", 0, "AccountId", "a1").ItemAt(0).GetValue("id"));
     Assert.Equal("a2-campaigns-1", Query(chain, "AdCampaigns", 0, "AccountId", "a2").ItemAt(0).GetValue("id"));
+  }
+
+  [Fact]
+  public void AdStatsGiveTheScriptsMetricsPerDayOfTheLastWeekUnlessMetricsAreGiven() {
+    ItemList<ResultItem> stats = Query("AdStats");
+    ResultItem first = stats.ItemAt(0), last = stats.ItemAt(6);
+    Assert.Equal(new[] { "7", "6", "12", "12", "ALL_ON_TWITTER" }, new[] { stats.Size().ToString(), first.GetValue("id_data_metrics_impressions"), first.GetValue("id_data_metrics_engagements"), last.GetValue("id_data_metrics_impressions"), first.GetValue("Placement") });
+    Assert.Equal(first.GetValue("EndTime"), stats.ItemAt(1).GetValue("StartTime"));
+    ItemList<ResultItem> clicks = Query("AdStats", 0, "Metrics", "id_data_metrics_clicks", "StartTime", "2026-01-01T00:00:00Z", "EndTime", "2026-01-03T00:00:00Z");
+    Assert.Equal(new[] { "2", "18" }, new[] { clicks.Size().ToString(), clicks.ItemAt(0).GetValue("id_data_metrics_clicks") });
   }
 
   /// <summary>The values of one column, each followed by a space.</summary>

@@ -25,6 +25,22 @@ public class ReadOperationTests {
   }
 
   [Fact]
+  public void ScriptColumnsReadTheirPathsAndAggregatesAsXmlUnlessJsonIsAsked() {
+    string id = DataAccessTests.Query("Tweets", 1, "Text", "#one and #two").ItemAt(0).GetValue("ID");
+    try {
+      ResultItem tweet = Query("Tweets", "Max_ID", id).ItemAt(0);
+      Assert.Equal(new[] { "me", "<hashtags><text>one</text></hashtags><hashtags><text>two</text></hashtags>" }, new[] { tweet.GetValue("From_User_Screen_Name"), tweet.GetValue("Hashtags") });
+      Assert.Equal("[{\"text\":\"one\"},{\"text\":\"two\"}]", Query("Tweets", "Max_ID", id, "aggregateformat", "JSON").ItemAt(0).GetValue("Hashtags"));
+    } finally {
+      DataAccessTests.Query("Tweets", 3, "ID", id);
+    }
+    ResultItem message = Query("DirectMessages").ItemAt(0);
+    Assert.Equal("message 7", message.GetValue("Text"));
+    Assert.Matches("^\\d{13} \\d+ \\d+$", message.GetValue("Created_At") + " " + message.GetValue("Sender_Id") + " " + message.GetValue("Recipient_ID"));
+    Assert.StartsWith("<trend_location><name>Worldwide</name>", Query("AccountSettings").ItemAt(0).GetValue("Trend_Location"));
+  }
+
+  [Fact]
   public void TheStreamGivesTheFilteredTweetsUpToTheLimit() {
     ItemList<ResultItem> tweets = Query("TweetStream", "Track", "world");
     Assert.Equal("101 104 ", DataAccessTests.Column(tweets, "ID"));

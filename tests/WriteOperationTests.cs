@@ -13,7 +13,7 @@ public class WriteOperationTests {
     ResultItem withMedia = DataAccessTests.Query("Tweets", 1, "Text", "a picture", "MediaFilePath#1", image).ItemAt(0);
     ResultItem retweet = DataAccessTests.Query("Tweets", 1, "RetweetId", "105").ItemAt(0);
     Assert.Equal(new[] { "posted here", "RT @alice: Second from alice" }, new[] { posted.GetValue("full_text"), retweet.GetValue("full_text") });
-    Assert.Matches("^\\[\\{\"id_str\":\"\\d+\"\\}\\]$", withMedia.GetValue("entities_media"));
+    Assert.Matches("^<media><id_str>\\d+</id_str></media>$", withMedia.GetValue("Media"));
     string ids = posted.GetValue("ID") + " " + withMedia.GetValue("ID") + " " + retweet.GetValue("ID");
     Assert.Contains(retweet.GetValue("ID") + " " + withMedia.GetValue("ID") + " " + posted.GetValue("ID") + " ", DataAccessTests.Column(DataAccessTests.Query("Tweets"), "ID"));
     foreach (string id in ids.Split(' ')) Assert.Equal(id, DataAccessTests.Query("Tweets", 3, "ID", id).ItemAt(0).GetValue("ID"));

@@ -3,7 +3,7 @@
  * at a root path such as /json/data (each array item), /json/event (the object) or /json/data/*
  * (each property of the object). A record's scalar fields become columns, and a nested object's
  * fields parent_child columns; arrays of scalars are joined with commas; arrays of objects are
- * written as JSON text unless SetAggregate flattens them. Each row goes to the listener's MapRow, or is pushed to the context.
+ * written as aggregates (XML, or JSON when K asks for it) unless SetAggregate flattens them. Each row goes to the listener's MapRow, or is pushed to the context.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -21,7 +21,7 @@ namespace CodeBuilders {
     private ParameterCollection elementMaps = new ParameterCollection();
     private IResponseListener listener;
     private string documentKind = afh;
-    private string aggregateFormat = "JSON";
+    private string aggregateFormat = "XML";
     private bool flatten, indexFromZero, metaPrefix;
 
     public AggregateQuery(ResultBuilder context) {
@@ -38,7 +38,7 @@ namespace CodeBuilders {
       elementMaps = pathsToNames;
     }
 
-    /// <summary>JSON or XML text for the aggregate columns.</summary>
+    /// <summary>JSON or XML (the default) text for the aggregate columns.</summary>
     public void K(string format) {
       aggregateFormat = format;
     }
@@ -140,10 +140,12 @@ namespace CodeBuilders {
       return path.Trim('/').Split(new char[] { '/' }, System.StringSplitOptions.RemoveEmptyEntries);
     }
 
-    private static void Select(object node, string[] steps, int index, string name, List<KeyValuePair<string, object>> found) {
+    /// <summary>The nodes at the path, each item of an array at its end (the whole array with
+    /// whole).</summary>
+    private static void Select(object node, string[] steps, int index, string name, List<KeyValuePair<string, object>> found, bool whole = false) {
       if (node == null) return;
-      if (node is IList && !(node is string)) {
-        foreach (object item in (IList)node) Select(item, steps, index, name, found);
+      if (node is IList && !(node is string) && !(whole && index == steps.Length)) {
+        foreach (object item in (IList)node) Select(item, steps, index, name, found, whole);
         return;
       }
       if (index == steps.Length) {
@@ -153,9 +155,9 @@ namespace CodeBuilders {
       IDictionary map = node as IDictionary;
       if (map == null) return;
       if (steps[index] == "*") {
-        foreach (DictionaryEntry entry in map) Select(entry.Value, steps, index + 1, (string)entry.Key, found);
+        foreach (DictionaryEntry entry in map) Select(entry.Value, steps, index + 1, (string)entry.Key, found, whole);
       } else if (map.Contains(steps[index])) {
-        Select(map[steps[index]], steps, index + 1, name, found);
+        Select(map[steps[index]], steps, index + 1, name, found, whole);
       }
     }
 
@@ -168,10 +170,11 @@ namespace CodeBuilders {
           start = record;
         }
         List<KeyValuePair<string, object>> found = new List<KeyValuePair<string, object>>();
-        Select(start, Steps(path), 0, null, found);
+        string[] steps = Steps(path);
+        Select(start, steps, 0, null, found, aggregate);
         if (found.Count == 0) continue;
         object value = found[0].Value;
-        row.mm((string)entry.Value, aggregate ? Aggregate(value) : Scalar(value));
+        row.mm((string)entry.Value, aggregate ? Aggregate(value, steps[steps.Length - 1]) : Scalar(value));
       }
     }
 
@@ -193,7 +196,7 @@ namespace CodeBuilders {
           IList items = (IList)entry.Value;
           for (int i = 0; i < items.Count; i++) {
             if (!flatten) {
-              row.mm(prefix + key, Aggregate(entry.Value));
+              row.mm(prefix + key, Aggregate(entry.Value, key));
               break;
             }
             string number = indexFromZero || i > 0 ? i + "_" : "";
@@ -225,10 +228,12 @@ namespace CodeBuilders {
       return System.Convert.ToString(value, CultureInfo.InvariantCulture);
     }
 
-    private string Aggregate(object value) {
-      if (!StringUtil.EqualsIgnoreCase(aggregateFormat, "XML")) return new JavaScriptSerializer().Serialize(value);
+    /// <summary>The value as JSON, or as XML with an element of the given name for it (for each
+    /// item of an array).</summary>
+    private string Aggregate(object value, string name) {
+      if (StringUtil.EqualsIgnoreCase(aggregateFormat, "JSON")) return new JavaScriptSerializer().Serialize(value);
       TextBuilder xml = new TextBuilder();
-      WriteXml(xml, "value", value);
+      WriteXml(xml, name, value);
       return xml.ToString();
     }
 
