@@ -1,8 +1,8 @@
 /*
  * Reads tweets from the streaming API (twitterStatusStreaming): the filter stream when follow (or
  * from_user_id), track or locations is given, with language, filter_level and backfillcount; else
- * the sample stream. The stream is read to its end and gives at most limit rows, each naming its
- * author in the From_User_ columns.
+ * the sample stream. The stream is read to its end and gives at most limit rows; the script's
+ * relativexpath columns (From_User_ and the entities) come from the paths the engine hands on.
  */
 namespace CodeBuilders
 {
@@ -60,11 +60,6 @@ namespace CodeBuilders
 			if (connection.GetRows().Size() >= this.limit)
 			{
 				return;
-			}
-			ApiResponse row = connection.CurrentRow();
-			foreach (string column in new string[] { "id", "screen_name", "name", "location", "url", "profile_image_url" })
-			{
-				connection.SetOutput("from_user_" + (column == "url" ? "profile_url" : column), row.GetValue("user_" + column));
 			}
 			connection.PushRow();
 		}
