@@ -153,12 +153,12 @@ namespace CodeBuilders
 					}
 					else
 					{
-						nextPage.Append(nextPage.Length() == 0 ? entityValue : "," + entityValue);
+						nextPage.Append(nextPage.Length() == 0 ? entityList[i] : "," + entityList[i]);
 					}
 				}
 
-				// Only the first batch is sent. A value that does not start with a bracket is
-				// passed through unchanged.
+				// Only the first batch is sent; the rest stays in the bracketed form for the next
+				// page. A value that does not start with a bracket is passed through unchanged.
 				entityIds = currentEntities.ToString();
 			}
 
@@ -208,7 +208,7 @@ namespace CodeBuilders
 				// Output element for next page
 				if (id == (this.results.Size() - 1) && (nextPage.Length() > 0))
 				{
-					this.Context.SetOutput("nextpage", nextPage.ToString());
+					this.Context.SetOutput("nextpage", "(" + nextPage.ToString() + ")");
 				}
 
 				this.Context.PushRow();

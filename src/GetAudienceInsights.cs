@@ -134,6 +134,7 @@ namespace CodeBuilders
 
 				type = (string)rowIn.GetValue(string.Concat("results_", index, "_name"));
 				percent = (string)rowIn.GetValue(string.Concat("results_", index, "_percentage"));
+				value = (string)rowIn.GetValue(string.Concat("results_", index, "_value"));
 				++index;
 			}
 		}
@@ -147,17 +148,25 @@ namespace CodeBuilders
 		/// </summary>
 		public string GetDescription()
 		{
-			// The description wraps the listed inputs in the shared auth, connection and user
-			// output schemas.
+			// The description wraps the listed inputs in the shared auth and connection schemas,
+			// followed by the columns of each row.
 			TextBuilder infoXml = new TextBuilder();
 
-			infoXml.Append("<rsb:info desc='Looks up information on a specified user id or screen name.'>");
+			infoXml.Append("<rsb:info desc='Gets insights on an ads audience, one row per result of each category.'>");
 			infoXml.Append(AuthInputSchema);
-			infoXml.Append("<input name='user_id' desc='The ID of the user to return results for. Helpful for distinguishing when a valid user ID is also a valid screen name.' />");
-			infoXml.Append("<input name='screen_name' desc='The screen name of the user to return results for. Helpful for distinguishing when a valid screen name is also a user ID.' />");
-			infoXml.Append("<input name='include_entities' desc='When set to true, each tweet will include a node called \"entities,\". This node offers a variety of metadata about the tweet in a discreet structure, including: user_mentions, urls, and hashtags.' values='true,false' default='false' />");
+			infoXml.Append("<input name='accountId' desc='The Id of the advertising account to work with. The first account of the user when not given.' />");
+			infoXml.Append("<input name='audiencetype' desc='The type of the audience: ALL_ON_TWITTER, ORGANIC or CAMPAIGN.' />");
+			infoXml.Append("<input name='audiencevalue' desc='The Id of the available audience set requested. Required for ORGANIC.' />");
+			infoXml.Append("<input name='interactiontype' desc='The type of interaction captured for the audience set requested. Required for ORGANIC.' />");
 			infoXml.Append(ConnectionInputSchema);
-			infoXml.Append(CreateUserOutput(""));
+			infoXml.Append("<output name='accountid' desc='The Id of the advertising account.' />");
+			infoXml.Append("<output name='audiencetype' desc='The type of the audience.' />");
+			infoXml.Append("<output name='audiencevalue' desc='The audience value given for ORGANIC.' />");
+			infoXml.Append("<output name='interactiontype' desc='The interaction type given for ORGANIC.' />");
+			infoXml.Append("<output name='Category' desc='The top level category of the insight.' />");
+			infoXml.Append("<output name='Type' desc='The type of insight within the category.' />");
+			infoXml.Append("<output name='Percentage' desc='The percentage of the audience which is part of this category type.' />");
+			infoXml.Append("<output name='TypeValue' desc='The internal API value of the type.' />");
 			infoXml.Append("</rsb:info>");
 
 			string retval = infoXml.ToString();

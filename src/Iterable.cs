@@ -263,7 +263,7 @@ namespace CodeBuilders
 					throw gI.P("rsb:iterator", "Timeout when acquiring iterator semaphore.", new object[0]);
 				}
 			}
-			catch (Exception)
+			catch (SystemException)
 			{
 				throw gI.P("rsb:iterator", "Failed to acquire iterator semaphore.", new object[0]);
 			}

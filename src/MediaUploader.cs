@@ -72,6 +72,10 @@ namespace CodeBuilders
             {
                 throw ApiErrorFactory.h("500", "Could not read the file.");
             }
+            finally
+            {
+                if (reader != null) reader.Close();
+            }
             string header = StringUtil.Format("\r\n--{0}\r\nContent-Disposition: form-data; name=\"{1}\"; \r\nContent-Type: {2}\r\n\r\n",
                 imageBoundary, "media", "application/octet-stream");
             string footer = "\r\n--" + imageBoundary + "--\r\n";
@@ -167,6 +171,8 @@ namespace CodeBuilders
                 } 
             } catch (Exception ex) {
                 throw new ConnectorException(StringUtil.GetErrorMessage(ex));
+            } finally {
+                reader.Close();
             }
 
             // -----------------------

@@ -61,7 +61,7 @@ namespace CodeBuilders
 			}
 
 			// error if they enter a bad auth mode
-			string authMode = ConnectorUtils.ValueOrDefault(auth.GetInput("authmode"), "Web").ToUpper();
+			string authMode = ConnectorUtils.ValueOrDefault(auth.GetInput("authmode"), "APP").ToUpper();
 			if (!authMode.Equals("APP") && !authMode.Equals("WEB"))
 			{
 				throw ApiErrorFactory.Create("Auth", "Invalid AuthMode. Set AuthMode to 'Web' or 'App'.");

@@ -90,7 +90,7 @@ namespace CodeBuilders
             if (!aggregateMode)
             {
                 trackingPaths = false;
-                remainingPaths.Clear();
+                remainingPaths?.Clear();
                 remainingPaths = null;
             }
         }

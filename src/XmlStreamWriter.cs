@@ -74,7 +74,8 @@ namespace CodeBuilders
         /// </summary>
         protected internal PathMap SeenPaths;
         /// <summary>
-        /// Set in Initialize when a configured item path is one character long, which is "/" here.
+        /// Set in Initialize when a configured item path is one character long, which is "/" here,
+        /// or when no items are given.
         /// </summary>
         protected internal bool HasPendingRoot;
         protected internal ResultBuilder Results;
@@ -114,10 +115,11 @@ namespace CodeBuilders
             ParseOptions.R("StringProcessingOptions=1");
             ParseOptions.R("DisableEvalEntityEvent=True");
             ParseOptions.R("PreserveWhitespace=" + preserveWhitespace);
-            // With no items, "/" becomes the only container path.
+            // With no items, "/" becomes the only container path, so the document is one record.
             if (items.T() == 0)
             {
                 ContainerPaths.Add(@"/");
+                HasPendingRoot = true;
             }
             else
             {
@@ -271,6 +273,8 @@ namespace CodeBuilders
                     name = StringHelper.Y(name, colon + 1);
                 }
                 ElementStack.M(name);
+                // The parent's text before this child is no part of the child's value.
+                ValueBuffer.K(0);
                 // Read before PushPath, so this is the parent's path. Adding it to SeenPaths marks
                 // the parent as having children.
                 CurrentPath = PathBuffer.ToString();
@@ -377,6 +381,8 @@ namespace CodeBuilders
             }
             else if (SeenPaths.ContainsKey(path))
             {
+                // Text after the last child is dropped, so the next element starts empty.
+                ValueBuffer.K(0);
                 ElementStack.U();
                 PopPath();
                 return;

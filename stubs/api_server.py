@@ -329,6 +329,8 @@ class Handler(BaseHTTPRequestHandler):
                                                             {"name": "News", "percentage": "0.3", "value": "30"}]}}}
         if parts[0] == "stats":
             # One value per DAY or HOUR of the window (one for TOTAL) of each metric of the groups asked.
+            if len(q["entity_ids"].split(",")) > 20:
+                return 400, {"errors": [{"code": "INVALID_PARAMETER", "message": "At most 20 entity_ids may be given."}]}
             span = datetime.fromisoformat(q["end_time"]) - datetime.fromisoformat(q["start_time"])
             count = 1 if q["granularity"] == "TOTAL" else -(-int(span.total_seconds()) // (86400 if q["granularity"] == "DAY" else 3600))
             names = [m for g in q["metric_groups"].split(",") for m in METRICS.get(g, [])]

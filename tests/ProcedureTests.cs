@@ -99,6 +99,8 @@ public class ProcedureTests {
     ItemList<ResultItem> insights = Run(new GetAudienceInsights(), "audiencetype", "DEVICES");
     Assert.Equal("DEVICES fans", insights.ItemAt(0).GetValue("Type"));
     Assert.Equal("News", insights.ItemAt(1).GetValue("Type"));
+    Assert.Equal("30", insights.ItemAt(1).GetValue("TypeValue"));
+    Assert.Contains("<input name='audiencetype'", new GetAudienceInsights().GetDescription());
     ItemList<ResultItem> conversations = Run(new AudienceConversationOperation(), "conversationtype", "HASHTAGS", "geo", "US", "accountId", "a7");
     Assert.Equal(new[] { "GEO", "US", "a7" }, new[] { conversations.ItemAt(0).GetValue("targeting_type"), conversations.ItemAt(0).GetValue("localized_targeting_value"), conversations.ItemAt(0).GetValue("accountid") });
   }
@@ -124,6 +126,7 @@ public class ProcedureTests {
     Assert.Equal("access-req-1", web.ItemAt(0).GetValue("access_token"));
     Assert.Equal("app+client_credentials", Run(new TwitterAuthenticator(), "use_app_only_authentication", "true").ItemAt(0).GetValue("access_token"));
     Assert.Throws<ApiErrorException>(() => Run(new TwitterAuthenticator(), "authmode", "OTHER"));
+    Assert.Matches("^access-req-\\d+$", Run(new TwitterAuthenticator(), "callbackurl", "http://localhost:" + ApiStub.FreePort() + "/").ItemAt(0).GetValue("access_token"));
   }
 
   [Fact]
@@ -192,6 +195,10 @@ public class DataAccessTests {
     Assert.Equal(first.GetValue("EndTime"), stats.ItemAt(1).GetValue("StartTime"));
     ItemList<ResultItem> clicks = Query("AdStats", 0, "Metrics", "id_data_metrics_clicks", "StartTime", "2026-01-01T00:00:00Z", "EndTime", "2026-01-03T00:00:00Z");
     Assert.Equal(new[] { "2", "18" }, new[] { clicks.Size().ToString(), clicks.ItemAt(0).GetValue("id_data_metrics_clicks") });
+    string ids = "";
+    for (int i = 1; i <= 40; i++) ids += (i > 1 ? "," : "") + "'c" + i + "'";
+    ItemList<ResultItem> campaigns = Query("AdStats", 0, "Entity", "CAMPAIGN", "EntityId", "(" + ids + ")", "Granularity", "TOTAL");
+    Assert.Equal(new[] { "40", "c21", "c40" }, new[] { campaigns.Size().ToString(), campaigns.ItemAt(20).GetValue("EntityId"), campaigns.ItemAt(39).GetValue("EntityId") });
   }
 
   /// <summary>The values of one column, each followed by a space.</summary>

@@ -21,6 +21,14 @@ public class XmlStreamTests {
     Read(new XmlStreamFlatten(results), results);
     Assert.Equal("2", results.GetRows().ItemAt(1).GetValue("id"));
     Assert.Equal("z", results.GetRows().ItemAt(1).GetValue("tags_tag"));
+    // With no items the document is one record, and an element's own text around its children
+    // is no part of their values.
+    ResultBuilder whole = new ResultBuilder();
+    XmlStreamFlatten writer = new XmlStreamFlatten(whole);
+    writer.Initialize(new StringCollection<string>());
+    XmlStreamReader.Read(writer, XmlReader.Create(new StringReader("<user id='1'><name>Ann</name><tags>head<tag>x</tag>tail</tags></user>")));
+    ResultItem row = whole.GetRows().ItemAt(0);
+    Assert.Equal(new[] { "1", "Ann", "x", "" }, new[] { row.GetValue("user@id"), row.GetValue("user_name"), row.GetValue("user_tags_tag"), row.GetValue("user") });
   }
 
   [Fact]
@@ -48,5 +56,10 @@ public class XmlStreamTests {
     Read(writer, results);
     Assert.Equal("<tags><tag>x</tag><tag>y</tag></tags>", results.GetRows().ItemAt(0).GetValue("tags_xml"));
     Assert.Equal("<tags><tag>z</tag></tags>", results.GetRows().ItemAt(1).GetValue("tags_xml"));
+    StringCollection<string> items = new StringCollection<string>();
+    items.Add("/users/user");
+    writer.Initialize(items);
+    XmlStreamReader.Read(writer, XmlReader.Create(new StringReader(Users)));
+    Assert.Equal("<tags><tag>z</tag></tags>", results.GetRows().ItemAt(3).GetValue("tags_xml"));
   }
 }

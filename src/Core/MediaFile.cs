@@ -40,6 +40,10 @@ namespace CodeBuilders {
       if (total == 0) stream.Dispose();
       return total;
     }
+
+    public void Close() {
+      stream.Dispose();
+    }
   }
 
   internal sealed class ByteStream : MemoryStream {
