@@ -37,7 +37,6 @@ namespace CodeBuilders {
     public int CL(byte[] buffer) {
       int total = 0, read;
       while (total < buffer.Length && (read = stream.Read(buffer, total, buffer.Length - total)) > 0) total += read;
-      if (total == 0) stream.Dispose();
       return total;
     }
 
