@@ -389,9 +389,9 @@ namespace CodeBuilders
 			lock (syncRoot)
 			{
 				int p = -1;
-				for (int i = 0; i < freeSlots.T(); i++)
+				for (int i = 0; i < freeSlots.Size(); i++)
 				{
-					if (freeSlots.mz(i))
+					if (freeSlots.ItemAt(i))
 					{
 						p = i;
 						break;
@@ -401,11 +401,11 @@ namespace CodeBuilders
 				if (p < 0)
 				{
 					freeSlots.Add(false);
-					p = freeSlots.T() - 1;
+					p = freeSlots.Size() - 1;
 				}
 				else
 				{
-					freeSlots.c(p, false);
+					freeSlots.Set(p, false);
 				}
 
 				return p;
@@ -419,8 +419,8 @@ namespace CodeBuilders
 		{
 			lock (syncRoot)
 			{
-				if (a < 0 || a >= freeSlots.T()) throw new XmlStreamException("RSBIterator", "Should not happen.");
-				freeSlots.c(a, true);
+				if (a < 0 || a >= freeSlots.Size()) throw new XmlStreamException("RSBIterator", "Should not happen.");
+				freeSlots.Set(a, true);
 			}
 		}
 

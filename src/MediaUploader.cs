@@ -34,8 +34,8 @@ namespace CodeBuilders
                 files.Add(Context.nw("MediaFilePath", index));
             }
             ValidateFiles(files);
-            for (int index = 0; index < files.T(); index++) {
-                string path = files.mz(index);
+            for (int index = 0; index < files.Size(); index++) {
+                string path = files.ItemAt(index);
                 MediaFile file = new MediaFile(path);
                 if (StringUtil.EqualsIgnoreCase("mp4",GetMediaType(file.B(), true))) {
                     UploadVideo(file);
@@ -47,8 +47,8 @@ namespace CodeBuilders
             // Post the Media Items if any...
             // --------------------------
             Context.CA().qX("*");
-            for (int index = 0; index < mediaIds.T(); index++) {
-                Context.CA().mm("MediaId#" + (index + 1), mediaIds.mz(index));
+            for (int index = 0; index < mediaIds.Size(); index++) {
+                Context.CA().mm("MediaId#" + (index + 1), mediaIds.ItemAt(index));
             }
             Context.qv();
         }
@@ -130,7 +130,7 @@ namespace CodeBuilders
             int segmentIndex = 0;
             int offset = 0;
             int bytesRead = 0;
-            string mediaId = mediaIds.mz(0);
+            string mediaId = mediaIds.ItemAt(0);
             offset += bytesRead;
             long bufferSize = chunkSize;
             if ((totalBytes - (offset)) <= chunkSize) {
@@ -259,20 +259,20 @@ namespace CodeBuilders
         }
 
         private void ValidateFiles(StringCollection<string> files) {
-            if (files.T() == 1) {
-                if(!IsSupportedFormat(files.mz(0) ) ) {
+            if (files.Size() == 1) {
+                if(!IsSupportedFormat(files.ItemAt(0) ) ) {
                     throw ApiErrorFactory.h("500", "Only JPG, PNG, GIF, WEBP, MP4 format are supported!");
                 }
-            } else if(files.T() > 1) {
-                if ( files.T() > 4 ) {
+            } else if(files.Size() > 1) {
+                if ( files.Size() > 4 ) {
                     throw ApiErrorFactory.h("500", "Provide up to four images or only one video!");
                 }
                 String extension = "";
-                for (int index = 0; index < files.T(); index++) {
-                    if(!IsSupportedFormat(files.mz(index))) {
+                for (int index = 0; index < files.Size(); index++) {
+                    if(!IsSupportedFormat(files.ItemAt(index))) {
                         throw ApiErrorFactory.h("500", "Only JPG, PNG, GIF, WEBP, MP4 format are supported!");
                     } 
-                    extension = GetMediaType(files.mz(index), true);
+                    extension = GetMediaType(files.ItemAt(index), true);
                     if(StringUtil.EqualsIgnoreCase(extension,"mp4") || StringUtil.EqualsIgnoreCase(extension,"GIF")) {
                         throw ApiErrorFactory.h("500", "You may include up to 4 photos or 1 animated GIF or 1 video in a Tweet!" );
                     } 

@@ -516,9 +516,9 @@ namespace CodeBuilders
                         {
                             cursor.E(CurrentPathKey);
                             cursor.E(StringHelper.Y(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.W() - 1);
-                            for (int index = 0; index < attributeNames.d(); index++)
+                            for (int index = 0; index < attributeNames.Size(); index++)
                             {
-                                cursor.c(attributeNames.N(index), attributeValues.N(index), cursor.W() - 1);
+                                cursor.c(attributeNames.ItemAt(index), attributeValues.ItemAt(index), cursor.W() - 1);
                             }
                             remainingPaths = null;
                             started = true;
@@ -539,9 +539,9 @@ namespace CodeBuilders
                             {
                                 cursor.E(indexPath);
                                 cursor.E(StringHelper.Y(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.W() - 1);
-                                for (int index = 0; index < attributeNames.d(); index++)
+                                for (int index = 0; index < attributeNames.Size(); index++)
                                 {
-                                    cursor.c(attributeNames.N(index), attributeValues.N(index), cursor.W() - 1);
+                                    cursor.c(attributeNames.ItemAt(index), attributeValues.ItemAt(index), cursor.W() - 1);
                                 }
                                 remainingPaths = null;
                                 started = true;
@@ -556,9 +556,9 @@ namespace CodeBuilders
                                 {
                                     cursor.E(itemPath);
                                     cursor.E(StringHelper.Y(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.W() - 1);
-                                    for (int index = 0; index < attributeNames.d(); index++)
+                                    for (int index = 0; index < attributeNames.Size(); index++)
                                     {
-                                        cursor.c(attributeNames.N(index), attributeValues.N(index), cursor.W() - 1);
+                                        cursor.c(attributeNames.ItemAt(index), attributeValues.ItemAt(index), cursor.W() - 1);
                                     }
                                     remainingPaths = null;
                                     started = true;

@@ -116,14 +116,14 @@ namespace CodeBuilders
             ParseOptions.R("DisableEvalEntityEvent=True");
             ParseOptions.R("PreserveWhitespace=" + preserveWhitespace);
             // With no items, "/" becomes the only container path, so the document is one record.
-            if (items.T() == 0)
+            if (items.Size() == 0)
             {
                 ContainerPaths.Add(@"/");
                 HasPendingRoot = true;
             }
             else
             {
-                StringEnumerator<string> enumerator = items.g();
+                StringEnumerator<string> enumerator = items.Enumerate();
                 try
                 {
                     while (enumerator.MoveNext())
@@ -163,7 +163,7 @@ namespace CodeBuilders
             pathDepth = -1;
             HasPaths = Paths != null && Paths.o() > 0;
             // Computed after the loop, so it covers every wildcard item just added.
-            HasWildcards = WildcardPaths != null && WildcardPaths.E() > 0;
+            HasWildcards = WildcardPaths != null && WildcardPaths.Size() > 0;
         }
 
         /// <summary>

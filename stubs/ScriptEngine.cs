@@ -314,20 +314,20 @@ namespace rtdsrs {
 
     /// <summary>True once every row was returned.</summary>
     public bool g() {
-      return rows != null && position >= rows.T() - 1;
+      return rows != null && position >= rows.Size() - 1;
     }
 
     /// <summary>Moves to the next row; false when there is none.</summary>
     public bool M(int timeout) {
       if (rows == null) rows = Run();
-      if (position + 1 >= rows.T() || (maxRows >= 0 && position + 1 >= maxRows)) return false;
+      if (position + 1 >= rows.Size() || (maxRows >= 0 && position + 1 >= maxRows)) return false;
       position++;
-      if (rowCallback != null) rowCallback.OnRow(rows.mz(position));
+      if (rowCallback != null) rowCallback.OnRow(rows.ItemAt(position));
       return true;
     }
 
     public ResultItem W() {
-      return rows.mz(position);
+      return rows.ItemAt(position);
     }
 
     private ItemList<ResultItem> Run() {

@@ -118,7 +118,7 @@ namespace CodeBuilders {
   internal class StringMap<K, TValue> : LookupTable<K, TValue> {
   }
 
-  /// <summary>Growable list: Add, count (T, Size, E, d), read (mz, ItemAt, N), write (c).</summary>
+  /// <summary>Growable list: Add, count (Size), read (ItemAt), write (Set).</summary>
   internal class ItemList<TItem> : IEnumerable<TItem> {
     private readonly List<TItem> items = new List<TItem>();
 
@@ -130,31 +130,11 @@ namespace CodeBuilders {
       return items.Count;
     }
 
-    public int T() {
-      return Size();
-    }
-
-    public int E() {
-      return Size();
-    }
-
-    public int d() {
-      return Size();
-    }
-
     public TItem ItemAt(int index) {
       return items[index];
     }
 
-    public TItem mz(int index) {
-      return ItemAt(index);
-    }
-
-    public TItem N(int index) {
-      return ItemAt(index);
-    }
-
-    public void c(int index, TItem item) {
+    public void Set(int index, TItem item) {
       items[index] = item;
     }
 
@@ -166,7 +146,7 @@ namespace CodeBuilders {
       items.Clear();
     }
 
-    public StringEnumerator<TItem> g() {
+    public StringEnumerator<TItem> Enumerate() {
       return new StringEnumerator<TItem>(items);
     }
 
