@@ -81,7 +81,7 @@ internal static class Program {
   private static ItemList<ResultItem> Query(string name, string extension, params string[] inputs) {
     ResultItem given = Inputs(inputs);
     ParameterCollection values = new ParameterCollection();
-    foreach (string key in given.GetKeys()) values.I(key, given.GetValue(key));
+    foreach (string key in given.GetKeys()) values.Set(key, given.GetValue(key));
     string script = name + "." + extension;
     var request = new QueryRequest(new EvdeFen.Sql.SQLQuery("SELECT * FROM " + script, script), null, 0, script, 0, rtds.jU.Table, values);
     return TwitterOperationFactory.CreateDataAccess(EvdeFen.Sql.DataAccessOptions.EnhancedQuery).Query(request);

@@ -90,10 +90,10 @@ namespace CodeBuilders
 
 			lock(rateLimitLock) {
 				if (rateLimits.ContainsKey(this.GetToken()+"_"+endpoint) ) {
-					rateLimit = rateLimits.V(this.GetToken()+"_"+endpoint);
+					rateLimit = rateLimits.Get(this.GetToken()+"_"+endpoint);
 				} else {
 					rateLimit = new ApiClient.RateLimitState();
-					rateLimits.R(this.GetToken()+"_"+endpoint, rateLimit);
+					rateLimits.Put(this.GetToken()+"_"+endpoint, rateLimit);
 				}
 			}
             
@@ -122,7 +122,7 @@ namespace CodeBuilders
             // Build query
             // ------------
             String query = "";
-            if (parameters != null && parameters.o() > 0) {
+            if (parameters != null && parameters.Count() > 0) {
                 TextBuffer queryBuffer = new TextBuffer();
                 foreach (System.Collections.DictionaryEntry item in parameters) {
                     queryBuffer.kv(item.Key + "=");
@@ -144,8 +144,8 @@ namespace CodeBuilders
                 // Create request body...
                 sender.V(query);
                 SetPostData(query);
-                if (!CodeBuilders.StringUtil.IsNullOrEmpty( ((String)sender.K().h("ContentType")) ) ) {
-                    sender.W(((String)sender.K().h("ContentType")));
+                if (!CodeBuilders.StringUtil.IsNullOrEmpty( ((String)sender.K().Get("ContentType")) ) ) {
+                    sender.W(((String)sender.K().Get("ContentType")));
                 } else {
                     sender.W("application/x-www-form-urlencoded");
                     this.SetContentType("application/x-www-form-urlencoded");
@@ -182,13 +182,13 @@ namespace CodeBuilders
 					PathMap headers = sender.Y();
 
 					if (rateLimit.CallLimit == -1 && headers.ContainsKey("x-rate-limit-limit")) {
-                    rateLimit.CallLimit = CodeBuilders.StringUtil.mm((String)headers.h("x-rate-limit-limit"), rateLimit.CallLimit);
+                    rateLimit.CallLimit = CodeBuilders.StringUtil.mm((String)headers.Get("x-rate-limit-limit"), rateLimit.CallLimit);
 					}
 					if (headers.ContainsKey("x-rate-limit-remaining")) {
-                		rateLimit.RemainingCalls = CodeBuilders.StringUtil.mm((String)headers.h("x-rate-limit-remaining"), rateLimit.RemainingCalls);
+                		rateLimit.RemainingCalls = CodeBuilders.StringUtil.mm((String)headers.Get("x-rate-limit-remaining"), rateLimit.RemainingCalls);
 					}
 					if (headers.ContainsKey("x-rate-limit-reset")) {
-                		rateLimit.ResetTime = CodeBuilders.StringUtil.mf((String)headers.h("x-rate-limit-reset"), rateLimit.ResetTime);
+                		rateLimit.ResetTime = CodeBuilders.StringUtil.mf((String)headers.Get("x-rate-limit-reset"), rateLimit.ResetTime);
 					}
 				}
             }

@@ -30,14 +30,14 @@ namespace CodeBuilders
             // Build partial signature
             PathMap parameters = new PathMap();
             if (userId != null && !userId.Equals("") ) {
-                parameters.I("user_id", userId);
+                parameters.Set("user_id", userId);
             }
             if (screenName != null && !screenName.Equals("")) {
-                parameters.I("screen_name", screenName);
+                parameters.Set("screen_name", screenName);
             }
             String follow = Context.Ci("follow");
             if ("true".Equals(follow) ) {
-                parameters.I("follow", follow);
+                parameters.Set("follow", follow);
             }
             this.SendRequest(sender, "POST", url, parameters);
             this.GetPage(sender.h(), "/json");

@@ -41,17 +41,17 @@ namespace CodeBuilders
                     count = limit;
                 }
             }
-            parameters.I("count", "" + count);
+            parameters.Set("count", "" + count);
             if (!StringUtil.IsNullOrEmpty(Context.Ci("user_id")) ) {
-                parameters.I("user_id", Context.Ci("user_id"));
+                parameters.Set("user_id", Context.Ci("user_id"));
             }
             if (!StringUtil.IsNullOrEmpty(Context.Ci("screen_name")) ) {
-                parameters.I("screen_name", Context.Ci("screen_name"));
+                parameters.Set("screen_name", Context.Ci("screen_name"));
             }
             if (!StringUtil.IsNullOrEmpty(Context.Ci("nextpagetoken")) ) {
-                parameters.I("cursor", Context.Ci("nextpagetoken"));
+                parameters.Set("cursor", Context.Ci("nextpagetoken"));
             } else {
-                parameters.I("cursor", "-1");
+                parameters.Set("cursor", "-1");
             }
 
             this.mode = ModeIds;

@@ -231,11 +231,11 @@ namespace CodeBuilders
 				{
 					int mt = GetMaxThreads(dc);//max threads
 					sm = new System.Threading.Semaphore(mt, mt);
-					Semaphores.R(key, sm);
+					Semaphores.Put(key, sm);
 				}
 				else
 				{
-					sm = Semaphores.V(key);
+					sm = Semaphores.Get(key);
 				}
 			}
 
@@ -247,11 +247,11 @@ namespace CodeBuilders
 				if (!IteratorPools.ContainsKey(rsbconn))
 				{
 					itr = new IteratorSlotPool();
-					IteratorPools.R(rsbconn, itr);
+					IteratorPools.Put(rsbconn, itr);
 				}
 				else
 				{
-					itr = IteratorPools.V(rsbconn);
+					itr = IteratorPools.Get(rsbconn);
 				}
 			}
 
@@ -271,7 +271,7 @@ namespace CodeBuilders
 			// The slot is taken only after the wait succeeds, so a caller that fails or times out
 			// holds no slot.
 			result = itr.Acquire();
-			prop.I("iterator@key", "" + result);
+			prop.Set("iterator@key", "" + result);
 
 			return result;
 		}
@@ -291,7 +291,7 @@ namespace CodeBuilders
 			{
 				if (Semaphores.ContainsKey(key))
 				{
-					t = Semaphores.V(key);
+					t = Semaphores.Get(key);
 				}
 			}
 
@@ -299,7 +299,7 @@ namespace CodeBuilders
 			{
 				if (IteratorPools.ContainsKey(rsbconn))
 				{
-					IteratorSlotPool nsi = IteratorPools.V(rsbconn);
+					IteratorSlotPool nsi = IteratorPools.Get(rsbconn);
 					nsi.Release(itr);
 				}
 			}
@@ -321,26 +321,26 @@ namespace CodeBuilders
 
 			lock (Semaphores)
 			{
-				KeyEnumerator enu = Semaphores.I();
-				while (enu.qH())
+				KeyEnumerator enu = Semaphores.Keys();
+				while (enu.MoveNext())
 				{
-					string key = (string)enu.qe();
+					string key = (string)enu.Current();
 					if (key.StartsWith(rsbconn + ":"))
 					{
-						Semaphores.N(key);
+						Semaphores.Remove(key);
 					}
 				}
 			}
 
 			lock (IteratorPools)
 			{
-				KeyEnumerator enu = IteratorPools.I();
-				while (enu.qH())
+				KeyEnumerator enu = IteratorPools.Keys();
+				while (enu.MoveNext())
 				{
-					string key = (string)enu.qe();
+					string key = (string)enu.Current();
 					if (key.StartsWith(rsbconn + ":"))
 					{
-						IteratorSlotPool pad = IteratorPools.V(key);
+						IteratorSlotPool pad = IteratorPools.Get(key);
 						pad.Reset();
 					}
 				}
@@ -359,7 +359,7 @@ namespace CodeBuilders
 			{
 				if (Semaphores.ContainsKey(key))
 				{
-					Semaphores.N(key);
+					Semaphores.Remove(key);
 				}
 			}
 		}
@@ -645,19 +645,19 @@ namespace CodeBuilders
 			switch (req.GetMethod())
 			{
 				case 0:
-					ys.I("@x-http-method", "GET");
+					ys.Set("@x-http-method", "GET");
 					break;
 				case 1:
-					ys.I("@x-http-method", "POST");
+					ys.Set("@x-http-method", "POST");
 					break;
 				case 2:
-					ys.I("@x-http-method", "MERGE");
+					ys.Set("@x-http-method", "MERGE");
 					break;
 				case 3:
-					ys.I("@x-http-method", "DELETE");
+					ys.Set("@x-http-method", "DELETE");
 					break;
 				case 4:
-					ys.I("@x-http-method", "GETDELETED");
+					ys.Set("@x-http-method", "GETDELETED");
 					break;
 			}
 			xjI.h(conf, ys);

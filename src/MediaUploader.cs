@@ -123,9 +123,9 @@ namespace CodeBuilders
             ResultItem item = Context.qy();
             StringUtil.CopyValues(Context.Ci(), item, false);
             this.requestParameters = new PathMap();
-            this.requestParameters.I("command", CommandInit);
-            this.requestParameters.I("media_type", mediaType);
-            this.requestParameters.I("total_bytes", ""+totalBytes);
+            this.requestParameters.Set("command", CommandInit);
+            this.requestParameters.Set("media_type", mediaType);
+            this.requestParameters.Set("total_bytes", ""+totalBytes);
             PostMedia(sender);
             int segmentIndex = 0;
             int offset = 0;
@@ -181,8 +181,8 @@ namespace CodeBuilders
             sender.l(null);
             sender.h("ContentType", null);
             this.requestParameters = new PathMap();
-            this.requestParameters.I("command", CommandFinalize);
-            this.requestParameters.I("media_id", mediaId);
+            this.requestParameters.Set("command", CommandFinalize);
+            this.requestParameters.Set("media_id", mediaId);
             collectMediaIds = false;
             PostMedia(sender);
         }

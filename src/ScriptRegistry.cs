@@ -68,7 +68,7 @@ namespace CodeBuilders
                 // false, V is never reached and script stays null. The same test-then-read order
                 // appears in GetForConnection.
                 if (scripts.ContainsKey(key)) {
-                    script = scripts.V(key);
+                    script = scripts.Get(key);
                 }
             }
             // The method has one exit. script is non-null only when the name was non-empty and the
@@ -104,18 +104,18 @@ namespace CodeBuilders
         /// </summary>
         public string[] GetScriptNames()
         {
-            var keys = scripts.I();
+            var keys = scripts.Keys();
             // The array length is fixed from scripts.f() before the loop starts. index counts the
             // slots written, one per pass, so every write lands inside the array only while the
             // loop makes no more passes than that length. A registry for an unknown connection
             // reads f() from its empty initial map.
-            var names = new string[scripts.f()];
+            var names = new string[scripts.Count()];
             var index = 0;
             // Each pass tests keys.qH() and then takes keys.qe(). The cast to string throws
             // InvalidCastException for any object that is not a string. Every key the static
             // constructor stores is a string literal.
-            while (keys.qH()) {
-                names[index++] = (string) keys.qe();
+            while (keys.MoveNext()) {
+                names[index++] = (string) keys.Current();
             }
             return names;
         }
@@ -155,7 +155,7 @@ namespace CodeBuilders
             // null. Callers tell the cases apart through GetScript or HasScript returning null or
             // false.
             if (scriptSets.ContainsKey(key)) {
-                registry.scripts = scriptSets.V(key);
+                registry.scripts = scriptSets.Get(key);
             }
             return registry;
         }
@@ -185,7 +185,7 @@ namespace CodeBuilders
             // entries is passed to scriptSets.R under the set name before any definition is passed
             // to entries.R. Every definition that follows is added through the same entries
             // variable.
-            scriptSets.R(setName, entries);
+            scriptSets.Put(setName, entries);
 
             // One builder variable serves every builder-made definition. Each definition starts by
             // assigning a new StringBuilder to it, and its text is taken with ToString just before
@@ -253,7 +253,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             // Stored under the uppercase form that GetScript produces for any casing of
             // accountsettings.rsd, so a request in mixed case still finds it.
-            entries.R("ACCOUNTSETTINGS.RSD", sb.ToString());
+            entries.Put("ACCOUNTSETTINGS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -301,7 +301,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("ADACCOUNTS.RSD", sb.ToString());
+            entries.Put("ADACCOUNTS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -344,7 +344,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("ADAUDIENCECONVERSATIONS.RSD", sb.ToString());
+            entries.Put("ADAUDIENCECONVERSATIONS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -391,14 +391,14 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("ADAUDIENCEDEMOGRAPHICS.RSD", sb.ToString());
+            entries.Put("ADAUDIENCEDEMOGRAPHICS.RSD", sb.ToString());
             
             // A verbatim literal: each doubled quote stands for one quote character, and the line
             // breaks and indentation written inside it are kept in the stored text. The
             // builder-made scripts contain no line breaks at all. Unlike the five entity
             // definitions, this one sets operationname inside its GET block, to
             // twitterAdAvailableAudiences. It declares no EntityType and no IncludeDeleted input.
-            entries.R("ADAVAILABLEAUDIENCES.RSD", @"<rsb:script xmlns:rsb=""http://www.scriptns.example/ns/rsbscript/2"">
+            entries.Put("ADAVAILABLEAUDIENCES.RSD", @"<rsb:script xmlns:rsb=""http://www.scriptns.example/ns/rsbscript/2"">
   <rsb:info title=""AdAvailableAudiences"" description=""Query available audiences for this account."">
     <attr name=""AccountId""           xs:type=""string""   references=""AdAccounts.AccountId""    desc=""Id of the advertising account to work with."" />
     <attr name=""AudienceType""        xs:type=""string""   other:outputname=""audience_type""     desc=""A group which includes certain users based on location and activity. There are three types of audiences: ALL_ON_TWITTER is an audience type that includes all users in the United States. ORGANIC is an audience type that includes the set of users who have interacted with organic content belonging to the full promotable (primary) user of the ads account. CAMPAIGN is an audience type that includes the set of users who have interacted with past campaigns."" />
@@ -457,7 +457,7 @@ namespace CodeBuilders
             sb.Append("    </rsb:call>");
             sb.Append("  </rsb:script>");
             sb.Append("</rsb:script>");
-            entries.R("ADCAMPAIGNS.RSD", sb.ToString());
+            entries.Put("ADCAMPAIGNS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -502,7 +502,7 @@ namespace CodeBuilders
             sb.Append("    </rsb:call>");
             sb.Append("  </rsb:script>");
             sb.Append("  </rsb:script>");
-            entries.R("ADFUNDINGINSTRUMENTS.RSD", sb.ToString());
+            entries.Put("ADFUNDINGINSTRUMENTS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -536,7 +536,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("ADINSIGHTS.RSD", sb.ToString());
+            entries.Put("ADINSIGHTS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -604,7 +604,7 @@ namespace CodeBuilders
             sb.Append("    </rsb:call>");
             sb.Append("  </rsb:script>");
             sb.Append("</rsb:script>");
-            entries.R("ADLINEITEMS.RSD", sb.ToString());
+            entries.Put("ADLINEITEMS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -640,7 +640,7 @@ namespace CodeBuilders
             sb.Append("    </rsb:call>");
             sb.Append("  </rsb:script>");
             sb.Append("  </rsb:script>");
-            entries.R("ADPROMOTEDTWEETS.RSD", sb.ToString());
+            entries.Put("ADPROMOTEDTWEETS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -807,7 +807,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("   </rsb:script>");
-            entries.R("ADSTATS.RSD", sb.ToString());
+            entries.Put("ADSTATS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -890,7 +890,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("DIRECTMESSAGES.RSD", sb.ToString());
+            entries.Put("DIRECTMESSAGES.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -972,7 +972,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("FAVORITES.RSD", sb.ToString());
+            entries.Put("FAVORITES.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -1040,7 +1040,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("FOLLOWERS.RSD", sb.ToString());
+            entries.Put("FOLLOWERS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -1122,7 +1122,7 @@ namespace CodeBuilders
             sb.Append("  </rsb");
             sb.Append(":script>");
             
-            entries.R("FOLLOWING.RSD", sb.ToString());
+            entries.Put("FOLLOWING.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -1173,7 +1173,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("LISTMEMBERS.RSD", sb.ToString());
+            entries.Put("LISTMEMBERS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -1222,7 +1222,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("LISTS.RSD", sb.ToString());
+            entries.Put("LISTS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -1271,7 +1271,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("LISTSUBSCRIBERS.RSD", sb.ToString());
+            entries.Put("LISTSUBSCRIBERS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -1322,7 +1322,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("MENTIONS.RSD", sb.ToString());
+            entries.Put("MENTIONS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -1396,18 +1396,18 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("RETWEETS.RSD", sb.ToString());
+            entries.Put("RETWEETS.RSD", sb.ToString());
             
             // Sys_Connect has no columns and no method block. Its only step is the top-level call
             // to twitteradoTestConnection, and nothing is pushed.
-            entries.R("SYS_CONNECT.RSD", @"<rsb:script xmlns:rsb=""http://www.scriptns.example/ns/rsbscript/2"">
+            entries.Put("SYS_CONNECT.RSD", @"<rsb:script xmlns:rsb=""http://www.scriptns.example/ns/rsbscript/2"">
   <rsb:info title=""Sys_Connect"" description=""This is a system table that you can use to test a connection."">  </rsb:info>
   
   <rsb:call op=""twitteradoTestConnection""/>
   
 </rsb:script>");
             // Sys_Disconnect calls twitteradoDisconnect and pushes without naming an item.
-            entries.R("SYS_DISCONNECT.RSD", @"<rsb:script xmlns:rsb=""http://www.scriptns.example/ns/rsbscript/2"">
+            entries.Put("SYS_DISCONNECT.RSD", @"<rsb:script xmlns:rsb=""http://www.scriptns.example/ns/rsbscript/2"">
   <rsb:info title=""Sys_Disconnect"" description=""This is a system table that allows you to disconnect a connection."">
   </rsb:info>
   
@@ -1452,7 +1452,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("TRENDS.RSD", sb.ToString());
+            entries.Put("TRENDS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -1578,7 +1578,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("TWEETS.RSD", sb.ToString());
+            entries.Put("TWEETS.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -1653,7 +1653,7 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             sb.Append("   ");
             sb.Append("  </rsb:script>");
-            entries.R("TWEETSTREAM.RSD", sb.ToString());
+            entries.Put("TWEETSTREAM.RSD", sb.ToString());
             
             sb         = new System.Text.StringBuilder();
             sb.Append("<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">");
@@ -1730,13 +1730,13 @@ namespace CodeBuilders
             sb.Append("  </rsb:script>");
             
             sb.Append("  </rsb:script>");
-            entries.R("USERS.RSD", sb.ToString());
+            entries.Put("USERS.RSD", sb.ToString());
             
             // GeoSearch is joined from literals with +, with no line breaks. Before the call, it
             // copies Latitude, Longitude, MaxResults and ContainedWithin, each only when supplied,
             // into lat, long, max_results and contained_within. Inside the call, each out field is
             // copied into toOut only when present, and then toOut is pushed.
-            entries.R("GEOSEARCH.RSB", "<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">" +
+            entries.Put("GEOSEARCH.RSB", "<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">" +
             "	<rsb:info title=\"GeoSearch\" description=\"Run a geo-search against the Twitter service.\">" +
             "		<input name=\"Latitude\" description=\"The latitude to search around. This parameter will be ignored unless it is inside the range -90.0 to 90.0 inclusive. (North is positive.) It will also be ignored if there is not a corresponding Longitude input.\" /> " +
             "		<input name=\"Longitude\" description=\"The longitude to search around. The valid ranges for longitude are -180.0 to 180.0 inclusive. (East is positive). This parameter will be ignored if it is outside that range, if it is not a number, if Geo_Enabled is disabled, or if there not a corresponding Latitude input. \" /> " +
@@ -1799,7 +1799,7 @@ namespace CodeBuilders
             "	</rsb:call></rsb:script>");
             // Calls twitteradoGetAccessToken and pushes toout, built from secret_key and
             // access_token, each piped through def(''). expiresin is always set to -1.
-            entries.R("GETOAUTHACCESSTOKEN.RSB", "<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">"+
+            entries.Put("GETOAUTHACCESSTOKEN.RSB", "<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">"+
             "	  <rsb:info title=\"GetOAuthAccessToken\" description=\"Obtains the OAuth access token to be used for authentication with Twitter. If using a Windows application, set AuthMode to APP. If using a Web App, set AuthMode to WEB and specify the AuthToken, AuthKey, and Verifier returned by GetOAuthAuthorizationUrl.\">" +
             "    <input name=\"AuthMode\"  description=\"Enter either APP or WEB. The type of authentication mode to use. Set to APP to get authentication tokens via a Windows app (.exe). Set to WEB to get authentication tokens via a Web app.\" default=\"APP\"/>" +
             "	    <input name=\"AuthToken\" description=\"The authentication token returned by GetOAuthAuthorizationUrl. Required for only the Web AuthMode.\"/>" +
@@ -1820,7 +1820,7 @@ namespace CodeBuilders
             "  </rsb:script>");
             // Copies token, secret_key and url into toout as authtoken, authkey and url, each
             // piped through def(''), and then pushes toout.
-            entries.R("GETOAUTHAUTHORIZATIONURL.RSB", "<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">" +
+            entries.Put("GETOAUTHAUTHORIZATIONURL.RSB", "<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">" +
             "	  <rsb:info title=\"GetOAuthAuthorizationURL\" description=\"Gets the authorization URL, AuthToken, and AuthKey from Twitter. Navigate to the authorization URL in an Internet browser. This will return a verifier token that you will need to use as input along with the AuthToken for the GetOAuthAccessToken stored procedure.\">" +
             "		    <input name=\"CallbackURL\" desc=\"The URL that Twitter will return to after the user has authorized your app.\"/>" +
             "    <output name=\"URL\" desc=\"The URL to be entered into a Web browser to obtain the verifier token and authorize your Twitter app with.\"/>" +
@@ -1837,7 +1837,7 @@ namespace CodeBuilders
             "  </rsb:script>");
             // Copies remaining_requests, reset_time, limit, reset_time_seconds and api_request
             // into toout, each piped through def(''), and then pushes toout.
-            entries.R("GETREMAININGREQUESTS.RSB", "<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">" +
+            entries.Put("GETREMAININGREQUESTS.RSB", "<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">" +
             "	  <rsb:info title=\"GetRemainingRequests\" description=\"Returns the number of remaining requests that can be made to Twitter and how long until the request limit is reset.\">" +
             "    <input name=\"Resources\" desc=\"A comma-separated list of the resources you want to request rate limit information about. For example: search,users,statuses\" /> " +
             "     " +
@@ -1864,7 +1864,7 @@ namespace CodeBuilders
             // Copies Latitude, Longitude, PlaceType, FullName and MaxResults into lat, long,
             // place_type, full_name and max_results when supplied. After the call, it maps the
             // same eight out fields as GeoSearch into toOut.
-            entries.R("REVERSEGEOSEARCH.RSB", "<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">" +
+            entries.Put("REVERSEGEOSEARCH.RSB", "<rsb:script xmlns:rsb=\"http://www.scriptns.example/ns/rsbscript/2\">" +
             "	<rsb:info title=\"ReverseGeoSearch\" description=\"Reverse-searches a place based on the specified latitude and longitude.\">" +
             "		<input name=\"Accuracy\" description=\"A hint on the region in which to search. If a number, then this is a radius in meters, but it can also take a string that is suffixed with ft to specify feet. If this is not passed in, then it is assumed to be 0m. \" /> " +
             "		<input name=\"Granularity\" description=\"This is the minimal granularity of place types to return. Valid values are poi, neighborhood, city, admin, or country. If no granularity is provided for the request, neighborhood is assumed. Setting this to city, for example, will find places that have a type of city, admin, or country. \" /> " +
@@ -1930,7 +1930,7 @@ namespace CodeBuilders
             "	</rsb:call></rsb:script>");
             // Sets operationName to UploadMedia and calls twitteradoOperation. MediaFilePath# is
             // the only input marked required.
-            entries.R("UPLOADMEDIA.RSB", @"<rsb:script xmlns:rsb=""http://www.scriptns.example/ns/rsbscript/2"">
+            entries.Put("UPLOADMEDIA.RSB", @"<rsb:script xmlns:rsb=""http://www.scriptns.example/ns/rsbscript/2"">
 	<rsb:info title=""UploadMedia""   description=""Uploads an image or video."">
 		<input   name=""MediaFilePath#""      description=""Media file path to associate with the Tweet. You can include up to 4 photos or 1 animated GIF or 1 video in a Tweet.""             required=""true""                                      />
 		
@@ -1947,7 +1947,7 @@ namespace CodeBuilders
             // A hidden procedure marked with other:ishidden. It pushes through
             // coreClearMetadataCache. CacheType allows six values, from All through
             // ProcedureParameters.
-            entries.R("SYS_CLEARMETADATACACHE.RSB", @"<rsb:script xmlns:rsb=""http://www.scriptns.example/ns/rsbscript/2"">
+            entries.Put("SYS_CLEARMETADATACACHE.RSB", @"<rsb:script xmlns:rsb=""http://www.scriptns.example/ns/rsbscript/2"">
   <rsb:info title=""SYS_CLEARMETADATACACHE"" description="""" other:ishidden=""true"">
     <input name=""CacheType"" desc=""The cache type."" values=""All,Tables,Views,TableColumns,Procedures,ProcedureParameters"" />
     <input name=""Name"" desc=""The table or procedure name.""/>
@@ -1956,7 +1956,7 @@ namespace CodeBuilders
 </rsb:script>");
             // A hidden procedure that pushes through coreInstallLicense. All three of its inputs
             // are marked required.
-            entries.R("SYS_INSTALLTRIALLICENSE.RSB", @"<rsb:script xmlns:rsb=""http://www.scriptns.example/ns/rsbscript/2"">
+            entries.Put("SYS_INSTALLTRIALLICENSE.RSB", @"<rsb:script xmlns:rsb=""http://www.scriptns.example/ns/rsbscript/2"">
   <rsb:info title=""SYS_INSTALLTRIALLICENSE"" description="""" other:ishidden=""true"">
     <input name=""Name""         required =""true""     desc=""The user name.""/>
     <input name=""Email""        required =""true""     desc=""The user email address.""/>

@@ -74,10 +74,10 @@ namespace CodeBuilders {
       // A fresh table is created on every run of the static constructor, and four names are
       // entered into it.
       OperationTypes = new LookupTable<string, Type>();
-      OperationTypes.R("MELMETRO.TWITTERADOOPS.OPERATION",typeof(AdsOperation));
-      OperationTypes.R("MELMETRO.TWITTERADOOPS.GETACCESSTOKEN",typeof(TwitterAuthenticator));
-      OperationTypes.R("MELMETRO.TWITTERADOOPS.TESTCONNECTION",typeof(TestConnectionOperation));
-      OperationTypes.R("MELMETRO.TWITTERADOOPS.DISCONNECT",typeof(DisconnectOperation));
+      OperationTypes.Put("MELMETRO.TWITTERADOOPS.OPERATION",typeof(AdsOperation));
+      OperationTypes.Put("MELMETRO.TWITTERADOOPS.GETACCESSTOKEN",typeof(TwitterAuthenticator));
+      OperationTypes.Put("MELMETRO.TWITTERADOOPS.TESTCONNECTION",typeof(TestConnectionOperation));
+      OperationTypes.Put("MELMETRO.TWITTERADOOPS.DISCONNECT",typeof(DisconnectOperation));
     }
   }
 
@@ -383,7 +383,7 @@ namespace CodeBuilders {
       ParameterCollection k = new ParameterCollection();
       // Pairs the response path /json/next_cursor with the name nextpage; this is the only extra
       // mapping the paging helpers add.
-      k.I( "/json/next_cursor", "nextpage" );
+      k.Set( "/json/next_cursor", "nextpage" );
       // false leaves the three extra AggregateQuery switches in ExecuteMappedQuery unset.
       ExecuteMappedQuery( b, e, i, k, false );
     }
@@ -393,7 +393,7 @@ namespace CodeBuilders {
       // Matches GetPagedResults except that k is passed through, so true turns on the extra
       // switches. AudienceConversationOperation calls it with true.
       ParameterCollection m = new ParameterCollection();
-      m.I( "/json/next_cursor", "nextpage" );
+      m.Set( "/json/next_cursor", "nextpage" );
       ExecuteMappedQuery( b, e, i, m, k );
     }
 
@@ -415,12 +415,12 @@ namespace CodeBuilders {
       // The loop bound comes only from the xpath list, and the names list is read at the same
       // indexes, so the two lists must line up entry for entry.
       for ( ; p < Context.CH( "aggregatexpaths" ); p++ ) {
-        o.I( e + Context.nw( "aggregatexpaths", p ), Context.nw( "aggregatenames", p ) );
+        o.Set( e + Context.nw( "aggregatexpaths", p ), Context.nw( "aggregatenames", p ) );
       }
       ParameterCollection q = new ParameterCollection();
       p = 0;
       for ( ; p < Context.CH( "elementmapxpaths" ); p++ ) {
-        q.I( e + Context.nw( "elementmapxpaths", p ), Context.nw( "elementmapnames", p ) );
+        q.Set( e + Context.nw( "elementmapxpaths", p ), Context.nw( "elementmapnames", p ) );
       }
       n.W( o );
       n.l( q );

@@ -117,11 +117,11 @@ namespace CodeBuilders
             if (HasPaths)
             {
                 // Every configured key starts as remaining, with an empty value.
-                remainingPaths = new PathMap(Paths.o());
-                KeyEnumerator keys = Paths.a();
-                while (keys.qH())
+                remainingPaths = new PathMap(Paths.Count());
+                KeyEnumerator keys = Paths.Keys();
+                while (keys.MoveNext())
                 {
-                    remainingPaths.I((string)keys.qe(), "");
+                    remainingPaths.Set((string)keys.Current(), "");
                 }
 
                 trackingPaths = true;
@@ -137,13 +137,13 @@ namespace CodeBuilders
             // Same sorting as SetFlattenPaths in XmlStreamFlatten, but into the aggregate flags.
             // Entries go into the shared IndexMap, so flatten and aggregate lookups use one table.
             aggregatePaths = p(paths, base.q, false);
-            hasAggregatePaths = aggregatePaths != null && aggregatePaths.o() > 0;
+            hasAggregatePaths = aggregatePaths != null && aggregatePaths.Count() > 0;
             if (hasAggregatePaths)
             {
-                KeyEnumerator keys = aggregatePaths.a();
-                while (keys.qH())
+                KeyEnumerator keys = aggregatePaths.Keys();
+                while (keys.MoveNext())
                 {
-                    string path = (string)keys.qe();
+                    string path = (string)keys.Current();
                     string attribute = "";
                     int at = path.IndexOf('@');
                     if (at > 0)
@@ -166,7 +166,7 @@ namespace CodeBuilders
                             {
                                 path = StringHelper.Slice(path, 0, path.Length - 3);
                             }
-                            IndexMap.R(plainPath + attribute, path + attribute);
+                            IndexMap.Put(plainPath + attribute, path + attribute);
                         }
                     }
                 }
@@ -224,7 +224,7 @@ namespace CodeBuilders
                         {
                             if (IndexMap.ContainsKey(indexPath))
                             {
-                                indexPath = IndexMap.V(indexPath);
+                                indexPath = IndexMap.Get(indexPath);
                             }
                         }
                         if (aggregatePaths.ContainsKey(indexPath))
@@ -294,13 +294,13 @@ namespace CodeBuilders
                     {
                         if (pendingArrays.ContainsKey(cursor.s()))
                         {
-                            pendingArrays.V(cursor.s()).Add(cursor.a());
+                            pendingArrays.Get(cursor.s()).Add(cursor.a());
                         }
                         else
                         {
                             items = new StringBucket<string>();
                             items.Add(cursor.a());
-                            pendingArrays.R(cursor.s(), items);
+                            pendingArrays.Put(cursor.s(), items);
                         }
                         cursor.x();
                     }
@@ -314,7 +314,7 @@ namespace CodeBuilders
                     pendingGroup.N();
                     if (pendingArrays.ContainsKey(pendingGroup.P()))
                     {
-                        pendingArrays.V(pendingGroup.P()).Add(pendingGroup.ToString());
+                        pendingArrays.Get(pendingGroup.P()).Add(pendingGroup.ToString());
                     }
                     else
                     {
@@ -322,13 +322,13 @@ namespace CodeBuilders
                         {
                             items = new StringBucket<string>();
                             items.Add(pendingGroup.ToString());
-                            pendingArrays.R(pendingGroup.P(), items);
+                            pendingArrays.Put(pendingGroup.P(), items);
                         }
                     }
                 }
                 // Written before the base handler, whose Output.N() call for this same element
                 // comes later.
-                if (Output.R() && pendingArrays.f() > 0 & PathBuffer.ToString().Equals(Output.Y()))
+                if (Output.R() && pendingArrays.Count() > 0 & PathBuffer.ToString().Equals(Output.Y()))
                 {
                     WritePendingArrays();
                 }
@@ -347,7 +347,7 @@ namespace CodeBuilders
         protected internal override void FlushResults()
         {
             // Pending arrays go out before the base flush hands results onward.
-            if (Output.R() && pendingArrays.f() > 0)
+            if (Output.R() && pendingArrays.Count() > 0)
             {
                 WritePendingArrays();
             }
@@ -368,7 +368,7 @@ namespace CodeBuilders
                 string indexPath = IndexBuffer.ToString();
                 if (IndexMap.ContainsKey(indexPath))
                 {
-                    indexPath = IndexMap.V(indexPath);
+                    indexPath = IndexMap.Get(indexPath);
                 }
                 // Values under a known document array use bypass true. Only a configured "[n]" key
                 // for the item is written here; the rest waits for the pending group.
@@ -389,18 +389,18 @@ namespace CodeBuilders
             // Each path's items are concatenated in insertion order and written once with the
             // Paths value for that path. The map is cleared after the loop so nothing is written
             // twice.
-            KeyEnumerator keys = pendingArrays.I();
-            while (keys.qH())
+            KeyEnumerator keys = pendingArrays.Keys();
+            while (keys.MoveNext())
             {
-                string path = (string)keys.qe();
-                StringBucket<string> items = pendingArrays.V(path);
+                string path = (string)keys.Current();
+                StringBucket<string> items = pendingArrays.Get(path);
                 TextBuffer buffer = new TextBuffer();
                 foreach (string item in items)
                 {
                     buffer.kv(item);
                 }
 
-                Output.W(path, (string)Paths.h(path), buffer.ToString());
+                Output.W(path, (string)Paths.Get(path), buffer.ToString());
             }
             pendingArrays.Clear();
         }
@@ -417,14 +417,14 @@ namespace CodeBuilders
             string path = PathBuffer.ToString();
             if (remainingPaths.ContainsKey(path))
             {
-                remainingPaths.Y(path);
+                remainingPaths.Remove(path);
             }
             string indexPath = IndexBuffer.ToString();
             if (HasZeroIndexPaths)
             {
                 if (IndexMap.ContainsKey(indexPath))
                 {
-                    indexPath = IndexMap.V(indexPath);
+                    indexPath = IndexMap.Get(indexPath);
                 }
             }
             if (HasBracketPaths)
@@ -432,19 +432,19 @@ namespace CodeBuilders
                 string itemPath = indexPath + @"[" + ElementStack.Q() + @"]";
                 if (remainingPaths.ContainsKey(itemPath))
                 {
-                    remainingPaths.Y(itemPath);
+                    remainingPaths.Remove(itemPath);
                 }
             }
             if (HasArrayPaths)
             {
                 if (remainingPaths.ContainsKey(indexPath))
                 {
-                    remainingPaths.Y(indexPath);
+                    remainingPaths.Remove(indexPath);
                 }
             }
             // With remainingPaths.o() at 0 the set is dropped and tracking stops, so later
             // elements skip this work.
-            if (remainingPaths.o() == 0)
+            if (remainingPaths.Count() == 0)
             {
                 remainingPaths = null;
                 trackingPaths = false;
@@ -459,7 +459,7 @@ namespace CodeBuilders
             }
             // Acts only when a document array is known, a group is open, and that group's path
             // already has a bucket.
-            if (documentArrays.f() > 0 && pendingGroup != null && pendingArrays.ContainsKey(pendingGroup.P()))
+            if (documentArrays.Count() > 0 && pendingGroup != null && pendingArrays.ContainsKey(pendingGroup.P()))
             {
                 string path;
                 // The new element's path is built as IndexBuffer would extend: "[n]" from
@@ -478,15 +478,15 @@ namespace CodeBuilders
                 // the bucket stays open.
                 if (!pendingGroup.P().Equals(path) && pendingArrays.ContainsKey(pendingGroup.P()))
                 {
-                    StringBucket<string> items = pendingArrays.V(pendingGroup.P());
+                    StringBucket<string> items = pendingArrays.Get(pendingGroup.P());
                     TextBuffer buffer = new TextBuffer();
                     foreach (string item in items)
                     {
                         buffer.kv(item);
                     }
 
-                    Output.W(pendingGroup.P(), (string)Paths.h(pendingGroup.P()), buffer.ToString());
-                    pendingArrays.N(pendingGroup.P());
+                    Output.W(pendingGroup.P(), (string)Paths.Get(pendingGroup.P()), buffer.ToString());
+                    pendingArrays.Remove(pendingGroup.P());
                     pendingGroup.Y();
                     pendingGroup = null;
                 }
@@ -531,7 +531,7 @@ namespace CodeBuilders
                     {
                         if (HasZeroIndexPaths && IndexMap.ContainsKey(indexPath))
                         {
-                            indexPath = IndexMap.V(indexPath);
+                            indexPath = IndexMap.Get(indexPath);
                         }
                         if (Paths.ContainsKey(indexPath))
                         {
@@ -592,7 +592,7 @@ namespace CodeBuilders
                 string arrayPath = IndexBuffer.ToString();
                 if (IndexMap.ContainsKey(arrayPath))
                 {
-                    arrayPath = IndexMap.V(arrayPath);
+                    arrayPath = IndexMap.Get(arrayPath);
                 }
                 // When no parent was handed over, the element starts a group if its indexed path
                 // after IndexMap is configured and its own path has not yet had children.
@@ -604,13 +604,13 @@ namespace CodeBuilders
                     // path.
                     if (ElementStack.Q() > 0 && !documentArrays.ContainsKey(arrayPath))
                     {
-                        documentArrays.R(arrayPath, Output.Y());
+                        documentArrays.Put(arrayPath, Output.Y());
                         Output.d(arrayPath);
                         if (pendingGroup != null)
                         {
                             StringBucket<string> items = new StringBucket<string>();
                             items.Add(pendingGroup.ToString());
-                            pendingArrays.R(pendingGroup.P(), items);
+                            pendingArrays.Put(pendingGroup.P(), items);
                             pendingGroup.h();
                         }
                         remainingPaths = null;

@@ -68,10 +68,10 @@ namespace CodeBuilders
             InitPaths(paths, false);
             if (HasPaths)
             {
-                KeyEnumerator keys = Paths.a();
-                while (keys.qH())
+                KeyEnumerator keys = Paths.Keys();
+                while (keys.MoveNext())
                 {
-                    string path = (string)keys.qe();
+                    string path = (string)keys.Current();
                     string attribute = "";
                     // The attribute part from the first '@' is split off so the bracket checks see
                     // only the element path. It is then added back to both sides of the IndexMap
@@ -101,7 +101,7 @@ namespace CodeBuilders
                             {
                                 path = StringHelper.Slice(path, 0, path.Length - 3);
                             }
-                            IndexMap.R(plainPath + attribute, path + attribute);
+                            IndexMap.Put(plainPath + attribute, path + attribute);
                         }
                     }
                 }
@@ -229,7 +229,7 @@ namespace CodeBuilders
             // path.
             if (HasZeroIndexPaths && IndexMap.ContainsKey(path))
             {
-                path = IndexMap.V(path);
+                path = IndexMap.Get(path);
             }
             if (HasBracketPaths)
             {
@@ -239,7 +239,7 @@ namespace CodeBuilders
                 string itemPath = path + @"[" + ElementStack.Q() + @"]";
                 if (Paths.ContainsKey(itemPath))
                 {
-                    Output.W(itemPath, (string)Paths.h(itemPath), ValueSuppressed ? null : ValueBuffer.ToString());
+                    Output.W(itemPath, (string)Paths.Get(itemPath), ValueSuppressed ? null : ValueBuffer.ToString());
                 }
             }
             if (!bypass)
@@ -248,7 +248,7 @@ namespace CodeBuilders
                 {
                     if (Paths.ContainsKey(path))
                     {
-                        Output.W(path, (string)Paths.h(path), ValueSuppressed ? null : ValueBuffer.ToString());
+                        Output.W(path, (string)Paths.Get(path), ValueSuppressed ? null : ValueBuffer.ToString());
                         // When the matched key contains '[', the plain element path is also tried
                         // through the base method.
                         if (path.IndexOf("[") > 0)
@@ -281,7 +281,7 @@ namespace CodeBuilders
         {
             if (HasZeroIndexPaths && IndexMap.ContainsKey(path))
             {
-                path = IndexMap.V(path);
+                path = IndexMap.Get(path);
             }
             if (HasBracketPaths)
             {
@@ -290,14 +290,14 @@ namespace CodeBuilders
                 string itemPath = StringHelper.Slice(path, 0, path.LastIndexOf('@')) + @"[" + ElementStack.Q() + @"]@" + name;
                 if (Paths.ContainsKey(itemPath))
                 {
-                    Output.W(itemPath, (string)Paths.h(itemPath), value);
+                    Output.W(itemPath, (string)Paths.Get(itemPath), value);
                 }
             }
             if (HasArrayPaths)
             {
                 if (Paths.ContainsKey(path))
                 {
-                    Output.W(path, (string)Paths.h(path), value);
+                    Output.W(path, (string)Paths.Get(path), value);
                     if (path.IndexOf("[") > 0)
                     {
                         // Also tries the unindexed attribute path, with bypass true so only an

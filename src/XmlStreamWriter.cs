@@ -161,7 +161,7 @@ namespace CodeBuilders
             // an empty stack, so the first PushPath writes slot 0.
             pathStack = new int[64];
             pathDepth = -1;
-            HasPaths = Paths != null && Paths.o() > 0;
+            HasPaths = Paths != null && Paths.Count() > 0;
             // Computed after the loop, so it covers every wildcard item just added.
             HasWildcards = WildcardPaths != null && WildcardPaths.Size() > 0;
         }
@@ -199,15 +199,15 @@ namespace CodeBuilders
         protected internal void InitPaths(PathMap paths, bool fillMissing)
         {
             Paths = p(paths, q, fillMissing);
-            HasPaths = paths != null && paths.o() > 0;
+            HasPaths = paths != null && paths.Count() > 0;
             if (HasPaths)
             {
                 // Sets HasAttributePaths from the first key whose StringHelper.Y part, taken from
                 // its last '/', contains "[@". Later keys are not examined.
-                KeyEnumerator keys = Paths.a();
-                while (keys.qH())
+                KeyEnumerator keys = Paths.Keys();
+                while (keys.MoveNext())
                 {
-                    string path = (string)keys.qe();
+                    string path = (string)keys.Current();
                     if (StringHelper.Y(path, path.LastIndexOf('/')).Contains("[@"))
                     {
                         HasAttributePaths = true;
@@ -280,7 +280,7 @@ namespace CodeBuilders
                 CurrentPath = PathBuffer.ToString();
                 if (!SeenPaths.Contains(CurrentPath))
                 {
-                    SeenPaths.I(CurrentPath, "");
+                    SeenPaths.Set(CurrentPath, "");
                 }
                 string path = null;
                 if (HasPendingRoot && !Output.R() && PathBuffer.T() == 0)
@@ -300,7 +300,7 @@ namespace CodeBuilders
                 else if (HasWildcards && Output.Y().Equals(path) && path.EndsWith(@"/*"))
                 {
                     path = StringHelper.Slice(path, 0, path.Length - 1) + PendingElement;
-                    SeenPaths.I(path, "");
+                    SeenPaths.Set(path, "");
                 }
                 PushPath(@"/" + name);
                 path = PathBuffer.ToString();
@@ -498,7 +498,7 @@ namespace CodeBuilders
             // in place of its buffer.
             if (HasPaths && Paths.ContainsKey(path))
             {
-                Output.W(path, (string)Paths.h(path), ValueSuppressed ? null : ValueBuffer.ToString());
+                Output.W(path, (string)Paths.Get(path), ValueSuppressed ? null : ValueBuffer.ToString());
                 return;
             }
             // Otherwise a value goes out only when AllowUpdate is set, bypass is false and
@@ -538,7 +538,7 @@ namespace CodeBuilders
             string attributeName = null;
             if (HasPaths && Paths.ContainsKey(path))
             {
-                Output.W(path, (string)Paths.h(path), value);
+                Output.W(path, (string)Paths.Get(path), value);
                 return;
             }
             if (AllowUpdate && !bypass && Output.R())

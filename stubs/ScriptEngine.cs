@@ -165,7 +165,7 @@ namespace rtds {
     }
 
     public void h(string name, object value) {
-      Values.I(name, value);
+      Values.Set(name, value);
     }
 
     public void xL(xBK info) {
@@ -269,7 +269,7 @@ namespace rtdsrs {
       if (id is IApiProcedure) return (IApiProcedure)id;
       string name = id as string;
       if (name != null && TwitterOperationFactory.OperationTypes.ContainsKey(name.ToUpperInvariant())) {
-        return (IApiProcedure)Activator.CreateInstance(TwitterOperationFactory.OperationTypes.V(name.ToUpperInvariant()));
+        return (IApiProcedure)Activator.CreateInstance(TwitterOperationFactory.OperationTypes.Get(name.ToUpperInvariant()));
       }
       return null;
     }
@@ -445,7 +445,7 @@ namespace rtdsrs {
                 values.mm("rows@next", next);
                 values.mm("nextpagetoken", next);
               }
-              ItemList<ResultItem> page = Execute((IApiProcedure)Activator.CreateInstance(TwitterOperationFactory.OperationTypes.V(key)), values);
+              ItemList<ResultItem> page = Execute((IApiProcedure)Activator.CreateInstance(TwitterOperationFactory.OperationTypes.Get(key)), values);
               foreach (ResultItem row in page) {
                 items[into] = row;
                 RunSteps(step.Body, items, method, into, result);

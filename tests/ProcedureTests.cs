@@ -157,11 +157,11 @@ public class DataAccessTests {
 
   internal static ItemList<ResultItem> Query(EvdeFen.Sql.IDataAccess chain, string table, int method, params string[] inputs) {
     ParameterCollection values = new ParameterCollection();
-    values.I("token", "t7");
-    values.I("secret_key", "s7");
-    values.I("oauth_client_id", "ck");
-    values.I("oauth_client_secret", "cs");
-    for (int i = 0; i < inputs.Length; i += 2) values.I(inputs[i], inputs[i + 1]);
+    values.Set("token", "t7");
+    values.Set("secret_key", "s7");
+    values.Set("oauth_client_id", "ck");
+    values.Set("oauth_client_secret", "cs");
+    for (int i = 0; i < inputs.Length; i += 2) values.Set(inputs[i], inputs[i + 1]);
     var request = new QueryRequest(new EvdeFen.Sql.SQLQuery("SELECT * FROM " + table, table), null, 0, table, method, rtds.jU.Table, values);
     return chain.Query(request);
   }

@@ -36,8 +36,8 @@ public class XmlStreamTests {
     ResultBuilder results = new ResultBuilder();
     XmlStreamFlatten writer = new XmlStreamFlatten(results);
     ParameterCollection paths = new ParameterCollection();
-    paths.I("/users/user/photo[0]/url", "first_photo");
-    paths.I("/users/user/photo[1]/url", "second_photo");
+    paths.Set("/users/user/photo[0]/url", "first_photo");
+    paths.Set("/users/user/photo[1]/url", "second_photo");
     writer.SetFlattenPaths(paths);
     Read(writer, results);
     Assert.Equal("a1", results.GetRows().ItemAt(0).GetValue("first_photo"));
@@ -50,7 +50,7 @@ public class XmlStreamTests {
     ResultBuilder results = new ResultBuilder();
     XmlStreamAggregate writer = new XmlStreamAggregate(results);
     ParameterCollection paths = new ParameterCollection();
-    paths.I("/users/user/tags", "tags_xml");
+    paths.Set("/users/user/tags", "tags_xml");
     writer.SetFlattenPaths(paths);
     writer.SetAggregatePaths(paths);
     Read(writer, results);

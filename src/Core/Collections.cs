@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 
 namespace CodeBuilders {
-  /// <summary>Walks the keys of a map: qH moves to the next key, qe reads it.</summary>
+  /// <summary>Walks the keys of a map: MoveNext moves to the next key, Current reads it.</summary>
   internal sealed class KeyEnumerator {
     private readonly List<object> keys;
     private int index = -1;
@@ -16,11 +16,11 @@ namespace CodeBuilders {
       foreach (object key in keys) this.keys.Add(key);
     }
 
-    public bool qH() {
+    public bool MoveNext() {
       return ++index < keys.Count;
     }
 
-    public object qe() {
+    public object Current() {
       return keys[index];
     }
   }
@@ -40,16 +40,8 @@ namespace CodeBuilders {
       values[key] = value;
     }
 
-    public void I(string key, object value) {
-      Set(key, value);
-    }
-
     public object Get(string key) {
       return key == null ? null : values[key];
-    }
-
-    public object h(string key) {
-      return Get(key);
     }
 
     public bool ContainsKey(string key) {
@@ -60,11 +52,11 @@ namespace CodeBuilders {
       return ContainsKey(key);
     }
 
-    public int o() {
+    public int Count() {
       return values.Count;
     }
 
-    public void Y(string key) {
+    public void Remove(string key) {
       values.Remove(key);
     }
 
@@ -72,7 +64,7 @@ namespace CodeBuilders {
       values.Clear();
     }
 
-    public KeyEnumerator a() {
+    public KeyEnumerator Keys() {
       return new KeyEnumerator(values.Keys);
     }
 
@@ -81,15 +73,15 @@ namespace CodeBuilders {
     }
   }
 
-  /// <summary>Hash map with put (R), get (V), remove (N), count (f) and key walk (I).</summary>
+  /// <summary>Hash map with Put, Get, Remove, Count and a walk of its Keys.</summary>
   internal class LookupTable<K, TValue> {
     private readonly Dictionary<K, TValue> entries = new Dictionary<K, TValue>();
 
-    public void R(K key, TValue value) {
+    public void Put(K key, TValue value) {
       entries[key] = value;
     }
 
-    public TValue V(K key) {
+    public TValue Get(K key) {
       TValue value;
       return entries.TryGetValue(key, out value) ? value : default(TValue);
     }
@@ -98,11 +90,11 @@ namespace CodeBuilders {
       return entries.ContainsKey(key);
     }
 
-    public void N(K key) {
+    public void Remove(K key) {
       entries.Remove(key);
     }
 
-    public int f() {
+    public int Count() {
       return entries.Count;
     }
 
@@ -110,7 +102,7 @@ namespace CodeBuilders {
       entries.Clear();
     }
 
-    public KeyEnumerator I() {
+    public KeyEnumerator Keys() {
       return new KeyEnumerator(entries.Keys);
     }
   }

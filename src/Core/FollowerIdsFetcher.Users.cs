@@ -24,7 +24,7 @@ namespace CodeBuilders {
       string[] lookup = new string[Math.Min(count, ids.Length)];
       Array.Copy(ids, lookup, lookup.Length);
       PathMap parameters = new PathMap();
-      parameters.I("user_id", string.Join(",", lookup));
+      parameters.Set("user_id", string.Join(",", lookup));
       this.mode = ModeUsers;
       this.SendRequest(sender, "GET", "https://api.twitter.com/1.1/users/lookup.json", parameters);
       GetPagedResults(sender.h(), "/json", this);

@@ -48,7 +48,7 @@ namespace CodeBuilders {
         string path = j((string)entry.Key, true);
         string name = entry.Value as string;
         if (string.IsNullOrEmpty(name) && fillMissing) name = path.Substring(path.LastIndexOfAny(new char[] { '/', '@' }) + 1);
-        result.I(path, name);
+        result.Set(path, name);
       }
       return result;
     }
