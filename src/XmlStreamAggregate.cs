@@ -1,12 +1,12 @@
 /*
  * Adds aggregation on top of the flattening stream: values of repeated nodes are collected in
  * pendingArrays, keyed by output path, and written as one concatenated value per path instead of
- * one per item. Two sources feed that map. One is cursor, a PathCursor given paths through E and
- * names and attributes through Q and f, whose entries are moved into pendingArrays on each end
+ * one per item. Two sources feed that map. One is cursor, a PathCursor given paths through Start and
+ * names and attributes through Open and AddAttribute, whose entries are moved into pendingArrays on each end
  * element. The other is a PendingGroup gathering one array item at a time in aggregate mode.
- * pendingArrays is written when the element whose path equals Output.Y() closes, before results
+ * pendingArrays is written when the element whose path equals Output.RecordPath() closes, before results
  * are flushed, when an open group is followed by a sibling with a different path, and in Finish.
- * remainingPaths holds configured keys not yet written, and when remainingPaths.o() reaches 0 the
+ * remainingPaths holds configured keys not yet written, and when remainingPaths.Count() reaches 0 the
  * tracking work stops. Initialize checks aggregateMode, so the order of SetAggregateMode and
  * Initialize matters.
  */
@@ -29,7 +29,7 @@ namespace CodeBuilders
         /// </summary>
         private bool hasAggregatePaths;
         /// <summary>
-        /// Its keys, tried in three forms in WriteStartElement, decide where cursor.E is called.
+        /// Its keys, tried in three forms in WriteStartElement, decide where cursor.Start is called.
         /// </summary>
         private PathMap aggregatePaths;
         /// <summary>
@@ -55,14 +55,14 @@ namespace CodeBuilders
         /// </summary>
         private bool trackingPaths;
         /// <summary>
-        /// Array paths found in the document, each mapped to Output.Y() at the time it was first
+        /// Array paths found in the document, each mapped to Output.RecordPath() at the time it was first
         /// found. Values under these paths are held for pending groups instead of being written
         /// directly.
         /// </summary>
         private StringMap<string, string> documentArrays;
         /// <summary>
         /// The item being gathered in aggregate mode; its text is added to pendingArrays under
-        /// pendingGroup.P() when an element ends.
+        /// pendingGroup.Path() when an element ends.
         /// </summary>
         private PendingGroup pendingGroup;
         /// <summary>
@@ -97,8 +97,8 @@ namespace CodeBuilders
 
         public override void Finish()
         {
-            // Pending arrays are written here whatever Output.R() returns, since the FlushResults
-            // inside base.Finish writes them only when Output.R() holds.
+            // Pending arrays are written here whatever Output.IsOpen() returns, since the FlushResults
+            // inside base.Finish writes them only when Output.IsOpen() holds.
             if (hasAggregatePaths)
             {
                 WritePendingArrays();
@@ -136,7 +136,7 @@ namespace CodeBuilders
         {
             // Same sorting as SetFlattenPaths in XmlStreamFlatten, but into the aggregate flags.
             // Entries go into the shared IndexMap, so flatten and aggregate lookups use one table.
-            aggregatePaths = p(paths, base.q, false);
+            aggregatePaths = NormalizePaths(paths, base.PathPrefix, false);
             hasAggregatePaths = aggregatePaths != null && aggregatePaths.Count() > 0;
             if (hasAggregatePaths)
             {
@@ -175,7 +175,7 @@ namespace CodeBuilders
 
         public override void WriteStartElement(string info, string name, string namespaceUri, bool isContainer)
         {
-            if (anc != null)
+            if (Error != null)
             {
                 return;
             }
@@ -193,11 +193,11 @@ namespace CodeBuilders
             }
             catch (Exception ex)
             {
-                anc = ex;
+                Error = ex;
                 return;
             }
             base.WriteStartElement(info, name, namespaceUri, isContainer);
-            if (!Output.R())
+            if (!Output.IsOpen())
             {
                 return;
             }
@@ -205,16 +205,16 @@ namespace CodeBuilders
             {
                 // The key is tried three ways: as the plain path, as the indexed path after
                 // IndexMap, and as that path plus "[n]" with n from
-                // ElementStack.c(ElementStack.j() - 2). Each match calls cursor.E unless
-                // cursor.c() is false and cursor.x(key) is true.
+                // ElementStack.IndexAt(ElementStack.Depth() - 2). Each match calls cursor.Start unless
+                // cursor.IsIdle() is false and cursor.IsCapturing(key) is true.
                 if (hasAggregatePaths)
                 {
                     string path = PathBuffer.ToString();
                     if (aggregatePaths.ContainsKey(path))
                     {
-                        if (cursor.c() || !cursor.x(path))
+                        if (cursor.IsIdle() || !cursor.IsCapturing(path))
                         {
-                            cursor.E(path);
+                            cursor.Start(path);
                         }
                     }
                     if (HasArrayAggregate)
@@ -229,34 +229,34 @@ namespace CodeBuilders
                         }
                         if (aggregatePaths.ContainsKey(indexPath))
                         {
-                            if (cursor.c() || !cursor.x(indexPath))
+                            if (cursor.IsIdle() || !cursor.IsCapturing(indexPath))
                             {
-                                cursor.E(indexPath);
+                                cursor.Start(indexPath);
                             }
                         }
                         if (HasBracketAggregate)
                         {
-                            string itemPath = indexPath + @"[" + ElementStack.c(ElementStack.j() - 2) + @"]";
+                            string itemPath = indexPath + @"[" + ElementStack.IndexAt(ElementStack.Depth() - 2) + @"]";
                             if (aggregatePaths.ContainsKey(itemPath))
                             {
-                                if (cursor.c() || !cursor.x(itemPath))
+                                if (cursor.IsIdle() || !cursor.IsCapturing(itemPath))
                                 {
-                                    cursor.E(itemPath);
+                                    cursor.Start(itemPath);
                                 }
                             }
                         }
                     }
-                    // When cursor.c() is false, the element name goes to cursor, along with its
+                    // When cursor.IsIdle() is false, the element name goes to cursor, along with its
                     // attributes under RecordLeaves.
-                    if (!cursor.c())
+                    if (!cursor.IsIdle())
                     {
-                        cursor.Q(name);
+                        cursor.Open(name);
                         if (RecordLeaves)
                         {
-                            int count = ParseOptions.o();
+                            int count = ParseOptions.AttributeCount();
                             for (int index = 0; index < count; index++)
                             {
-                                cursor.f(ParseOptions.j(index), ParseOptions.Q(index));
+                                cursor.AddAttribute(ParseOptions.AttributeName(index), ParseOptions.AttributeValue(index));
                             }
                         }
                     }
@@ -270,39 +270,39 @@ namespace CodeBuilders
             }
             catch (Exception ex)
             {
-                anc = ex;
+                Error = ex;
             }
         }
 
         public override void WriteEndElement(string info, string name, string namespaceUri, bool isContainer)
         {
             StringBucket<string> items;
-            if (anc != null)
+            if (Error != null)
             {
                 return;
             }
             try
             {
-                // ValueBuffer is handed to cursor.T before the base handler clears it. Each entry
-                // yielded while cursor.j() holds goes into the bucket for cursor.s(), which is
+                // ValueBuffer is handed to cursor.AppendText before the base handler clears it. Each entry
+                // yielded while cursor.HasCaptured() holds goes into the bucket for cursor.CapturedPath(), which is
                 // created on first use.
-                if (cursor.c() == false)
+                if (cursor.IsIdle() == false)
                 {
-                    cursor.T(ValueBuffer.ToString());
-                    cursor.P();
-                    while (cursor.j())
+                    cursor.AppendText(ValueBuffer.ToString());
+                    cursor.Close();
+                    while (cursor.HasCaptured())
                     {
-                        if (pendingArrays.ContainsKey(cursor.s()))
+                        if (pendingArrays.ContainsKey(cursor.CapturedPath()))
                         {
-                            pendingArrays.Get(cursor.s()).Add(cursor.a());
+                            pendingArrays.Get(cursor.CapturedPath()).Add(cursor.CapturedXml());
                         }
                         else
                         {
                             items = new StringBucket<string>();
-                            items.Add(cursor.a());
-                            pendingArrays.Put(cursor.s(), items);
+                            items.Add(cursor.CapturedXml());
+                            pendingArrays.Put(cursor.CapturedPath(), items);
                         }
-                        cursor.x();
+                        cursor.RemoveCaptured();
                     }
                 }
                 // The group's text goes into its bucket. A new bucket is made only when
@@ -310,25 +310,25 @@ namespace CodeBuilders
                 // nothing.
                 if (pendingGroup != null)
                 {
-                    pendingGroup.R(ValueBuffer.ToString());
-                    pendingGroup.N();
-                    if (pendingArrays.ContainsKey(pendingGroup.P()))
+                    pendingGroup.SetText(ValueBuffer.ToString());
+                    pendingGroup.Close();
+                    if (pendingArrays.ContainsKey(pendingGroup.Path()))
                     {
-                        pendingArrays.Get(pendingGroup.P()).Add(pendingGroup.ToString());
+                        pendingArrays.Get(pendingGroup.Path()).Add(pendingGroup.ToString());
                     }
                     else
                     {
-                        if (documentArrays.ContainsKey(pendingGroup.P()))
+                        if (documentArrays.ContainsKey(pendingGroup.Path()))
                         {
                             items = new StringBucket<string>();
                             items.Add(pendingGroup.ToString());
-                            pendingArrays.Put(pendingGroup.P(), items);
+                            pendingArrays.Put(pendingGroup.Path(), items);
                         }
                     }
                 }
-                // Written before the base handler, whose Output.N() call for this same element
+                // Written before the base handler, whose Output.Close() call for this same element
                 // comes later.
-                if (Output.R() && pendingArrays.Count() > 0 & PathBuffer.ToString().Equals(Output.Y()))
+                if (Output.IsOpen() && pendingArrays.Count() > 0 & PathBuffer.ToString().Equals(Output.RecordPath()))
                 {
                     WritePendingArrays();
                 }
@@ -337,7 +337,7 @@ namespace CodeBuilders
             }
             catch (Exception ex)
             {
-                anc = ex;
+                Error = ex;
             }
         }
 
@@ -347,7 +347,7 @@ namespace CodeBuilders
         protected internal override void FlushResults()
         {
             // Pending arrays go out before the base flush hands results onward.
-            if (Output.R() && pendingArrays.Count() > 0)
+            if (Output.IsOpen() && pendingArrays.Count() > 0)
             {
                 WritePendingArrays();
             }
@@ -400,7 +400,7 @@ namespace CodeBuilders
                     buffer.kv(item);
                 }
 
-                Output.W(path, (string)Paths.Get(path), buffer.ToString());
+                Output.SetColumn(path, (string)Paths.Get(path), buffer.ToString());
             }
             pendingArrays.Clear();
         }
@@ -413,7 +413,7 @@ namespace CodeBuilders
                 return;
             }
             // Each form this write matches is removed: the plain path, the indexed path plus "[n]"
-            // from ElementStack.Q(), and the indexed path after IndexMap.
+            // from ElementStack.CurrentIndex(), and the indexed path after IndexMap.
             string path = PathBuffer.ToString();
             if (remainingPaths.ContainsKey(path))
             {
@@ -429,7 +429,7 @@ namespace CodeBuilders
             }
             if (HasBracketPaths)
             {
-                string itemPath = indexPath + @"[" + ElementStack.Q() + @"]";
+                string itemPath = indexPath + @"[" + ElementStack.CurrentIndex() + @"]";
                 if (remainingPaths.ContainsKey(itemPath))
                 {
                     remainingPaths.Remove(itemPath);
@@ -442,7 +442,7 @@ namespace CodeBuilders
                     remainingPaths.Remove(indexPath);
                 }
             }
-            // With remainingPaths.o() at 0 the set is dropped and tracking stops, so later
+            // With remainingPaths.Count() at 0 the set is dropped and tracking stops, so later
             // elements skip this work.
             if (remainingPaths.Count() == 0)
             {
@@ -459,15 +459,15 @@ namespace CodeBuilders
             }
             // Acts only when a document array is known, a group is open, and that group's path
             // already has a bucket.
-            if (documentArrays.Count() > 0 && pendingGroup != null && pendingArrays.ContainsKey(pendingGroup.P()))
+            if (documentArrays.Count() > 0 && pendingGroup != null && pendingArrays.ContainsKey(pendingGroup.Path()))
             {
                 string path;
                 // The new element's path is built as IndexBuffer would extend: "[n]" from
-                // ElementStack.Q() is added when n is above 0. With an empty IndexBuffer,
+                // ElementStack.CurrentIndex() is added when n is above 0. With an empty IndexBuffer,
                 // PathBuffer plus "/" and the name is used instead.
                 if (IndexBuffer.T() > 0)
                 {
-                    path = IndexBuffer.ToString() + (ElementStack.Q() > 0 ? @"[" + ElementStack.Q() + @"]" : "") + @"/" + name;
+                    path = IndexBuffer.ToString() + (ElementStack.CurrentIndex() > 0 ? @"[" + ElementStack.CurrentIndex() + @"]" : "") + @"/" + name;
                 }
                 else
                 {
@@ -476,18 +476,18 @@ namespace CodeBuilders
                 // A different path ends the run of items: the bucket is written at once, removed,
                 // and the group released. The same path means another item of the same array, so
                 // the bucket stays open.
-                if (!pendingGroup.P().Equals(path) && pendingArrays.ContainsKey(pendingGroup.P()))
+                if (!pendingGroup.Path().Equals(path) && pendingArrays.ContainsKey(pendingGroup.Path()))
                 {
-                    StringBucket<string> items = pendingArrays.Get(pendingGroup.P());
+                    StringBucket<string> items = pendingArrays.Get(pendingGroup.Path());
                     TextBuffer buffer = new TextBuffer();
                     foreach (string item in items)
                     {
                         buffer.kv(item);
                     }
 
-                    Output.W(pendingGroup.P(), (string)Paths.Get(pendingGroup.P()), buffer.ToString());
-                    pendingArrays.Remove(pendingGroup.P());
-                    pendingGroup.Y();
+                    Output.SetColumn(pendingGroup.Path(), (string)Paths.Get(pendingGroup.Path()), buffer.ToString());
+                    pendingArrays.Remove(pendingGroup.Path());
+                    pendingGroup.Drop();
                     pendingGroup = null;
                 }
             }
@@ -502,23 +502,23 @@ namespace CodeBuilders
             // Records whether cursor was given the parent as a configured item.
             bool started = false;
             int count;
-            // Only parents deeper than the Output.Y() path take part.
-            if (CurrentPathKey.Length > Output.Y().Length)
+            // Only parents deeper than the Output.RecordPath() path take part.
+            if (CurrentPathKey.Length > Output.RecordPath().Length)
             {
                 if (SeenPaths.ContainsKey(CurrentPathKey))
                 {
                     if (Paths.ContainsKey(CurrentPathKey))
                     {
                         // The parent goes to cursor with its path, its last segment name at
-                        // cursor.W() - 1, and the attributes saved when it started. Dropping
+                        // cursor.Depth() - 1, and the attributes saved when it started. Dropping
                         // remainingPaths stops UpdateRemainingPaths from here on.
-                        if (cursor.c() || !cursor.x(CurrentPathKey))
+                        if (cursor.IsIdle() || !cursor.IsCapturing(CurrentPathKey))
                         {
-                            cursor.E(CurrentPathKey);
-                            cursor.E(StringHelper.Y(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.W() - 1);
+                            cursor.Start(CurrentPathKey);
+                            cursor.OpenElement(StringHelper.Y(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.Depth() - 1);
                             for (int index = 0; index < attributeNames.Size(); index++)
                             {
-                                cursor.c(attributeNames.ItemAt(index), attributeValues.ItemAt(index), cursor.W() - 1);
+                                cursor.AddAttribute(attributeNames.ItemAt(index), attributeValues.ItemAt(index), cursor.Depth() - 1);
                             }
                             remainingPaths = null;
                             started = true;
@@ -526,7 +526,7 @@ namespace CodeBuilders
                     }
                     // The same is tried for the parent's indexed path after IndexMap and, with
                     // HasBracketPaths, for that path plus "[n]" from
-                    // ElementStack.c(ElementStack.j() - 2).
+                    // ElementStack.IndexAt(ElementStack.Depth() - 2).
                     if (HasArrayPaths)
                     {
                         if (HasZeroIndexPaths && IndexMap.ContainsKey(indexPath))
@@ -535,13 +535,13 @@ namespace CodeBuilders
                         }
                         if (Paths.ContainsKey(indexPath))
                         {
-                            if (cursor.c() || !cursor.x(indexPath))
+                            if (cursor.IsIdle() || !cursor.IsCapturing(indexPath))
                             {
-                                cursor.E(indexPath);
-                                cursor.E(StringHelper.Y(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.W() - 1);
+                                cursor.Start(indexPath);
+                                cursor.OpenElement(StringHelper.Y(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.Depth() - 1);
                                 for (int index = 0; index < attributeNames.Size(); index++)
                                 {
-                                    cursor.c(attributeNames.ItemAt(index), attributeValues.ItemAt(index), cursor.W() - 1);
+                                    cursor.AddAttribute(attributeNames.ItemAt(index), attributeValues.ItemAt(index), cursor.Depth() - 1);
                                 }
                                 remainingPaths = null;
                                 started = true;
@@ -549,16 +549,16 @@ namespace CodeBuilders
                         }
                         if (HasBracketPaths)
                         {
-                            string itemPath = indexPath + @"[" + ElementStack.c(ElementStack.j() - 2) + @"]";
+                            string itemPath = indexPath + @"[" + ElementStack.IndexAt(ElementStack.Depth() - 2) + @"]";
                             if (Paths.ContainsKey(itemPath))
                             {
-                                if (cursor.c() || !cursor.x(itemPath))
+                                if (cursor.IsIdle() || !cursor.IsCapturing(itemPath))
                                 {
-                                    cursor.E(itemPath);
-                                    cursor.E(StringHelper.Y(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.W() - 1);
+                                    cursor.Start(itemPath);
+                                    cursor.OpenElement(StringHelper.Y(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.Depth() - 1);
                                     for (int index = 0; index < attributeNames.Size(); index++)
                                     {
-                                        cursor.c(attributeNames.ItemAt(index), attributeValues.ItemAt(index), cursor.W() - 1);
+                                        cursor.AddAttribute(attributeNames.ItemAt(index), attributeValues.ItemAt(index), cursor.Depth() - 1);
                                     }
                                     remainingPaths = null;
                                     started = true;
@@ -573,17 +573,17 @@ namespace CodeBuilders
                 {
                     attributeNames.Clear();
                     attributeValues.Clear();
-                    count = ParseOptions.o();
+                    count = ParseOptions.AttributeCount();
                     for (int index = 0; index < count; index++)
                     {
-                        attributeNames.Add(ParseOptions.j(index));
-                        attributeValues.Add(ParseOptions.Q(index));
+                        attributeNames.Add(ParseOptions.AttributeName(index));
+                        attributeValues.Add(ParseOptions.AttributeValue(index));
                     }
                 }
-                // Once cursor holds the parent, an open group is dropped through pendingGroup.h().
+                // Once cursor holds the parent, an open group is dropped through pendingGroup.Drop().
                 if (started && pendingGroup != null)
                 {
-                    pendingGroup.h();
+                    pendingGroup.Drop();
                     pendingGroup = null;
                 }
             }
@@ -598,37 +598,37 @@ namespace CodeBuilders
                 // after IndexMap is configured and its own path has not yet had children.
                 if (Paths.ContainsKey(arrayPath) && !SeenPaths.ContainsKey(PathBuffer.ToString()))
                 {
-                    // The first time such a path appears with ElementStack.Q() above 0, it is
-                    // recorded as a document array with the current Output.Y() and passed to
-                    // Output.d. The previous group's text then seeds the bucket for that group's
+                    // The first time such a path appears with ElementStack.CurrentIndex() above 0, it is
+                    // recorded as a document array with the current Output.RecordPath() and passed to
+                    // Output.RemoveColumn. The previous group's text then seeds the bucket for that group's
                     // path.
-                    if (ElementStack.Q() > 0 && !documentArrays.ContainsKey(arrayPath))
+                    if (ElementStack.CurrentIndex() > 0 && !documentArrays.ContainsKey(arrayPath))
                     {
-                        documentArrays.Put(arrayPath, Output.Y());
-                        Output.d(arrayPath);
+                        documentArrays.Put(arrayPath, Output.RecordPath());
+                        Output.RemoveColumn(arrayPath);
                         if (pendingGroup != null)
                         {
                             StringBucket<string> items = new StringBucket<string>();
                             items.Add(pendingGroup.ToString());
-                            pendingArrays.Put(pendingGroup.P(), items);
-                            pendingGroup.h();
+                            pendingArrays.Put(pendingGroup.Path(), items);
+                            pendingGroup.Drop();
                         }
                         remainingPaths = null;
                     }
                     // A fresh group is opened for each matching element, with its name and, under
                     // RecordLeaves, its attributes.
                     pendingGroup = new PendingGroup(arrayPath, groupFlag);
-                    pendingGroup.M(name);
+                    pendingGroup.SetName(name);
                     if (RecordLeaves)
                     {
                         attributeNames.Clear();
                         attributeValues.Clear();
-                        count = ParseOptions.o();
+                        count = ParseOptions.AttributeCount();
                         for (int index = 0; index < count; index++)
                         {
-                            pendingGroup.Q(ParseOptions.j(index), ParseOptions.Q(index));
-                            attributeNames.Add(ParseOptions.j(index));
-                            attributeValues.Add(ParseOptions.Q(index));
+                            pendingGroup.AddAttribute(ParseOptions.AttributeName(index), ParseOptions.AttributeValue(index));
+                            attributeNames.Add(ParseOptions.AttributeName(index));
+                            attributeValues.Add(ParseOptions.AttributeValue(index));
                         }
                     }
                 }
@@ -640,26 +640,26 @@ namespace CodeBuilders
                     {
                         attributeNames.Clear();
                         attributeValues.Clear();
-                        count = ParseOptions.o();
+                        count = ParseOptions.AttributeCount();
                         for (int index = 0; index < count; index++)
                         {
-                            attributeNames.Add(ParseOptions.j(index));
-                            attributeValues.Add(ParseOptions.Q(index));
+                            attributeNames.Add(ParseOptions.AttributeName(index));
+                            attributeValues.Add(ParseOptions.AttributeValue(index));
                         }
                     }
                 }
             }
-            // As at start, cursor receives the element's name and attributes when cursor.c() is
+            // As at start, cursor receives the element's name and attributes when cursor.IsIdle() is
             // false.
-            if (!cursor.c())
+            if (!cursor.IsIdle())
             {
-                cursor.Q(name);
+                cursor.Open(name);
                 if (RecordLeaves)
                 {
-                    count = ParseOptions.o();
+                    count = ParseOptions.AttributeCount();
                     for (int index = 0; index < count; index++)
                     {
-                        cursor.f(ParseOptions.j(index), ParseOptions.Q(index));
+                        cursor.AddAttribute(ParseOptions.AttributeName(index), ParseOptions.AttributeValue(index));
                     }
                 }
             }

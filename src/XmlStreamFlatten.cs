@@ -110,7 +110,7 @@ namespace CodeBuilders
 
         public override void WriteStartElement(string info, string name, string namespaceUri, bool isContainer)
         {
-            if (anc != null)
+            if (Error != null)
             {
                 return;
             }
@@ -119,25 +119,25 @@ namespace CodeBuilders
             childValuesEnabled = false;
             CurrentPathKey = PathBuffer.ToString();
             base.WriteStartElement(info, name, namespaceUri, isContainer);
-            // Index bookkeeping runs only when Output.R() is true.
-            if (!Output.R())
+            // Index bookkeeping runs only when Output.IsOpen() is true.
+            if (!Output.IsOpen())
             {
                 return;
             }
 
             try
             {
-                // While the indexed path is longer than Output.Y(), it is extended. Otherwise it
+                // While the indexed path is longer than Output.RecordPath(), it is extended. Otherwise it
                 // restarts as a copy of PathBuffer at depth 0.
-                if (IndexBuffer.T() > Output.Y().Length)
+                if (IndexBuffer.T() > Output.RecordPath().Length)
                 {
                     // "[n]" goes onto the parent segment only when three conditions hold: n from
-                    // ElementStack.c(ElementStack.j() - 2) is above 0, the parent path is longer
-                    // than Output.Y(), and the parent is in SeenPaths. With n = 2 and name "c",
+                    // ElementStack.IndexAt(ElementStack.Depth() - 2) is above 0, the parent path is longer
+                    // than Output.RecordPath(), and the parent is in SeenPaths. With n = 2 and name "c",
                     // "[2]/c" is appended.
-                    if (ElementStack.c(ElementStack.j() - 2) > 0 && CurrentPathKey.Length > Output.Y().Length && SeenPaths.ContainsKey(CurrentPathKey))
+                    if (ElementStack.IndexAt(ElementStack.Depth() - 2) > 0 && CurrentPathKey.Length > Output.RecordPath().Length && SeenPaths.ContainsKey(CurrentPathKey))
                     {
-                        PushIndex(@"[" + ElementStack.c(ElementStack.j() - 2) + @"]/" + name);
+                        PushIndex(@"[" + ElementStack.IndexAt(ElementStack.Depth() - 2) + @"]/" + name);
                     }
                     else
                     {
@@ -155,13 +155,13 @@ namespace CodeBuilders
             }
             catch (Exception ex)
             {
-                anc = ex;
+                Error = ex;
             }
         }
 
         public override void WriteEndElement(string info, string name, string namespaceUri, bool isContainer)
         {
-            if (anc != null)
+            if (Error != null)
             {
                 return;
             }
@@ -175,7 +175,7 @@ namespace CodeBuilders
             }
             catch (Exception ex)
             {
-                anc = ex;
+                Error = ex;
             }
         }
 
@@ -188,22 +188,22 @@ namespace CodeBuilders
             {
                 return;
             }
-            int count = ParseOptions.o();
+            int count = ParseOptions.AttributeCount();
             for (int index = 0; index < count; index++)
             {
                 string path;
-                // Same rule as at start but with n from ElementStack.Q(). With n = 3 and attribute
+                // Same rule as at start but with n from ElementStack.CurrentIndex(). With n = 3 and attribute
                 // "id", the key is IndexBuffer plus "[3]@id"; otherwise it is IndexBuffer plus
                 // "@id".
-                if (ElementStack.Q() > 0 && PathBuffer.T() > Output.Y().Length && SeenPaths.ContainsKey(PathBuffer.ToString()))
+                if (ElementStack.CurrentIndex() > 0 && PathBuffer.T() > Output.RecordPath().Length && SeenPaths.ContainsKey(PathBuffer.ToString()))
                 {
-                    path = IndexBuffer.ToString() + @"[" + ElementStack.Q() + @"]@" + ParseOptions.j(index);
+                    path = IndexBuffer.ToString() + @"[" + ElementStack.CurrentIndex() + @"]@" + ParseOptions.AttributeName(index);
                 }
                 else
                 {
-                    path = IndexBuffer.ToString() + @"@" + ParseOptions.j(index);
+                    path = IndexBuffer.ToString() + @"@" + ParseOptions.AttributeName(index);
                 }
-                WriteEntry(path, ParseOptions.j(index), ParseOptions.Q(index));
+                WriteEntry(path, ParseOptions.AttributeName(index), ParseOptions.AttributeValue(index));
             }
         }
 
@@ -224,7 +224,7 @@ namespace CodeBuilders
         {
             string path = IndexBuffer.ToString();
             // Steps in order: IndexMap translation, then an optional "[n]" key. Unless bypass is
-            // set, it then tries the indexed configured key, then Output.P under AllowUpdate, then
+            // set, it then tries the indexed configured key, then Output.SetColumn under AllowUpdate, then
             // the base method with bypass true, which writes only an exact configured element
             // path.
             if (HasZeroIndexPaths && IndexMap.ContainsKey(path))
@@ -233,13 +233,13 @@ namespace CodeBuilders
             }
             if (HasBracketPaths)
             {
-                // With n from ElementStack.Q(), e.g. 2, the key "path[2]" is written when
+                // With n from ElementStack.CurrentIndex(), e.g. 2, the key "path[2]" is written when
                 // configured. This does not return, so later branches may write the same value
                 // again.
-                string itemPath = path + @"[" + ElementStack.Q() + @"]";
+                string itemPath = path + @"[" + ElementStack.CurrentIndex() + @"]";
                 if (Paths.ContainsKey(itemPath))
                 {
-                    Output.W(itemPath, (string)Paths.Get(itemPath), ValueSuppressed ? null : ValueBuffer.ToString());
+                    Output.SetColumn(itemPath, (string)Paths.Get(itemPath), ValueSuppressed ? null : ValueBuffer.ToString());
                 }
             }
             if (!bypass)
@@ -248,7 +248,7 @@ namespace CodeBuilders
                 {
                     if (Paths.ContainsKey(path))
                     {
-                        Output.W(path, (string)Paths.Get(path), ValueSuppressed ? null : ValueBuffer.ToString());
+                        Output.SetColumn(path, (string)Paths.Get(path), ValueSuppressed ? null : ValueBuffer.ToString());
                         // When the matched key contains '[', the plain element path is also tried
                         // through the base method.
                         if (path.IndexOf("[") > 0)
@@ -259,9 +259,9 @@ namespace CodeBuilders
                         return;
                     }
                 }
-                if (AllowUpdate && Output.R())
+                if (AllowUpdate && Output.IsOpen())
                 {
-                    Output.P(path, ValueSuppressed ? null : ValueBuffer.ToString());
+                    Output.SetColumn(path, ValueSuppressed ? null : ValueBuffer.ToString());
                     return;
                 }
                 if (HasPaths)
@@ -287,17 +287,17 @@ namespace CodeBuilders
             {
                 // The key is the part of the path before its last '@', then "[n]@" and the
                 // attribute name. For n = 3 and name "id" that gives "/a/b[3]@id".
-                string itemPath = StringHelper.Slice(path, 0, path.LastIndexOf('@')) + @"[" + ElementStack.Q() + @"]@" + name;
+                string itemPath = StringHelper.Slice(path, 0, path.LastIndexOf('@')) + @"[" + ElementStack.CurrentIndex() + @"]@" + name;
                 if (Paths.ContainsKey(itemPath))
                 {
-                    Output.W(itemPath, (string)Paths.Get(itemPath), value);
+                    Output.SetColumn(itemPath, (string)Paths.Get(itemPath), value);
                 }
             }
             if (HasArrayPaths)
             {
                 if (Paths.ContainsKey(path))
                 {
-                    Output.W(path, (string)Paths.Get(path), value);
+                    Output.SetColumn(path, (string)Paths.Get(path), value);
                     if (path.IndexOf("[") > 0)
                     {
                         // Also tries the unindexed attribute path, with bypass true so only an
@@ -308,9 +308,9 @@ namespace CodeBuilders
                     return;
                 }
             }
-            if (AllowUpdate && Output.R())
+            if (AllowUpdate && Output.IsOpen())
             {
-                Output.P(path, value);
+                Output.SetColumn(path, value);
             }
             else
             {

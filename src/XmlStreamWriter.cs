@@ -10,13 +10,13 @@ namespace CodeBuilders
     {
         /// <summary>
         /// Configured flatten paths, keyed by element path or by element path plus "@" and
-        /// attribute name. The looked-up value is passed as the second argument of Output.W by
+        /// attribute name. The looked-up value is passed as the second argument of Output.SetColumn by
         /// WriteValue and WriteEntryValue.
         /// </summary>
         protected internal PathMap Paths;
         /// <summary>
-        /// When true, values on paths missing from Paths are still written through Output.P, but
-        /// only while Output.R() is true and the caller did not set bypass.
+        /// When true, values on paths missing from Paths are still written through Output.SetColumn, but
+        /// only while Output.IsOpen() is true and the caller did not set bypass.
         /// </summary>
         protected internal bool AllowUpdate;
 
@@ -108,13 +108,13 @@ namespace CodeBuilders
         public virtual void Initialize(StringCollection<string> items)
         {
             ParseOptions = new ParserOptions(this);
-            ParseOptions.h(false);
-            ParseOptions.o(false);
-            ParseOptions.R("CacheContent=False");
-            ParseOptions.R("Charset=" + h);
-            ParseOptions.R("StringProcessingOptions=1");
-            ParseOptions.R("DisableEvalEntityEvent=True");
-            ParseOptions.R("PreserveWhitespace=" + preserveWhitespace);
+            ParseOptions.SetValidate(false);
+            ParseOptions.SetNamespaces(false);
+            ParseOptions.AddSetting("CacheContent=False");
+            ParseOptions.AddSetting("Charset=" + Charset);
+            ParseOptions.AddSetting("StringProcessingOptions=1");
+            ParseOptions.AddSetting("DisableEvalEntityEvent=True");
+            ParseOptions.AddSetting("PreserveWhitespace=" + preserveWhitespace);
             // With no items, "/" becomes the only container path, so the document is one record.
             if (items.Size() == 0)
             {
@@ -129,7 +129,7 @@ namespace CodeBuilders
                     while (enumerator.MoveNext())
                     {
                         string item = enumerator.Current;
-                        string path = j(item, true);
+                        string path = NormalizePath(item, true);
                         if (path.EndsWith(@"/*"))
                         {
                             WildcardPaths.Add(StringHelper.Slice(path, 0, path.Length - 2));
@@ -155,7 +155,7 @@ namespace CodeBuilders
                     }
                 }
             }
-            Output.l();
+            Output.Clear();
             PathBuffer.K(0);
             // Room for 64 nesting levels, doubled by GrowPathStack on demand. A depth of -1 marks
             // an empty stack, so the first PushPath writes slot 0.
@@ -171,13 +171,13 @@ namespace CodeBuilders
         /// </summary>
         public virtual void Finish()
         {
-            if (HasPendingRoot && Output.R())
+            if (HasPendingRoot && Output.IsOpen())
             {
-                Output.N();
+                Output.Close();
                 FlushResults();
             }
-            Output.l();
-            T();
+            Output.Clear();
+            ThrowError();
         }
 
         public virtual StringMap<string, string> GetFlattenedValues()
@@ -198,7 +198,7 @@ namespace CodeBuilders
 
         protected internal void InitPaths(PathMap paths, bool fillMissing)
         {
-            Paths = p(paths, q, fillMissing);
+            Paths = NormalizePaths(paths, PathPrefix, fillMissing);
             HasPaths = paths != null && paths.Count() > 0;
             if (HasPaths)
             {
@@ -233,7 +233,7 @@ namespace CodeBuilders
         /// </summary>
         public virtual void AppendText(string text)
         {
-            if (anc != null)
+            if (Error != null)
             {
                 return;
             }
@@ -244,13 +244,13 @@ namespace CodeBuilders
             }
             catch (Exception ex)
             {
-                anc = ex;
+                Error = ex;
             }
         }
 
         public virtual void WriteStartElement(string info, string name, string namespaceUri, bool isContainer)
         {
-            if (anc != null)
+            if (Error != null)
             {
                 return;
             }
@@ -272,7 +272,7 @@ namespace CodeBuilders
                 {
                     name = StringHelper.Y(name, colon + 1);
                 }
-                ElementStack.M(name);
+                ElementStack.Push(name);
                 // The parent's text before this child is no part of the child's value.
                 ValueBuffer.K(0);
                 // Read before PushPath, so this is the parent's path. Adding it to SeenPaths marks
@@ -283,9 +283,9 @@ namespace CodeBuilders
                     SeenPaths.Set(CurrentPath, "");
                 }
                 string path = null;
-                if (HasPendingRoot && !Output.R() && PathBuffer.T() == 0)
+                if (HasPendingRoot && !Output.IsOpen() && PathBuffer.T() == 0)
                 {
-                    Output.l(@"/");
+                    Output.Open(@"/");
                 }
                 if (HasWildcards)
                 {
@@ -294,22 +294,22 @@ namespace CodeBuilders
                 if (HasWildcards && WildcardPaths.Contains(path))
                 {
                     PendingElement = name;
-                    Output.l(path + @"/*");
+                    Output.Open(path + @"/*");
                     name = "*";
                 }
-                else if (HasWildcards && Output.Y().Equals(path) && path.EndsWith(@"/*"))
+                else if (HasWildcards && Output.RecordPath().Equals(path) && path.EndsWith(@"/*"))
                 {
                     path = StringHelper.Slice(path, 0, path.Length - 1) + PendingElement;
                     SeenPaths.Set(path, "");
                 }
                 PushPath(@"/" + name);
                 path = PathBuffer.ToString();
-                // Results gathered so far are flushed before Output.l receives the new container
+                // Results gathered so far are flushed before Output.Open receives the new container
                 // path.
                 if (ContainerPaths.Contains(path))
                 {
                     FlushResults();
-                    Output.l(path);
+                    Output.Open(path);
                 }
                 // In XmlStreamFlatten this call returns at once, because that class writes
                 // attributes itself after indexing.
@@ -320,13 +320,13 @@ namespace CodeBuilders
             }
             catch (Exception ex)
             {
-                anc = ex;
+                Error = ex;
             }
         }
 
         public virtual void WriteEndElement(string info, string name, string namespaceUri, bool isContainer)
         {
-            if (anc != null)
+            if (Error != null)
             {
                 return;
             }
@@ -336,17 +336,17 @@ namespace CodeBuilders
             }
             // Read before PopPath, so this is the closing element's own path.
             string path = PathBuffer.ToString();
-            // When the closing element's path equals Output.Y(), Output.N() runs before the
+            // When the closing element's path equals Output.RecordPath(), Output.Close() runs before the
             // element's own value is written below.
-            if (Output.R() && path.Equals(Output.Y()))
+            if (Output.IsOpen() && path.Equals(Output.RecordPath()))
             {
                 try
                 {
-                    Output.N();
+                    Output.Close();
                 }
                 catch (Exception ex)
                 {
-                    anc = ex;
+                    Error = ex;
                 }
             }
             if (HasWildcards && WildcardPaths.Contains(path) == false && path.EndsWith(@"/*"))
@@ -354,13 +354,13 @@ namespace CodeBuilders
                 path = StringHelper.Slice(path, 0, path.Length - 1) + name;
             }
             // pathDepth 0 means the outermost element still on the stack is closing. Results are
-            // flushed, or with "/" configured and Output.R() true its value is written, and the
+            // flushed, or with "/" configured and Output.IsOpen() true its value is written, and the
             // state is reset before returning.
             if (pathDepth == 0)
             {
                 try
                 {
-                    if (HasPendingRoot && Output.R())
+                    if (HasPendingRoot && Output.IsOpen())
                     {
                         WriteRawValue(name);
                     }
@@ -370,20 +370,20 @@ namespace CodeBuilders
                     }
                     ValueSuppressed = false;
                     ValueBuffer.K(0);
-                    ElementStack.U();
+                    ElementStack.Pop();
                     PopPath();
                     return;
                 }
                 catch (Exception ex)
                 {
-                    anc = ex;
+                    Error = ex;
                 }
             }
             else if (SeenPaths.ContainsKey(path))
             {
                 // Text after the last child is dropped, so the next element starts empty.
                 ValueBuffer.K(0);
-                ElementStack.U();
+                ElementStack.Pop();
                 PopPath();
                 return;
             }
@@ -396,17 +396,17 @@ namespace CodeBuilders
             }
             catch (Exception ex)
             {
-                anc = ex;
+                Error = ex;
             }
             ValueSuppressed = false;
             ValueBuffer.K(0);
-            ElementStack.U();
+            ElementStack.Pop();
             PopPath();
         }
 
         public void WriteAttributeValue(string name, string value)
         {
-            if (anc != null)
+            if (Error != null)
             {
                 return;
             }
@@ -466,14 +466,14 @@ namespace CodeBuilders
         /// </summary>
         protected internal virtual void WriteChildValues()
         {
-            // For each index below ParseOptions.o(), the key is the element path, "@" and
-            // ParseOptions.j(index), e.g. "/orders/order@id" when j returns "id".
-            // ParseOptions.Q(index) is passed as the value.
-            int count = ParseOptions.o();
+            // For each index below ParseOptions.AttributeCount(), the key is the element path, "@" and
+            // ParseOptions.AttributeName(index), e.g. "/orders/order@id" when AttributeName returns "id".
+            // ParseOptions.AttributeValue(index) is passed as the value.
+            int count = ParseOptions.AttributeCount();
             for (int index = 0; index < count; index++)
             {
-                string path = PathBuffer.ToString() + @"@" + ParseOptions.j(index);
-                WriteEntry(path, ParseOptions.j(index), ParseOptions.Q(index));
+                string path = PathBuffer.ToString() + @"@" + ParseOptions.AttributeName(index);
+                WriteEntry(path, ParseOptions.AttributeName(index), ParseOptions.AttributeValue(index));
             }
         }
 
@@ -498,18 +498,18 @@ namespace CodeBuilders
             // in place of its buffer.
             if (HasPaths && Paths.ContainsKey(path))
             {
-                Output.W(path, (string)Paths.Get(path), ValueSuppressed ? null : ValueBuffer.ToString());
+                Output.SetColumn(path, (string)Paths.Get(path), ValueSuppressed ? null : ValueBuffer.ToString());
                 return;
             }
             // Otherwise a value goes out only when AllowUpdate is set, bypass is false and
-            // Output.R() holds. If any of these fails, nothing is written.
-            if (AllowUpdate && !bypass && Output.R())
+            // Output.IsOpen() holds. If any of these fails, nothing is written.
+            if (AllowUpdate && !bypass && Output.IsOpen())
             {
                 if (HasWildcards && !WildcardPaths.Contains(path) && path.EndsWith(@"/*"))
                 {
                     path = StringHelper.Slice(path, 0, path.Length - 1) + name;
                 }
-                Output.P(path, ValueBuffer.ToString());
+                Output.SetColumn(path, ValueBuffer.ToString());
             }
         }
 
@@ -534,27 +534,27 @@ namespace CodeBuilders
         protected internal virtual void WriteEntryValue(string path, string name, string value, bool bypass)
         {
             // attributeName stays null except for wildcard attributes directly under the
-            // Output.Y() path.
+            // Output.RecordPath() path.
             string attributeName = null;
             if (HasPaths && Paths.ContainsKey(path))
             {
-                Output.W(path, (string)Paths.Get(path), value);
+                Output.SetColumn(path, (string)Paths.Get(path), value);
                 return;
             }
-            if (AllowUpdate && !bypass && Output.R())
+            if (AllowUpdate && !bypass && Output.IsOpen())
             {
                 // For a wildcard attribute path, the name is passed on only when the path starts
-                // with Output.Y() followed by "@". The path is then given to StringUtil.BB with
+                // with Output.RecordPath() followed by "@". The path is then given to StringUtil.BB with
                 // "*" and "".
                 if (HasWildcards && path.Contains(@"/*"))
                 {
-                    if (path.StartsWith(Output.Y() + @"@"))
+                    if (path.StartsWith(Output.RecordPath() + @"@"))
                     {
                         attributeName = name;
                     }
                     path = StringUtil.BB(path, "*", "");
                 }
-                Output.W(path, attributeName, value);
+                Output.SetColumn(path, attributeName, value);
             }
         }
 
@@ -591,22 +591,22 @@ namespace CodeBuilders
         /// </summary>
         protected internal virtual void FlushResults()
         {
-            // Loops while Output.s() is true. Each pass fills Results.CA() with Output.x() and
-            // Output.B(), then hands it to ResultSink.f, or calls Results.qv() when no sink is
+            // Loops while Output.Next() is true. Each pass fills Results.CA() with Output.Names() and
+            // Output.Values(), then hands it to ResultSink.Handle, or calls Results.qv() when no sink is
             // set.
-            while (Output.s())
+            while (Output.Next())
             {
                 ResultItem item = Results.CA();
                 item.qr(true);
-                item.qL(Output.x());
-                item.qb(Output.B());
+                item.qL(Output.Names());
+                item.qb(Output.Values());
                 if (ResultSink == null)
                 {
                     Results.qv();
                 }
                 else
                 {
-                    ResultSink.f(Results);
+                    ResultSink.Handle(Results);
                 }
             }
         }
@@ -628,7 +628,7 @@ namespace CodeBuilders
             pathStack = grown;
         }
 
-        public static int DefaultMode = XmlOutput.J;
-        public static int FallbackMode = XmlOutput.a;
+        public static int DefaultMode = XmlOutput.DefaultMode;
+        public static int FallbackMode = XmlOutput.FallbackMode;
     }
 }

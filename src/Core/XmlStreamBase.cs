@@ -24,28 +24,28 @@ namespace CodeBuilders {
 
   internal abstract class XmlStreamBase {
     /// <summary>The charset of the document.</summary>
-    protected internal string h = "UTF-8";
+    protected internal string Charset = "UTF-8";
     /// <summary>The first error an event met; later events are skipped and Finish throws it.</summary>
-    protected internal Exception anc;
+    protected internal Exception Error;
     /// <summary>The path prefix configured paths are relative to.</summary>
-    protected internal string q = "";
+    protected internal string PathPrefix = "";
 
     /// <summary>A configured path in its stored form: it starts with "/" and has no trailing "/";
-    /// with prefix, it is put under q.</summary>
-    protected internal string j(string item, bool prefix) {
+    /// with prefix, it is put under PathPrefix.</summary>
+    protected internal string NormalizePath(string item, bool prefix) {
       string path = item.Trim();
-      if (prefix && !string.IsNullOrEmpty(q) && !path.StartsWith(q)) path = q.TrimEnd('/') + "/" + path.TrimStart('/');
+      if (prefix && !string.IsNullOrEmpty(PathPrefix) && !path.StartsWith(PathPrefix)) path = PathPrefix.TrimEnd('/') + "/" + path.TrimStart('/');
       if (!path.StartsWith("/")) path = "/" + path;
       return path.Length > 1 ? path.TrimEnd('/') : path;
     }
 
     /// <summary>The paths in stored form with their column names; with fillMissing a path
     /// without a name is named after its last step.</summary>
-    protected internal PathMap p(PathMap paths, string prefix, bool fillMissing) {
+    protected internal PathMap NormalizePaths(PathMap paths, string prefix, bool fillMissing) {
       PathMap result = new PathMap();
       if (paths == null) return result;
       foreach (System.Collections.DictionaryEntry entry in paths) {
-        string path = j((string)entry.Key, true);
+        string path = NormalizePath((string)entry.Key, true);
         string name = entry.Value as string;
         if (string.IsNullOrEmpty(name) && fillMissing) name = path.Substring(path.LastIndexOfAny(new char[] { '/', '@' }) + 1);
         result.Set(path, name);
@@ -54,10 +54,10 @@ namespace CodeBuilders {
     }
 
     /// <summary>Throws the error an event met, if any.</summary>
-    protected internal void T() {
-      if (anc != null) {
-        Exception error = anc;
-        anc = null;
+    protected internal void ThrowError() {
+      if (Error != null) {
+        Exception error = Error;
+        Error = null;
         throw new XmlStreamException("XmlStream", error.Message);
       }
     }
@@ -68,7 +68,7 @@ namespace CodeBuilders {
       private readonly List<int> indexes = new List<int>();
       private readonly List<Dictionary<string, int>> children = new List<Dictionary<string, int>> { new Dictionary<string, int>() };
 
-      public void M(string name) {
+      public void Push(string name) {
         Dictionary<string, int> siblings = children[children.Count - 1];
         int index;
         siblings.TryGetValue(name, out index);
@@ -77,33 +77,33 @@ namespace CodeBuilders {
         children.Add(new Dictionary<string, int>());
       }
 
-      public void U() {
+      public void Pop() {
         if (indexes.Count == 0) return;
         indexes.RemoveAt(indexes.Count - 1);
         children.RemoveAt(children.Count - 1);
       }
 
       /// <summary>The number of open elements.</summary>
-      public int j() {
+      public int Depth() {
         return indexes.Count;
       }
 
       /// <summary>The index of the open element at a level (0 is the document element).</summary>
-      public int c(int level) {
+      public int IndexAt(int level) {
         return level < 0 || level >= indexes.Count ? 0 : indexes[level];
       }
 
       /// <summary>The index of the innermost open element.</summary>
-      public int Q() {
-        return c(indexes.Count - 1);
+      public int CurrentIndex() {
+        return IndexAt(indexes.Count - 1);
       }
     }
   }
 
   /// <summary>Collects the columns of the open record and hands out finished records.</summary>
   internal sealed class XmlOutput {
-    public static int J = 0;
-    public static int a = 1;
+    public static int DefaultMode = 0;
+    public static int FallbackMode = 1;
 
     private string recordPath = "";
     private List<string> names = new List<string>();
@@ -112,36 +112,36 @@ namespace CodeBuilders {
     private KeyValuePair<string[], string[]> current;
 
     /// <summary>Drops the open record.</summary>
-    public void l() {
+    public void Clear() {
       recordPath = "";
       names = new List<string>();
       values = new List<string>();
     }
 
     /// <summary>Opens a record at the path.</summary>
-    public void l(string path) {
-      l();
+    public void Open(string path) {
+      Clear();
       recordPath = path;
     }
 
     /// <summary>True while a record is open.</summary>
-    public bool R() {
+    public bool IsOpen() {
       return recordPath.Length > 0;
     }
 
-    public string Y() {
+    public string RecordPath() {
       return recordPath;
     }
 
     /// <summary>Closes the open record and queues it.</summary>
-    public void N() {
-      if (!R()) return;
+    public void Close() {
+      if (!IsOpen()) return;
       finished.Enqueue(new KeyValuePair<string[], string[]>(names.ToArray(), values.ToArray()));
-      l();
+      Clear();
     }
 
     /// <summary>Sets a column; without a name it is named by its path below the record.</summary>
-    public void W(string path, string name, string value) {
+    public void SetColumn(string path, string name, string value) {
       if (string.IsNullOrEmpty(name)) name = NameOf(path);
       int index = names.IndexOf(name);
       if (index < 0) {
@@ -152,12 +152,12 @@ namespace CodeBuilders {
       }
     }
 
-    public void P(string path, string value) {
-      W(path, null, value);
+    public void SetColumn(string path, string value) {
+      SetColumn(path, null, value);
     }
 
     /// <summary>Removes the column of a path, whose value is written later as a whole.</summary>
-    public void d(string path) {
+    public void RemoveColumn(string path) {
       int index = names.IndexOf(NameOf(path));
       if (index < 0) return;
       names.RemoveAt(index);
@@ -165,17 +165,17 @@ namespace CodeBuilders {
     }
 
     /// <summary>Takes the next finished record; false when there is none.</summary>
-    public bool s() {
+    public bool Next() {
       if (finished.Count == 0) return false;
       current = finished.Dequeue();
       return true;
     }
 
-    public string[] x() {
+    public string[] Names() {
       return current.Key;
     }
 
-    public string[] B() {
+    public string[] Values() {
       return current.Value;
     }
 
@@ -195,15 +195,15 @@ namespace CodeBuilders {
     public ParserOptions(IXmlStream stream) {
     }
 
-    public void h(bool value) {
+    public void SetValidate(bool value) {
       validate = value;
     }
 
-    public void o(bool value) {
+    public void SetNamespaces(bool value) {
       namespaces = value;
     }
 
-    public void R(string setting) {
+    public void AddSetting(string setting) {
       settings.Add(setting);
     }
 
@@ -212,22 +212,22 @@ namespace CodeBuilders {
       attributes.AddRange(values);
     }
 
-    public int o() {
+    public int AttributeCount() {
       return attributes.Count;
     }
 
-    public string j(int index) {
+    public string AttributeName(int index) {
       return attributes[index].Key;
     }
 
-    public string Q(int index) {
+    public string AttributeValue(int index) {
       return attributes[index].Value;
     }
   }
 
   /// <summary>Takes each record the writer flushes instead of pushing it.</summary>
   internal abstract class ResultHandler {
-    public abstract void f(ResultBuilder results);
+    public abstract void Handle(ResultBuilder results);
   }
 
   /// <summary>Captures the XML text of the elements below a configured aggregate path.</summary>
@@ -244,51 +244,51 @@ namespace CodeBuilders {
     private bool active;
 
     /// <summary>True when nothing is being captured.</summary>
-    public bool c() {
+    public bool IsIdle() {
       return !active;
     }
 
     /// <summary>True when the capture is for this path.</summary>
-    public bool x(string value) {
+    public bool IsCapturing(string value) {
       return active && path == value;
     }
 
     /// <summary>Starts capturing for a path.</summary>
-    public void E(string value) {
+    public void Start(string value) {
       path = value;
       open.Clear();
       active = true;
     }
 
-    /// <summary>Opens an element; depth is where its attributes go (see c).</summary>
-    public void E(string name, int depth) {
-      Q(name);
+    /// <summary>Opens an element; depth is where its attributes go (see AddAttribute).</summary>
+    public void OpenElement(string name, int depth) {
+      Open(name);
     }
 
-    public void c(string name, string value, int depth) {
+    public void AddAttribute(string name, string value, int depth) {
       Element element = open[Math.Max(0, Math.Min(depth + 1, open.Count - 1))];
       element.Attributes.Append(" " + name + "=\"" + System.Security.SecurityElement.Escape(value) + "\"");
     }
 
     /// <summary>The number of open elements.</summary>
-    public int W() {
+    public int Depth() {
       return open.Count;
     }
 
-    public void Q(string name) {
+    public void Open(string name) {
       open.Add(new Element { Name = name });
     }
 
-    public void f(string name, string value) {
-      c(name, value, open.Count - 1);
+    public void AddAttribute(string name, string value) {
+      AddAttribute(name, value, open.Count - 1);
     }
 
-    public void T(string text) {
+    public void AppendText(string text) {
       if (open.Count > 0 && open[open.Count - 1].Content.Length() == 0) open[open.Count - 1].Content.Append(System.Security.SecurityElement.Escape(text));
     }
 
     /// <summary>Closes the innermost element; closing the last finishes the capture.</summary>
-    public void P() {
+    public void Close() {
       Element element = open[open.Count - 1];
       open.RemoveAt(open.Count - 1);
       string xml = "<" + element.Name + element.Attributes + ">" + element.Content + "</" + element.Name + ">";
@@ -300,19 +300,19 @@ namespace CodeBuilders {
       }
     }
 
-    public bool j() {
+    public bool HasCaptured() {
       return done.Count > 0;
     }
 
-    public string s() {
+    public string CapturedPath() {
       return done.Peek().Key;
     }
 
-    public string a() {
+    public string CapturedXml() {
       return done.Peek().Value;
     }
 
-    public void x() {
+    public void RemoveCaptured() {
       done.Dequeue();
     }
   }
@@ -331,33 +331,29 @@ namespace CodeBuilders {
       this.wrap = wrap;
     }
 
-    public string P() {
+    public string Path() {
       return path;
     }
 
-    public void M(string value) {
+    public void SetName(string value) {
       name = value;
     }
 
-    public void Q(string attribute, string value) {
+    public void AddAttribute(string attribute, string value) {
       attributes.Append(" " + attribute + "=\"" + System.Security.SecurityElement.Escape(value) + "\"");
     }
 
-    public void R(string value) {
+    public void SetText(string value) {
       if (!closed) text = value;
     }
 
-    public void N() {
+    public void Close() {
       closed = true;
     }
 
     /// <summary>Drops the item.</summary>
-    public void h() {
+    public void Drop() {
       name = null;
-    }
-
-    public void Y() {
-      h();
     }
 
     public override string ToString() {
