@@ -140,32 +140,32 @@ namespace CodeBuilders
             bool retryNeeded = false;
             if (method.Equals("GET") || method.Equals("DELETE")) {
                 url = url + (query.Length > 0 ? "?"+query : "");
-            } else if (method.Equals("POST") && CodeBuilders.StringUtil.IsNullOrEmpty(sender.I())) {
+            } else if (method.Equals("POST") && CodeBuilders.StringUtil.IsNullOrEmpty(sender.GetBody())) {
                 // Create request body...
-                sender.V(query);
+                sender.SetBody(query);
                 SetPostData(query);
-                if (!CodeBuilders.StringUtil.IsNullOrEmpty( ((String)sender.K().Get("ContentType")) ) ) {
-                    sender.W(((String)sender.K().Get("ContentType")));
+                if (!CodeBuilders.StringUtil.IsNullOrEmpty( ((String)sender.GetOptions().Get("ContentType")) ) ) {
+                    sender.SetContentType(((String)sender.GetOptions().Get("ContentType")));
                 } else {
-                    sender.W("application/x-www-form-urlencoded");
+                    sender.SetContentType("application/x-www-form-urlencoded");
                     this.SetContentType("application/x-www-form-urlencoded");
                 }
                 SetPostData(query);
             }
 
             sender.Settings = this;
-            sender.j(AuthHeaderBuilder.f(this, method, url));
+            sender.SetAuthorization(AuthHeaderBuilder.f(this, method, url));
 
             try {
                 if (method.Equals("GET")) {
-                    sender.a(url);
+                    sender.Get(url);
                 } else if (method.Equals("POST")) {
-                    sender.R(url);
+                    sender.Post(url);
                 } else if (method.Equals("DELETE")) {
-                    sender.M(url);
+                    sender.Delete(url);
                 }
             } catch (XmlStreamException ex) {
-                if (sender.g() != 404) {
+                if (sender.GetStatus() != 404) {
                     String error = CodeBuilders.StringUtil.GetErrorMessage(ex);
                     if (!retry && (error.Contains("Too Many Requests")) ) {
                         retryNeeded = true;
@@ -179,7 +179,7 @@ namespace CodeBuilders
 				// Set the rate limit info last.
   				lock(rateLimitLock) {
 
-					PathMap headers = sender.Y();
+					PathMap headers = sender.GetResponseHeaders();
 
 					if (rateLimit.CallLimit == -1 && headers.ContainsKey("x-rate-limit-limit")) {
                     rateLimit.CallLimit = CodeBuilders.StringUtil.mm((String)headers.Get("x-rate-limit-limit"), rateLimit.CallLimit);
@@ -197,7 +197,7 @@ namespace CodeBuilders
                 // retry
                 result = SendRequest(sender, method, endpoint, parameters, context, true);
             } else {
-                result = sender.h();
+                result = sender.GetResponseText();
             }
             
             return result;

@@ -12,8 +12,8 @@ namespace CodeBuilders
             } catch (Exception e) {
                 throw new ConnectorException(StringUtil.GetErrorMessage(e));
             } finally {
-                if (!sender.T()) {
-                    sender.M();
+                if (!sender.IsClosed()) {
+                    sender.Close();
                 }
             }
         }
@@ -40,7 +40,7 @@ namespace CodeBuilders
                 parameters.Set("follow", follow);
             }
             this.SendRequest(sender, "POST", url, parameters);
-            this.GetPage(sender.h(), "/json");
+            this.GetPage(sender.GetResponseText(), "/json");
         }
 
         public string GetDescription() {

@@ -20,8 +20,8 @@ namespace CodeBuilders
             } catch (Exception e) {
                 throw new ConnectorException(StringUtil.GetErrorMessage(e));
             } finally {
-                if (!sender.T()) {
-                    sender.M();
+                if (!sender.IsClosed()) {
+                    sender.Close();
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace CodeBuilders
 
             this.mode = ModeIds;
             this.SendRequest(sender, "GET", url, parameters);
-            GetPagedResults(sender.h(), "/json", this);
+            GetPagedResults(sender.GetResponseText(), "/json", this);
             LookupUsers(sender);
         }
 

@@ -37,7 +37,7 @@ namespace CodeBuilders
             for (int index = 0; index < files.Size(); index++) {
                 string path = files.ItemAt(index);
                 MediaFile file = new MediaFile(path);
-                if (StringUtil.EqualsIgnoreCase("mp4",GetMediaType(file.B(), true))) {
+                if (StringUtil.EqualsIgnoreCase("mp4",GetMediaType(file.Name(), true))) {
                     UploadVideo(file);
                 } else {
                     UploadImage(file);
@@ -58,11 +58,11 @@ namespace CodeBuilders
             // Process the file itself.
             ByteStream body = new ByteStream();
             FileReader reader = null;
-            byte[] content = new byte[(int) file.x()];
+            byte[] content = new byte[(int) file.Length()];
                 
             try {
                 reader = new FileReader(file);
-                reader.CL(content);
+                reader.Read(content);
             }
             catch (FileNotFoundException)
             {
@@ -81,13 +81,13 @@ namespace CodeBuilders
             string footer = "\r\n--" + imageBoundary + "--\r\n";
             byte[] headerBytes = System.Text.Encoding.UTF8.GetBytes(header);
             byte[] footerBytes = System.Text.Encoding.UTF8.GetBytes(footer);
-            body.vi(headerBytes, 0, headerBytes.Length);
-            body.vi(content, 0, content.Length);
-            body.vi(footerBytes, 0, footerBytes.Length);
-            byte[] bodyBytes = body.c();
+            body.Write(headerBytes, 0, headerBytes.Length);
+            body.Write(content, 0, content.Length);
+            body.Write(footerBytes, 0, footerBytes.Length);
+            byte[] bodyBytes = body.ToArray();
 
-            sender.l(bodyBytes);
-            sender.h("ContentType", "multipart/form-data; boundary = " + imageBoundary);
+            sender.SetBodyBytes(bodyBytes);
+            sender.SetOption("ContentType", "multipart/form-data; boundary = " + imageBoundary);
 
             PostMedia(sender);
         }
@@ -99,11 +99,11 @@ namespace CodeBuilders
 
         private void UploadVideo(MediaFile file) {
             boundary = StringUtil.Format("{0}", "XUlPV_AtI1-uGU0dtt-ebGl0zL9pZudYnaI8t6v");
-            string fileName = file.B();
+            string fileName = file.Name();
             // Process the file itself.
             ByteStream body = new ByteStream();
             FileReader reader = null;
-            byte[] content = new byte[(int) file.x()];
+            byte[] content = new byte[(int) file.Length()];
             long totalBytes = content.Length;
             if (totalBytes > maxVideoSize) {
                 throw ApiErrorFactory.h("500", "Video file can't be longer than: " + (maxVideoSize / 1048576) + "MBytes");
@@ -115,7 +115,7 @@ namespace CodeBuilders
             {
                 throw ApiErrorFactory.h("500", "File not found.");
             }
-            string mediaType = GetMediaType(file.B(), false);
+            string mediaType = GetMediaType(file.Name(), false);
 
             // -----------------------
             // INIT Video Chunk
@@ -140,7 +140,7 @@ namespace CodeBuilders
 
             try {
 
-                while ((bytesRead = reader.CL(chunk)) > 0 ) {
+                while ((bytesRead = reader.Read(chunk)) > 0 ) {
                     // Process the file itself.
                     body = new ByteStream();
                     this.requestParameters = new PathMap();
@@ -156,13 +156,13 @@ namespace CodeBuilders
                     string footer = "\r\n--" + boundary + "--\r\n";
                     byte[] headerBytes = System.Text.Encoding.UTF8.GetBytes(header);
                     byte[] footerBytes = System.Text.Encoding.UTF8.GetBytes(footer);
-                    body.vi(headerBytes, 0, headerBytes.Length);
-                    body.vi(chunk, 0, bytesRead);
-                    body.vi(footerBytes, 0, footerBytes.Length);
-                    byte[] bodyBytes = body.c();
+                    body.Write(headerBytes, 0, headerBytes.Length);
+                    body.Write(chunk, 0, bytesRead);
+                    body.Write(footerBytes, 0, footerBytes.Length);
+                    byte[] bodyBytes = body.ToArray();
 
-                    sender.l(bodyBytes);
-                    sender.h("ContentType", "multipart/form-data; boundary = " + boundary);
+                    sender.SetBodyBytes(bodyBytes);
+                    sender.SetOption("ContentType", "multipart/form-data; boundary = " + boundary);
 
                     // Blank out video bytes to avoid mangling
                     chunk = new byte[(int) bufferSize];
@@ -178,8 +178,8 @@ namespace CodeBuilders
             // -----------------------
             // Complete Video Chunk
             // -----------------------
-            sender.l(null);
-            sender.h("ContentType", null);
+            sender.SetBodyBytes(null);
+            sender.SetOption("ContentType", null);
             this.requestParameters = new PathMap();
             this.requestParameters.Set("command", CommandFinalize);
             this.requestParameters.Set("media_id", mediaId);
@@ -201,7 +201,7 @@ namespace CodeBuilders
                 InitializeAuthentication();
                 this.SendRequest(request, "POST", url, this.requestParameters);
 
-                GetPagedResults(request.h(), "/json", this);
+                GetPagedResults(request.GetResponseText(), "/json", this);
 
             } catch (Exception ex) {
                 throw new ConnectorException(StringUtil.GetErrorMessage(ex));

@@ -36,7 +36,7 @@ namespace CodeBuilders
 				body.Set("/json/event/message_create/message_data/attachment/media/id", mediaId, OptionSet<PathFormat>.Text);
 			}
 			requestClient.SetBody(body.ToString());
-			requestClient.h("ContentType", "application/json");
+			requestClient.SetOption("ContentType", "application/json");
 
 			this.SendRequest(requestClient, "POST", "https://api.twitter.com/1.1/direct_messages/events/new.json", new ParameterCollection());
 			this.GetPage(requestClient.GetResponseText(), "/json/event");

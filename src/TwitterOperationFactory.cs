@@ -333,8 +333,8 @@ namespace CodeBuilders {
       } catch ( Exception k ) {
         throw new ConnectorException( ConnectorUtils.GetErrorMessage( k ) );
       } finally {
-        if ( !i.T() ) {
-          i.M();
+        if ( !i.IsClosed() ) {
+          i.Close();
         }
       }
     }
@@ -544,9 +544,9 @@ namespace CodeBuilders {
         }
       }
       finally {
-        bool k = e.T();
+        bool k = e.IsClosed();
         if ( !k ) {
-          e.M();
+          e.Close();
         }
       }
     }
@@ -558,7 +558,7 @@ namespace CodeBuilders {
       InitializeAuthentication();
       string xv = "https://api.twitter.com/1.1/account/settings.json";
       this.SendRequest( b, "GET", xv, new ParameterCollection() );
-      this.GetPage( b.h(), "/json" );
+      this.GetPage( b.GetResponseText(), "/json" );
     }
 
     //INTENT: Gets the schema.
@@ -593,9 +593,9 @@ namespace CodeBuilders {
         }
       }
       finally {
-        bool k = e.T();
+        bool k = e.IsClosed();
         if ( !k ) {
-          e.M();
+          e.Close();
         }
       }
     }
@@ -607,7 +607,7 @@ namespace CodeBuilders {
       InitializeAuthentication();
       string xv = "https://ads-api.twitter.com/3/accounts/";
       this.SendRequest( b, "GET", xv, new ParameterCollection() );
-      this.GetPage( b.h(), "/json/data" );
+      this.GetPage( b.GetResponseText(), "/json/data" );
     }
 
     //INTENT: Gets the schema.
@@ -644,9 +644,9 @@ namespace CodeBuilders {
         }
       }
       finally {
-        bool k = e.T();
+        bool k = e.IsClosed();
         if ( !k ) {
-          e.M();
+          e.Close();
         }
       }
     }
@@ -659,7 +659,7 @@ namespace CodeBuilders {
       InitializeAuthentication();
       LoadCriteria();
       string e = BuildRequestBody();
-      b.V( e );
+      b.SetBody( e );
       string ny = "https://ads-api.twitter.com/3/accounts/{0}/audience_intelligence/conversations";
       string i;
       string[] k = new string[1];
@@ -670,7 +670,7 @@ namespace CodeBuilders {
       this.SendRequest( b, "POST", i, new ParameterCollection() );
       // Passes this as the listener and true for cursor mode, so each result row goes through
       // MapRow and receives the account id.
-      GetCursorPages( b.h(), "/json/data", this, true );
+      GetCursorPages( b.GetResponseText(), "/json/data", this, true );
     }
 
     //INTENT: Gets the contents of the api request.

@@ -32,8 +32,8 @@ namespace CodeBuilders {
         string credentials = TwitterOperationBase.UrlEncode(client.GetClientId()) + ":" + TwitterOperationBase.UrlEncode(client.GetClientSecret());
         string grantType = (string)client.GetTokenCollection().Get("grant_type");
         HttpRequestSender sender = new HttpRequestSender(context.GetInputs());
-        sender.j("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(credentials)));
-        sender.V("grant_type=" + TwitterOperationBase.UrlEncode(grantType));
+        sender.SetAuthorization("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(credentials)));
+        sender.SetBody("grant_type=" + TwitterOperationBase.UrlEncode(grantType));
         string text = Send(client, sender, client.GetAccessTokenUrl());
         AggregateQuery reader = new AggregateQuery(context);
         reader.Load(text, "/json");
@@ -97,15 +97,15 @@ namespace CodeBuilders {
 
     private static ParameterCollection Exchange(ApiClient client, ResultBuilder context, string url, string token, string secret, ParameterCollection extra, string form) {
       HttpRequestSender sender = new HttpRequestSender(context.GetInputs());
-      sender.V(form);
-      sender.j(OAuth1(client, "POST", url + (form.Length > 0 ? "?" + form : ""), token, secret, extra));
+      sender.SetBody(form);
+      sender.SetAuthorization(OAuth1(client, "POST", url + (form.Length > 0 ? "?" + form : ""), token, secret, extra));
       return Form(Send(client, sender, url));
     }
 
     private static string Send(ApiClient client, HttpRequestSender sender, string url) {
       sender.Settings = client;
       try {
-        sender.R(url);
+        sender.Post(url);
       } catch (XmlStreamException error) {
         client.SetLastResponse(sender.GetResponseText());
         throw new ApiErrorException(error.Code, error.Message);

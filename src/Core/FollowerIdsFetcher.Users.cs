@@ -27,7 +27,7 @@ namespace CodeBuilders {
       parameters.Set("user_id", string.Join(",", lookup));
       this.mode = ModeUsers;
       this.SendRequest(sender, "GET", "https://api.twitter.com/1.1/users/lookup.json", parameters);
-      GetPagedResults(sender.h(), "/json", this);
+      GetPagedResults(sender.GetResponseText(), "/json", this);
     }
   }
 }

@@ -41,79 +41,63 @@ namespace CodeBuilders {
       return closed;
     }
 
-    public bool T() {
-      return IsClosed();
-    }
-
     public void Close() {
       closed = true;
-    }
-
-    public void M() {
-      Close();
     }
 
     public string GetResponseText() {
       return responseText;
     }
 
-    public string h() {
-      return GetResponseText();
-    }
-
-    /// <summary>Sets a request option; ContentType is the content type used when W gives none.</summary>
-    public void h(string name, object value) {
+    /// <summary>Sets a request option; ContentType is the content type used when SetContentType gives none.</summary>
+    public void SetOption(string name, object value) {
       options.Set(name, value);
     }
 
-    public ParameterCollection K() {
+    public ParameterCollection GetOptions() {
       return options;
     }
 
     /// <summary>The request body as text, empty when there is none.</summary>
-    public string I() {
+    public string GetBody() {
       return body == null ? "" : Encoding.UTF8.GetString(body);
     }
 
     public void SetBody(string text) {
-      l(text == null ? null : Encoding.UTF8.GetBytes(text));
+      SetBodyBytes(text == null ? null : Encoding.UTF8.GetBytes(text));
     }
 
-    public void V(string text) {
-      SetBody(text);
-    }
-
-    public void l(byte[] bytes) {
+    public void SetBodyBytes(byte[] bytes) {
       body = bytes;
       contentType = null;
     }
 
-    public void W(string value) {
+    public void SetContentType(string value) {
       contentType = value;
     }
 
-    public void j(string authorizationHeader) {
+    public void SetAuthorization(string authorizationHeader) {
       authorization = authorizationHeader;
     }
 
-    public void a(string url) {
+    public void Get(string url) {
       Send("GET", url);
     }
 
-    public void R(string url) {
+    public void Post(string url) {
       Send("POST", url);
     }
 
-    public void M(string url) {
+    public void Delete(string url) {
       Send("DELETE", url);
     }
 
-    public int g() {
+    public int GetStatus() {
       return status;
     }
 
     /// <summary>The reply headers of the last request, by lower-case name.</summary>
-    public ParameterCollection Y() {
+    public ParameterCollection GetResponseHeaders() {
       return responseHeaders;
     }
 
@@ -193,7 +177,7 @@ namespace CodeBuilders {
         foreach (string name in response.Headers.AllKeys) responseHeaders.Set(name.ToLowerInvariant(), response.Headers[name]);
         using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8)) responseText = reader.ReadToEnd();
         if (Settings != null && !string.IsNullOrEmpty(Settings.GetRecordToFile())) {
-          File.AppendAllText(Settings.GetRecordToFile(), method + " " + request.RequestUri + "\r\n" + I() + "\r\n\r\n" + status + " " + response.StatusDescription + "\r\n" + responseText + "\r\n\r\n");
+          File.AppendAllText(Settings.GetRecordToFile(), method + " " + request.RequestUri + "\r\n" + GetBody() + "\r\n\r\n" + status + " " + response.StatusDescription + "\r\n" + responseText + "\r\n\r\n");
         }
         if (status >= 400) {
           throw new XmlStreamException(status.ToString(), status + " " + response.StatusDescription + ": " + responseText);

@@ -12,12 +12,12 @@ namespace CodeBuilders {
     }
 
     /// <summary>The file name without its folder.</summary>
-    public string B() {
+    public string Name() {
       return file.Name;
     }
 
     /// <summary>The length in bytes.</summary>
-    public long x() {
+    public long Length() {
       return file.Length;
     }
 
@@ -34,7 +34,7 @@ namespace CodeBuilders {
     }
 
     /// <summary>Fills the buffer as far as the file allows; 0 at the end.</summary>
-    public int CL(byte[] buffer) {
+    public int Read(byte[] buffer) {
       int total = 0, read;
       while (total < buffer.Length && (read = stream.Read(buffer, total, buffer.Length - total)) > 0) total += read;
       return total;
@@ -46,12 +46,5 @@ namespace CodeBuilders {
   }
 
   internal sealed class ByteStream : MemoryStream {
-    public void vi(byte[] bytes, int offset, int count) {
-      Write(bytes, offset, count);
-    }
-
-    public byte[] c() {
-      return ToArray();
-    }
   }
 }
