@@ -74,7 +74,7 @@ namespace CodeBuilders
             // ---------------------
             int maxDelay = 60;
             if (!CodeBuilders.StringUtil.IsNullOrEmpty(context.Ci("maxRateLimitDelay"))) {
-                maxDelay = CodeBuilders.StringUtil.mm(context.Ci("maxRateLimitDelay"), maxDelay);
+                maxDelay = CodeBuilders.StringUtil.ParseInt(context.Ci("maxRateLimitDelay"), maxDelay);
             }
 
             // -----------------------
@@ -129,7 +129,7 @@ namespace CodeBuilders
                     queryBuffer.kv(TwitterOperationBase.UrlEncode(item.Value.ToString()));
                     queryBuffer.kv("&");
                 }
-                query = StringHelper.g(queryBuffer, 0, queryBuffer.T() - 1);
+                query = StringHelper.Slice(queryBuffer, 0, queryBuffer.T() - 1);
             }
 
             // ------------
@@ -182,13 +182,13 @@ namespace CodeBuilders
 					PathMap headers = sender.GetResponseHeaders();
 
 					if (rateLimit.CallLimit == -1 && headers.ContainsKey("x-rate-limit-limit")) {
-                    rateLimit.CallLimit = CodeBuilders.StringUtil.mm((String)headers.Get("x-rate-limit-limit"), rateLimit.CallLimit);
+                    rateLimit.CallLimit = CodeBuilders.StringUtil.ParseInt((String)headers.Get("x-rate-limit-limit"), rateLimit.CallLimit);
 					}
 					if (headers.ContainsKey("x-rate-limit-remaining")) {
-                		rateLimit.RemainingCalls = CodeBuilders.StringUtil.mm((String)headers.Get("x-rate-limit-remaining"), rateLimit.RemainingCalls);
+                		rateLimit.RemainingCalls = CodeBuilders.StringUtil.ParseInt((String)headers.Get("x-rate-limit-remaining"), rateLimit.RemainingCalls);
 					}
 					if (headers.ContainsKey("x-rate-limit-reset")) {
-                		rateLimit.ResetTime = CodeBuilders.StringUtil.mf((String)headers.Get("x-rate-limit-reset"), rateLimit.ResetTime);
+                		rateLimit.ResetTime = CodeBuilders.StringUtil.ParseLong((String)headers.Get("x-rate-limit-reset"), rateLimit.ResetTime);
 					}
 				}
             }

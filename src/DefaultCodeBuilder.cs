@@ -27,7 +27,7 @@ return displayName;
 /// Foo(null, true)", and returns that name.
 /// </summary>
 public string CreateVariable(string typeName, params object[] args) {
-string variableName = this.Y(StringUtil.SX(typeName));
+string variableName = this.Y(StringUtil.ToVariableName(typeName));
 base.c.kv(typeName).kv(" ").kv(variableName).kv(" = ");
 WriteConstructorCall(typeName, args);
 string result = variableName;

@@ -36,7 +36,7 @@ namespace CodeBuilders
             PathMap parameters = new PathMap();
             int count = 5000;
             if (!StringUtil.IsNullOrEmpty(Context.Ci("limit"))) {
-                int limit = StringUtil.SU(Context.Ci("limit"));
+                int limit = StringUtil.ToInt(Context.Ci("limit"));
                 if (limit > 0 && limit < count) {
                     count = limit;
                 }

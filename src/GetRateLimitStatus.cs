@@ -37,7 +37,7 @@ namespace CodeBuilders
 			connection.SetOutput("api_request", row.GetValue("repeatelementname"));
 			connection.SetOutput("remaining_requests", row.GetValue("remaining"));
 			connection.SetOutput("reset_time_seconds", row.GetValue("reset"));
-			connection.SetOutput("reset_time", DateValue.FromUnixTime(ConnectorUtils.mf(row.GetValue("reset"), 0), true).ToString());
+			connection.SetOutput("reset_time", DateValue.FromUnixTime(ConnectorUtils.ParseLong(row.GetValue("reset"), 0), true).ToString());
 			connection.PushRow();
 		}
 

@@ -75,22 +75,22 @@ namespace CodeBuilders
 			else
 			{
 				string pg = (string)base.a.GetQueryIdValue();
-				// A default query type, or a token that StringUtil.I accepts, is handed to the
+				// A default query type, or a token that StringUtil.IsScriptFile accepts, is handed to the
 				// builder as is, with no schema lookup.
-				if (base.a.GetQueryType() == default(jU) || StringUtil.I(pg))
+				if (base.a.GetQueryType() == default(jU) || StringUtil.IsScriptFile(pg))
 				{
 					pr = CreateFromSource(cx, pg, prop, this.psi);
 				}
 				else
 				{
 					string azv = P.B(P.Cw(), false);//catalog
-					string tn = StringUtil.f(cx, pg);//table name
-					string cn = StringUtil.Y(cx, pg);
-					string fq = StringUtil.s(azv, tn);//fully qualified name
+					string tn = StringUtil.GetScriptName(cx, pg);//table name
+					string cn = StringUtil.GetObjectName(cx, pg);
+					string fq = StringUtil.Combine(azv, tn);//fully qualified name
 
-					// A name that StringUtil.I accepts skips the schema and has no callback
+					// A name that StringUtil.IsScriptFile accepts skips the schema and has no callback
 					// attached.
-					if (StringUtil.I(fq))
+					if (StringUtil.IsScriptFile(fq))
 					{
 						//expand fully qualified name
 						pr = CreateFromQualifiedName(cx, fq, prop);
@@ -183,7 +183,7 @@ namespace CodeBuilders
 		}
 
 		/// <summary>
-		/// Falls back to 5 both when StringUtil.mm gets 5 as its default and when it throws
+		/// Falls back to 5 both when StringUtil.ParseInt gets 5 as its default and when it throws
 		/// XmlStreamException.
 		/// </summary>
 		private static int GetMaxThreads(EvdeFen.Sql.IDataConnection dc)
@@ -192,7 +192,7 @@ namespace CodeBuilders
 			string pmt = dc.GetConnectionProperty("MaxThreads");
 			try
 			{
-				def = StringUtil.mm(pmt, def);
+				def = StringUtil.ParseInt(pmt, def);
 			}
 			catch (XmlStreamException)
 			{
@@ -470,17 +470,17 @@ namespace CodeBuilders
 			else
 			{
 				string token = (string)a.GetQueryIdValue();
-				if (a.GetQueryType() == default(jU) || StringUtil.I(token))
+				if (a.GetQueryType() == default(jU) || StringUtil.IsScriptFile(token))
 				{
 					iterator = CreateFromSource(builder, token, prop, callback);
 				}
 				else
 				{
 					string catalog = P.B(P.Cw(), false);
-					string tableName = StringUtil.f(builder, token);
-					string objectName = StringUtil.Y(builder, token);
-					string qualifiedName = StringUtil.s(catalog, tableName);
-					if (StringUtil.I(qualifiedName))
+					string tableName = StringUtil.GetScriptName(builder, token);
+					string objectName = StringUtil.GetObjectName(builder, token);
+					string qualifiedName = StringUtil.Combine(catalog, tableName);
+					if (StringUtil.IsScriptFile(qualifiedName))
 					{
 						iterator = CreateFromQualifiedName(builder, qualifiedName, prop);
 					}
@@ -745,7 +745,7 @@ namespace CodeBuilders
 		/// <summary>
 		/// Runs the runners' table resolution without building an iterator and returns info2 as
 		/// registered with the builder. Returns null after reporting an invalid object name, whose
-		/// name comes from StringUtil.h(r) here.
+		/// name comes from StringUtil.StripExtension(r) here.
 		/// </summary>
 		public jL PrepareQuery(pY t, QueryRequest req)
 		{
@@ -756,10 +756,10 @@ namespace CodeBuilders
 			string r = (string)req.GetQueryIdValue();
 
 			string azv = t.B(t.Cw(), false);//catalog
-			string tn = StringUtil.f(da, r);//table name
-			string fq = StringUtil.s(azv, tn);//fully qualified name
+			string tn = StringUtil.GetScriptName(da, r);//table name
+			string fq = StringUtil.Combine(azv, tn);//fully qualified name
 
-			if (StringUtil.I(fq))
+			if (StringUtil.IsScriptFile(fq))
 			{
 				//expand fully qualified name
 				da.qy(fq);
@@ -769,7 +769,7 @@ namespace CodeBuilders
 			string af = m.GetScript(tn);
 			if (StringUtil.IsNullOrEmpty(af))
 			{
-				string cn = StringUtil.h(r);
+				string cn = StringUtil.StripExtension(r);
 				string actualTableName = cn;
 				string catalog = t.CJ();
 				if (catalog != null && catalog.Length > 0)
@@ -800,7 +800,7 @@ namespace CodeBuilders
 		}
 
 		/// <summary>
-		/// Looks for a DLL folder: the path from StringUtil.Sf(c.CO()) when StringUtil.U finds
+		/// Looks for a DLL folder: the path from StringUtil.GetDirectoryName(c.CO()) when StringUtil.GetFiles finds
 		/// "*.dll" entries there, else its "bin" subpath. Any exception leaves fp null.
 		/// </summary>
 		private static EjW CreateEngine(pY c)
@@ -808,15 +808,15 @@ namespace CodeBuilders
 			string fp = null;
 			try
 			{
-				string mg = StringUtil.Sf(c.CO());
+				string mg = StringUtil.GetDirectoryName(c.CO());
 				if (!StringUtil.IsNullOrEmpty(mg))
 				{
-					string sb = StringUtil.s(mg, "bin");
-					if (StringUtil.U(mg, "*.dll").Length > 0)
+					string sb = StringUtil.Combine(mg, "bin");
+					if (StringUtil.GetFiles(mg, "*.dll").Length > 0)
 					{
 						fp = mg;
 					}
-					else if (StringUtil.Y(sb) && StringUtil.U(sb, "*.dll").Length > 0)
+					else if (StringUtil.DirectoryExists(sb) && StringUtil.GetFiles(sb, "*.dll").Length > 0)
 					{
 						fp = sb;
 					}

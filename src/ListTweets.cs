@@ -37,7 +37,7 @@ namespace CodeBuilders
 			string root = "/json";
 			ParameterCollection urlParams = new ParameterCollection();
 			ParameterCollection nextPage = new ParameterCollection();
-			this.count = ConnectorUtils.mm(this.Context.GetInput("limit"), 20);
+			this.count = ConnectorUtils.ParseInt(this.Context.GetInput("limit"), 20);
 
 			if (ConnectorUtils.EqualsIgnoreCase(operation, "twitterStatusMentions"))
 			{

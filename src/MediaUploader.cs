@@ -228,7 +228,7 @@ namespace CodeBuilders
             String extension = "";
             int dotIndex = fileName.LastIndexOf('.');
             if (dotIndex > 0) {
-                extension = StringHelper.Y(fileName, dotIndex + 1);
+                extension = StringHelper.Substring(fileName, dotIndex + 1);
             }
             if(extensionOnly) {
                 return extension;
@@ -247,7 +247,7 @@ namespace CodeBuilders
             String extension = "";
             int dotIndex = fileName.LastIndexOf('.');
             if (dotIndex > 0) {
-                extension = StringHelper.Y(fileName, dotIndex + 1);
+                extension = StringHelper.Substring(fileName, dotIndex + 1);
             }
             String[] formats = new String[5]{"JPG","PNG","GIF","WEBP", "mp4"};
             for (int index = 0; index < formats.Length; index++) {

@@ -27,7 +27,7 @@ namespace CodeBuilders
 		private void RunQuery(HttpRequestSender requestClient)
 		{
 			this.InitializeAuthentication();
-			this.limit = ConnectorUtils.mm(this.Context.GetInput("limit"), int.MaxValue);
+			this.limit = ConnectorUtils.ParseInt(this.Context.GetInput("limit"), int.MaxValue);
 			ParameterCollection urlParams = new ParameterCollection();
 			bool filtered = this.SetParameter(urlParams, "follow", "follow") | this.SetParameter(urlParams, "track", "track") | this.SetParameter(urlParams, "locations", "locations");
 			if (!urlParams.ContainsKey("follow"))

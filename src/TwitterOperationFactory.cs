@@ -278,8 +278,8 @@ namespace CodeBuilders {
       string e = Context.Ci( "secret_key" );
       string i = Context.Ci( "user" );
       string k = Context.Ci( "password" );
-      // m defaults to false. It is computed through ConnectorUtils.mA only when Sr returns false
-      // for the use_app_only_authentication input, with false as mA's second argument.
+      // m defaults to false. It is computed through ConnectorUtils.ParseBoolean only when IsNullOrEmpty returns false
+      // for the use_app_only_authentication input, with false as its second argument.
       bool m=false;
       bool n = ConnectorUtils.IsNullOrEmpty(Context.Ci("use_app_only_authentication"));
       if (!n) {
@@ -664,7 +664,7 @@ namespace CodeBuilders {
       string i;
       string[] k = new string[1];
       k[0] = accountId;
-      // k carries the account id into ConnectorUtils.fX for the {0} slot of the template. An id of
+      // k carries the account id into ConnectorUtils.Format for the {0} slot of the template. An id of
       // abc puts accounts/abc/audience_intelligence/conversations in the path.
       i = ConnectorUtils.Format( ny, k );
       this.SendRequest( b, "POST", i, new ParameterCollection() );

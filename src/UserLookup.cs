@@ -49,8 +49,8 @@ namespace CodeBuilders
 			{
 				// The search returns at most 20 users a page.
 				url = "https://api.twitter.com/1.1/users/search.json";
-				this.count = Math.Min(ConnectorUtils.mm(this.Context.GetInput("limit"), 20), 20);
-				this.page = ConnectorUtils.mm(this.Context.GetInput("nextpagetoken"), 1);
+				this.count = Math.Min(ConnectorUtils.ParseInt(this.Context.GetInput("limit"), 20), 20);
+				this.page = ConnectorUtils.ParseInt(this.Context.GetInput("nextpagetoken"), 1);
 				urlParams.Set("q", searchTerms);
 				urlParams.Set("count", "" + this.count);
 				urlParams.Set("page", "" + this.page);

@@ -148,7 +148,7 @@ namespace CodeBuilders
                     int at = path.IndexOf('@');
                     if (at > 0)
                     {
-                        attribute = StringHelper.Y(path, at);
+                        attribute = StringHelper.Substring(path, at);
                         path = StringHelper.Slice(path, 0, at);
                     }
                     if (!HasBracketAggregate && path.EndsWith(@"]"))
@@ -161,7 +161,7 @@ namespace CodeBuilders
                         if (path.IndexOf("[0]") < path.Length - 3)
                         {
                             HasZeroAggregate = true;
-                            string plainPath = StringUtil.BB(path, "[0]", "");
+                            string plainPath = StringUtil.Replace(path, "[0]", "");
                             if (path.EndsWith("[0]"))
                             {
                                 path = StringHelper.Slice(path, 0, path.Length - 3);
@@ -515,7 +515,7 @@ namespace CodeBuilders
                         if (cursor.IsIdle() || !cursor.IsCapturing(CurrentPathKey))
                         {
                             cursor.Start(CurrentPathKey);
-                            cursor.OpenElement(StringHelper.Y(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.Depth() - 1);
+                            cursor.OpenElement(StringHelper.Substring(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.Depth() - 1);
                             for (int index = 0; index < attributeNames.Size(); index++)
                             {
                                 cursor.AddAttribute(attributeNames.ItemAt(index), attributeValues.ItemAt(index), cursor.Depth() - 1);
@@ -538,7 +538,7 @@ namespace CodeBuilders
                             if (cursor.IsIdle() || !cursor.IsCapturing(indexPath))
                             {
                                 cursor.Start(indexPath);
-                                cursor.OpenElement(StringHelper.Y(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.Depth() - 1);
+                                cursor.OpenElement(StringHelper.Substring(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.Depth() - 1);
                                 for (int index = 0; index < attributeNames.Size(); index++)
                                 {
                                     cursor.AddAttribute(attributeNames.ItemAt(index), attributeValues.ItemAt(index), cursor.Depth() - 1);
@@ -555,7 +555,7 @@ namespace CodeBuilders
                                 if (cursor.IsIdle() || !cursor.IsCapturing(itemPath))
                                 {
                                     cursor.Start(itemPath);
-                                    cursor.OpenElement(StringHelper.Y(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.Depth() - 1);
+                                    cursor.OpenElement(StringHelper.Substring(CurrentPathKey, CurrentPathKey.LastIndexOf('/') + 1), cursor.Depth() - 1);
                                     for (int index = 0; index < attributeNames.Size(); index++)
                                     {
                                         cursor.AddAttribute(attributeNames.ItemAt(index), attributeValues.ItemAt(index), cursor.Depth() - 1);

@@ -39,7 +39,7 @@ namespace CodeBuilders
         /// </summary>
         private int indexDepth;
         /// <summary>
-        /// Keyed by StringUtil.BB(path, "[0]", "") plus the attribute part, with the configured
+        /// Keyed by StringUtil.Replace(path, "[0]", "") plus the attribute part, with the configured
         /// form as the value. Lookups translate IndexBuffer paths here before consulting Paths.
         /// </summary>
         protected internal StringMap<string, string> IndexMap;
@@ -79,7 +79,7 @@ namespace CodeBuilders
                     int at = path.IndexOf('@');
                     if (at > 0)
                     {
-                        attribute = StringHelper.Y(path, at);
+                        attribute = StringHelper.Substring(path, at);
                         path = StringHelper.Slice(path, 0, at);
                     }
                     if (!HasBracketPaths && path.EndsWith(@"]"))
@@ -96,7 +96,7 @@ namespace CodeBuilders
                         if (path.IndexOf("[0]") < path.Length - 3)
                         {
                             HasZeroIndexPaths = true;
-                            string plainPath = StringUtil.BB(path, "[0]", "");
+                            string plainPath = StringUtil.Replace(path, "[0]", "");
                             if (path.EndsWith("[0]"))
                             {
                                 path = StringHelper.Slice(path, 0, path.Length - 3);

@@ -202,13 +202,13 @@ namespace CodeBuilders
             HasPaths = paths != null && paths.Count() > 0;
             if (HasPaths)
             {
-                // Sets HasAttributePaths from the first key whose StringHelper.Y part, taken from
+                // Sets HasAttributePaths from the first key whose StringHelper.Substring part, taken from
                 // its last '/', contains "[@". Later keys are not examined.
                 KeyEnumerator keys = Paths.Keys();
                 while (keys.MoveNext())
                 {
                     string path = (string)keys.Current();
-                    if (StringHelper.Y(path, path.LastIndexOf('/')).Contains("[@"))
+                    if (StringHelper.Substring(path, path.LastIndexOf('/')).Contains("[@"))
                     {
                         HasAttributePaths = true;
                         break;
@@ -270,7 +270,7 @@ namespace CodeBuilders
                 int colon = name.IndexOf(':');
                 if (colon > 0)
                 {
-                    name = StringHelper.Y(name, colon + 1);
+                    name = StringHelper.Substring(name, colon + 1);
                 }
                 ElementStack.Push(name);
                 // The parent's text before this child is no part of the child's value.
@@ -332,7 +332,7 @@ namespace CodeBuilders
             }
             if (name.IndexOf(':') > 0)
             {
-                name = StringHelper.Y(name, name.IndexOf(':') + 1);
+                name = StringHelper.Substring(name, name.IndexOf(':') + 1);
             }
             // Read before PopPath, so this is the closing element's own path.
             string path = PathBuffer.ToString();
@@ -544,7 +544,7 @@ namespace CodeBuilders
             if (AllowUpdate && !bypass && Output.IsOpen())
             {
                 // For a wildcard attribute path, the name is passed on only when the path starts
-                // with Output.RecordPath() followed by "@". The path is then given to StringUtil.BB with
+                // with Output.RecordPath() followed by "@". The path is then given to StringUtil.Replace with
                 // "*" and "".
                 if (HasWildcards && path.Contains(@"/*"))
                 {
@@ -552,7 +552,7 @@ namespace CodeBuilders
                     {
                         attributeName = name;
                     }
-                    path = StringUtil.BB(path, "*", "");
+                    path = StringUtil.Replace(path, "*", "");
                 }
                 Output.SetColumn(path, attributeName, value);
             }

@@ -65,7 +65,7 @@ namespace CodeBuilders {
         url = HttpRequestSender.Target(url);
         Process.Start(unix ? new ProcessStartInfo("xdg-open", "\"" + url + "\"") { UseShellExecute = false } : new ProcessStartInfo(url) { UseShellExecute = true });
         IAsyncResult waiting = listener.BeginGetContext(null, null);
-        int seconds = StringUtil.mm(context.GetInput("timeout"), 60);
+        int seconds = StringUtil.ParseInt(context.GetInput("timeout"), 60);
         if (!waiting.AsyncWaitHandle.WaitOne(seconds > 0 ? seconds * 1000 : Timeout.Infinite)) {
           throw new ConnectorException("No authorization reached " + client.GetCallbackUrl() + ".");
         }

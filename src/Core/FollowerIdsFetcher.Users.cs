@@ -17,7 +17,7 @@ namespace CodeBuilders {
         }
         return;
       }
-      int count = Math.Min(100, StringUtil.mm(Context.Ci("maxuserlookup"), 100) - StringUtil.mm(Context.Ci("resultsreturned"), 0));
+      int count = Math.Min(100, StringUtil.ParseInt(Context.Ci("maxuserlookup"), 100) - StringUtil.ParseInt(Context.Ci("resultsreturned"), 0));
       if (count <= 0 || ids.Length == 0 || StringUtil.IsNullOrEmpty(ids[0])) {
         return;
       }

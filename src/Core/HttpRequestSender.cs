@@ -34,7 +34,7 @@ namespace CodeBuilders {
 
     /// <summary>Reads the timeout input (seconds; 0 waits without limit).</summary>
     public HttpRequestSender(ResultItem inputs) {
-      timeoutSeconds = StringUtil.mm(inputs.GetValue("timeout"), 60);
+      timeoutSeconds = StringUtil.ParseInt(inputs.GetValue("timeout"), 60);
     }
 
     public bool IsClosed() {
@@ -126,7 +126,7 @@ namespace CodeBuilders {
     }
 
     private static WebProxy Proxy(string server, string port, string user, string password) {
-      WebProxy proxy = new WebProxy(server, StringUtil.mm(port, 80));
+      WebProxy proxy = new WebProxy(server, StringUtil.ParseInt(port, 80));
       if (!StringUtil.IsNullOrEmpty(user)) proxy.Credentials = new NetworkCredential(user, password);
       return proxy;
     }

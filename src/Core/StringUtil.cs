@@ -20,19 +20,19 @@ namespace CodeBuilders {
       return bool.TryParse(value == null ? null : value.Trim(), out result) ? result : defaultValue;
     }
 
-    public static int mm(string value, int defaultValue) {
+    public static int ParseInt(string value, int defaultValue) {
       int result;
       return int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
     }
 
-    public static long mf(string value, long defaultValue) {
+    public static long ParseLong(string value, long defaultValue) {
       long result;
       return long.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
     }
 
     /// <summary>The number in the text, or 0.</summary>
-    public static int SU(string value) {
-      return mm(value, 0);
+    public static int ToInt(string value) {
+      return ParseInt(value, 0);
     }
 
     public static string[] Split(string value, string separator) {
@@ -74,7 +74,7 @@ namespace CodeBuilders {
       }
     }
 
-    public static string BB(string value, string oldText, string newText) {
+    public static string Replace(string value, string oldText, string newText) {
       return value.Replace(oldText, newText);
     }
 
@@ -83,17 +83,17 @@ namespace CodeBuilders {
       return value.Substring(start, end - start);
     }
 
-    public static string g(TextBuilder builder, int start, int end) {
+    public static string Slice(TextBuilder builder, int start, int end) {
       return Slice(builder.ToString(), start, end);
     }
 
-    public static string Y(string value, int start) {
+    public static string Substring(string value, int start) {
       return value.Substring(start);
     }
 
     /// <summary>Turns a type name into a variable base name: "System.Text.StringBuilder" gives
     /// "stringBuilder", "List&lt;int&gt;" gives "list".</summary>
-    public static string SX(string typeName) {
+    public static string ToVariableName(string typeName) {
       string name = typeName;
       int generic = name.IndexOf('<');
       if (generic >= 0) name = name.Substring(0, generic);
@@ -102,39 +102,39 @@ namespace CodeBuilders {
     }
 
     /// <summary>True for the path of an existing script file, which is run as it is.</summary>
-    public static bool I(string path) {
+    public static bool IsScriptFile(string path) {
       return !IsNullOrEmpty(path) && System.IO.File.Exists(path);
     }
 
     /// <summary>The script name of a table: "Tweets" gives "Tweets.rsd"; a name with an
     /// extension stays.</summary>
-    public static string f(ResultBuilder query, string name) {
+    public static string GetScriptName(ResultBuilder query, string name) {
       return System.IO.Path.HasExtension(name) ? name : name + ".rsd";
     }
 
     /// <summary>The object name without the script extension.</summary>
-    public static string Y(ResultBuilder query, string name) {
-      return h(name);
+    public static string GetObjectName(ResultBuilder query, string name) {
+      return StripExtension(name);
     }
 
-    public static string h(string name) {
+    public static string StripExtension(string name) {
       return System.IO.Path.GetFileNameWithoutExtension(name);
     }
 
     /// <summary>The name in the folder; just the name when there is no folder.</summary>
-    public static string s(string folder, string name) {
+    public static string Combine(string folder, string name) {
       return IsNullOrEmpty(folder) ? name : System.IO.Path.Combine(folder, name);
     }
 
-    public static string Sf(string path) {
+    public static string GetDirectoryName(string path) {
       return System.IO.Path.GetDirectoryName(path);
     }
 
-    public static bool Y(string folder) {
+    public static bool DirectoryExists(string folder) {
       return System.IO.Directory.Exists(folder);
     }
 
-    public static string[] U(string folder, string pattern) {
+    public static string[] GetFiles(string folder, string pattern) {
       return System.IO.Directory.GetFiles(folder, pattern);
     }
   }
