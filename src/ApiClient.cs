@@ -105,7 +105,7 @@ namespace CodeBuilders
                     string message = "The request limit of [{0}] has been reached for "+
                             "endpoint [{1}]. Please wait until {2} to submit " +
                             "additional requests.";
-                    throw ApiErrorFactory.h(code, message, rateLimit.CallLimit, endpoint, DateValue.FromUnixTime(rateLimit.ResetTime, true).ToString());
+                    throw ApiErrorFactory.Create(code, message, rateLimit.CallLimit, endpoint, DateValue.FromUnixTime(rateLimit.ResetTime, true).ToString());
                 }
                 if (resetTime - now > 0) {
                     try {
@@ -154,7 +154,7 @@ namespace CodeBuilders
             }
 
             sender.Settings = this;
-            sender.SetAuthorization(AuthHeaderBuilder.f(this, method, url));
+            sender.SetAuthorization(AuthHeaderBuilder.GetHeader(this, method, url));
 
             try {
                 if (method.Equals("GET")) {

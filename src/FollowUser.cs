@@ -23,7 +23,7 @@ namespace CodeBuilders
             String userId = StringUtil.ValueOrDefault(Context.Ci("user_id"), Context.Ci("id"));
             String screenName = Context.Ci("screen_name");
             if (StringUtil.IsNullOrEmpty(userId) && StringUtil.IsNullOrEmpty(screenName)) {
-                throw ApiErrorFactory.h("User Follow", "The user_id or screen_name must be specified.");
+                throw ApiErrorFactory.Create("User Follow", "The user_id or screen_name must be specified.");
             }
             // twitterUserUnfollow unfollows; otherwise the user is followed.
             String url = "https://api.twitter.com/1.1/friendships/" + (StringUtil.EqualsIgnoreCase(Context.Ci("operationname"), "twitterUserUnfollow") ? "destroy" : "create") + ".json";

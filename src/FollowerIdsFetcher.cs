@@ -31,7 +31,7 @@ namespace CodeBuilders
             // twitterUserFollowing reads the ids a user follows; otherwise the ids that follow the user.
             String url = "https://api.twitter.com/1.1/" + (StringUtil.EqualsIgnoreCase(Context.Ci("operationname"), "twitterUserFollowing") ? "friends" : "followers") + "/ids.json";
             if (StringUtil.IsNullOrEmpty(Context.Ci("user_id")) && StringUtil.IsNullOrEmpty(Context.Ci("screen_name")) && (StringUtil.IsNullOrEmpty(Context.Ci("token")) || StringUtil.IsNullOrEmpty(Context.Ci("secret_key")))) {
-                throw ApiErrorFactory.h("User Followers", "Either a screen name or user Id must be specified to call this operation with app-only authentication.");
+                throw ApiErrorFactory.Create("User Followers", "Either a screen name or user Id must be specified to call this operation with app-only authentication.");
             }
             PathMap parameters = new PathMap();
             int count = 5000;

@@ -66,11 +66,11 @@ namespace CodeBuilders
             }
             catch (FileNotFoundException)
             {
-                throw ApiErrorFactory.h("500", "File not found.");
+                throw ApiErrorFactory.Create("500", "File not found.");
             }
             catch (IOException)
             {
-                throw ApiErrorFactory.h("500", "Could not read the file.");
+                throw ApiErrorFactory.Create("500", "Could not read the file.");
             }
             finally
             {
@@ -106,14 +106,14 @@ namespace CodeBuilders
             byte[] content = new byte[(int) file.Length()];
             long totalBytes = content.Length;
             if (totalBytes > maxVideoSize) {
-                throw ApiErrorFactory.h("500", "Video file can't be longer than: " + (maxVideoSize / 1048576) + "MBytes");
+                throw ApiErrorFactory.Create("500", "Video file can't be longer than: " + (maxVideoSize / 1048576) + "MBytes");
             }
             try {
                 reader = new FileReader(file);
             }
             catch (FileNotFoundException)
             {
-                throw ApiErrorFactory.h("500", "File not found.");
+                throw ApiErrorFactory.Create("500", "File not found.");
             }
             string mediaType = GetMediaType(file.Name(), false);
 
@@ -261,20 +261,20 @@ namespace CodeBuilders
         private void ValidateFiles(StringCollection<string> files) {
             if (files.Size() == 1) {
                 if(!IsSupportedFormat(files.ItemAt(0) ) ) {
-                    throw ApiErrorFactory.h("500", "Only JPG, PNG, GIF, WEBP, MP4 format are supported!");
+                    throw ApiErrorFactory.Create("500", "Only JPG, PNG, GIF, WEBP, MP4 format are supported!");
                 }
             } else if(files.Size() > 1) {
                 if ( files.Size() > 4 ) {
-                    throw ApiErrorFactory.h("500", "Provide up to four images or only one video!");
+                    throw ApiErrorFactory.Create("500", "Provide up to four images or only one video!");
                 }
                 String extension = "";
                 for (int index = 0; index < files.Size(); index++) {
                     if(!IsSupportedFormat(files.ItemAt(index))) {
-                        throw ApiErrorFactory.h("500", "Only JPG, PNG, GIF, WEBP, MP4 format are supported!");
+                        throw ApiErrorFactory.Create("500", "Only JPG, PNG, GIF, WEBP, MP4 format are supported!");
                     } 
                     extension = GetMediaType(files.ItemAt(index), true);
                     if(StringUtil.EqualsIgnoreCase(extension,"mp4") || StringUtil.EqualsIgnoreCase(extension,"GIF")) {
-                        throw ApiErrorFactory.h("500", "You may include up to 4 photos or 1 animated GIF or 1 video in a Tweet!" );
+                        throw ApiErrorFactory.Create("500", "You may include up to 4 photos or 1 animated GIF or 1 video in a Tweet!" );
                     } 
                 }
             }

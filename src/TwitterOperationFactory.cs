@@ -285,7 +285,7 @@ namespace CodeBuilders {
       if (!n) {
         m = ConnectorUtils.ParseBoolean( Context.Ci( "use_app_only_authentication" ), false );
       }
-      // Connection is assigned before the checks so that AuthHeaderBuilder.d receives a client on
+      // Connection is assigned before the checks so that AuthHeaderBuilder.ExchangeCredentials receives a client on
       // the user/password path.
       Connection = new ApiClient( Context );
       // With m false, n needs Sr to return false for both token and secret_key. With m true, the
@@ -298,11 +298,11 @@ namespace CodeBuilders {
         n = !ConnectorUtils.IsNullOrEmpty( i ) && !ConnectorUtils.IsNullOrEmpty( k );
         if ( !n )
       {
-        throw ApiErrorFactory.h( "Core", "Either user/password or oauth access token/secret must be specified.", new object[0] );
+        throw ApiErrorFactory.Create( "Core", "Either user/password or oauth access token/secret must be specified.", new object[0] );
       }
  // Runs only on the user/password path, with the Connection just created, the current Context and
  // true.
- AuthHeaderBuilder.d( Connection, Context, true );
+ AuthHeaderBuilder.ExchangeCredentials( Connection, Context, true );
       } else {
         // Token and app-only path: Connection is replaced with a new ApiClient built from the same
         // Context, and AuthHeaderBuilder is not called.
@@ -320,7 +320,7 @@ namespace CodeBuilders {
         string m = "The '{0}' attribute must be specified.";
         object[] i = new object[1];
         i[0] = b;
-        throw ApiErrorFactory.h( k, m, i );
+        throw ApiErrorFactory.Create( k, m, i );
       }
     }
 
@@ -462,7 +462,7 @@ namespace CodeBuilders {
         k = !(e.Length == 0);
         if ( !k )
      {
-        throw ApiErrorFactory.h( "500", "You must specify the AccountID connection property.", new object[0] );
+        throw ApiErrorFactory.Create( "500", "You must specify the AccountID connection property.", new object[0] );
       }
  // When several accounts exist, only the first is used, so the order of the account list decides
  // which account is queried.

@@ -13,13 +13,13 @@ using System.Threading;
 namespace CodeBuilders {
   internal static class AuthHeaderBuilder {
     /// <summary>The Authorization header for a request with the client's token.</summary>
-    public static string f(ApiClient client, string method, string url) {
+    public static string GetHeader(ApiClient client, string method, string url) {
       if (client.GetOAuthVersion() == "2.0") return "Bearer " + client.GetToken();
       return OAuth1(client, method, url, client.GetToken(), client.GetTokenSecret(), null);
     }
 
     /// <summary>xAuth: exchanges the client's user/password post data for an access token.</summary>
-    public static void d(ApiClient client, ResultBuilder context, bool store) {
+    public static void ExchangeCredentials(ApiClient client, ResultBuilder context, bool store) {
       ParameterCollection reply = Exchange(client, context, client.GetAccessTokenUrl(), "", "", null, client.GetPostData());
       if (store) Keep(client, reply);
     }
@@ -44,7 +44,7 @@ namespace CodeBuilders {
       if (mode == 1) {
         Callback(client, context, RequestToken(client, context));
       } else if (!string.IsNullOrEmpty(client.GetPostData())) {
-        d(client, context, store);
+        ExchangeCredentials(client, context, store);
         return;
       }
       ParameterCollection verifier = new ParameterCollection();

@@ -26,12 +26,8 @@ namespace CodeBuilders {
 
   internal static class ApiErrorFactory {
     /// <summary>Formats the message with args ({0}, {1}...) and wraps it with the code.</summary>
-    public static ApiErrorException h(string code, string message, params object[] args) {
+    public static ApiErrorException Create(string code, string message, params object[] args) {
       return new ApiErrorException(code, args.Length == 0 ? message : string.Format(message, args));
-    }
-
-    public static ApiErrorException Create(string code, string message) {
-      return h(code, message);
     }
   }
 }
