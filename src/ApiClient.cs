@@ -125,11 +125,11 @@ namespace CodeBuilders
             if (parameters != null && parameters.Count() > 0) {
                 TextBuffer queryBuffer = new TextBuffer();
                 foreach (System.Collections.DictionaryEntry item in parameters) {
-                    queryBuffer.kv(item.Key + "=");
-                    queryBuffer.kv(TwitterOperationBase.UrlEncode(item.Value.ToString()));
-                    queryBuffer.kv("&");
+                    queryBuffer.Append(item.Key + "=");
+                    queryBuffer.Append(TwitterOperationBase.UrlEncode(item.Value.ToString()));
+                    queryBuffer.Append("&");
                 }
-                query = StringHelper.Slice(queryBuffer, 0, queryBuffer.T() - 1);
+                query = StringHelper.Slice(queryBuffer, 0, queryBuffer.Length() - 1);
             }
 
             // ------------

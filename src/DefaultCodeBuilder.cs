@@ -28,7 +28,7 @@ return displayName;
 /// </summary>
 public string CreateVariable(string typeName, params object[] args) {
 string variableName = this.Y(StringUtil.ToVariableName(typeName));
-base.c.kv(typeName).kv(" ").kv(variableName).kv(" = ");
+base.c.Append(typeName).Append(" ").Append(variableName).Append(" = ");
 WriteConstructorCall(typeName, args);
 string result = variableName;
 return result;
@@ -38,20 +38,20 @@ int i;
 // Only this and super are written without a leading "new ".
 bool cond = typeName.Equals("this") || typeName.Equals("super");
 if (!cond) {
-            base.c.kv("new ");
+            base.c.Append("new ");
 }
-base.c.kv(typeName).kv("(");
+base.c.Append(typeName).Append("(");
 // When args is null or empty, only the parentheses are written, as in "Foo()".
 cond = args != null && args.Length > 0;
 if (cond) {
                   for (i = 0; i < args.Length; i++) {
                      if (i > 0) {
-                        base.c.kv(", ");
+                        base.c.Append(", ");
                      }
                      object arg = args[i];
                      cond = arg == null;
                      if (cond) {
-                        base.c.kv("null");
+                        base.c.Append("null");
                      } else {
                         cond = arg is string || arg is RawCode;
                         if (cond) {
@@ -77,14 +77,14 @@ if (cond) {
                               } else {
                                  // Any other value, such as a number, is passed to kv as an
                                  // object.
-                                 base.c.kv(arg);
+                                 base.c.Append(arg);
                               }
                            }
                         }
                      }
                   }
 }
-base.c.kv(")");
+base.c.Append(")");
 CodeBuilder result = this;
 return result;
 }

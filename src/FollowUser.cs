@@ -45,14 +45,14 @@ namespace CodeBuilders
 
         public string GetDescription() {
             TextBuffer description = new TextBuffer();
-            description.kv("<mirorel:info desc='Begin following the specified screen name or id.'>");
-            description.kv(TwitterOperationBase.AuthInputSchema);
-            description.kv("<input name='user_id' desc='The ID of the user to return results for.' />");
-            description.kv("<input name='screen_name' desc='The screen name of the user to return results for.' />");
-            description.kv("<input name='follow' desc='The screen name of the user to return results for. Default false.' values='true,false' default='false' />");
-            description.kv(TwitterOperationBase.ConnectionInputSchema);
-            description.kv(TwitterOperationBase.CreateUserOutput(""));
-            description.kv("</mirorel:info>");
+            description.Append("<mirorel:info desc='Begin following the specified screen name or id.'>");
+            description.Append(TwitterOperationBase.AuthInputSchema);
+            description.Append("<input name='user_id' desc='The ID of the user to return results for.' />");
+            description.Append("<input name='screen_name' desc='The screen name of the user to return results for.' />");
+            description.Append("<input name='follow' desc='The screen name of the user to return results for. Default false.' values='true,false' default='false' />");
+            description.Append(TwitterOperationBase.ConnectionInputSchema);
+            description.Append(TwitterOperationBase.CreateUserOutput(""));
+            description.Append("</mirorel:info>");
             String result = description.ToString();
             return result;
         }

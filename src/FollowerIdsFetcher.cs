@@ -62,18 +62,18 @@ namespace CodeBuilders
 
         public string GetDescription() {
             TextBuffer description = new TextBuffer();
-            description.kv("<mirorel:info desc='Retrieves a list of followers of the authenticated user.'>");
-            description.kv(TwitterOperationBase.AuthInputSchema);
-            description.kv("<input name='user_id' desc='The ID of the user to return results for. Helpful for distinguishing when a valid user ID is also a valid screen name.' />");
-            description.kv("<input name='screen_name' desc='The screen name of the user to return results for. Helpful for distinguishing when a valid screen name is also a user ID.' />");
-            description.kv("<input name='nextpagetoken' desc='Breaks the results into pages.' />");
-            description.kv("<input name='maxuserlookup' desc='The maximum number of users to lookup. Each lookup operation is an extra request to Twitter and can get 100 users at a maximum per request.' default='100' />");
-            description.kv("<input name='lookupusers' desc='Specifies whether or not to perform an additional request to lookup user information. Normally only Id's will be returned, but additional requests can be made to Twitter to retrieve user data.' default='false' />");
-            description.kv("<input name='resultsreturned' desc='Number of results already returned - for use with maxuserlookup.' default='0' />");
-            description.kv(TwitterOperationBase.ConnectionInputSchema);
-            description.kv(TwitterOperationBase.CreateUserOutput(""));
-            description.kv("<output name='user_id' desc='Id of the user.' />");
-            description.kv("</mirorel:info>");
+            description.Append("<mirorel:info desc='Retrieves a list of followers of the authenticated user.'>");
+            description.Append(TwitterOperationBase.AuthInputSchema);
+            description.Append("<input name='user_id' desc='The ID of the user to return results for. Helpful for distinguishing when a valid user ID is also a valid screen name.' />");
+            description.Append("<input name='screen_name' desc='The screen name of the user to return results for. Helpful for distinguishing when a valid screen name is also a user ID.' />");
+            description.Append("<input name='nextpagetoken' desc='Breaks the results into pages.' />");
+            description.Append("<input name='maxuserlookup' desc='The maximum number of users to lookup. Each lookup operation is an extra request to Twitter and can get 100 users at a maximum per request.' default='100' />");
+            description.Append("<input name='lookupusers' desc='Specifies whether or not to perform an additional request to lookup user information. Normally only Id's will be returned, but additional requests can be made to Twitter to retrieve user data.' default='false' />");
+            description.Append("<input name='resultsreturned' desc='Number of results already returned - for use with maxuserlookup.' default='0' />");
+            description.Append(TwitterOperationBase.ConnectionInputSchema);
+            description.Append(TwitterOperationBase.CreateUserOutput(""));
+            description.Append("<output name='user_id' desc='Id of the user.' />");
+            description.Append("</mirorel:info>");
             String result = description.ToString();
             return result;
         }

@@ -488,11 +488,11 @@ namespace CodeBuilders {
             char n = ( char )m;
             bool p = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789-_.~".IndexOf(n) < 0;
             if (!p) {
-                i.kv(n);
+                i.Append(n);
             } else {
                 // Base-16 conversion gives lowercase digits without padding. PadLeft turns byte 10
                 // from a into 0a, and ToUpper then makes it %0A.
-                i.kv("%" + System.Convert.ToString((m > 0 ? m : m + 256), 16).PadLeft(2, '0').ToUpper());
+                i.Append("%" + System.Convert.ToString((m > 0 ? m : m + 256), 16).PadLeft(2, '0').ToUpper());
             }
         }
         o = i.ToString();
@@ -566,11 +566,11 @@ namespace CodeBuilders {
       // Wraps the auth inputs, connection inputs and unprefixed settings outputs in a single info
       // element, in that order.
       TextBuilder b = new TextBuilder();
-      b.kv( "<rsb:info desc='Shows general information about the currently authenticated user.'>" );
-      b.kv( TwitterOperationBase.AuthInputSchema );
-      b.kv( TwitterOperationBase.ConnectionInputSchema );
-      b.kv( TwitterOperationBase.CreateSettingsOutput( "" ) );
-      b.kv( "</rsb:info>" );
+      b.Append( "<rsb:info desc='Shows general information about the currently authenticated user.'>" );
+      b.Append( TwitterOperationBase.AuthInputSchema );
+      b.Append( TwitterOperationBase.ConnectionInputSchema );
+      b.Append( TwitterOperationBase.CreateSettingsOutput( "" ) );
+      b.Append( "</rsb:info>" );
       string e= b.ToString();
       return e;
     }

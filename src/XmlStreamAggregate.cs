@@ -397,7 +397,7 @@ namespace CodeBuilders
                 TextBuffer buffer = new TextBuffer();
                 foreach (string item in items)
                 {
-                    buffer.kv(item);
+                    buffer.Append(item);
                 }
 
                 Output.SetColumn(path, (string)Paths.Get(path), buffer.ToString());
@@ -465,7 +465,7 @@ namespace CodeBuilders
                 // The new element's path is built as IndexBuffer would extend: "[n]" from
                 // ElementStack.CurrentIndex() is added when n is above 0. With an empty IndexBuffer,
                 // PathBuffer plus "/" and the name is used instead.
-                if (IndexBuffer.T() > 0)
+                if (IndexBuffer.Length() > 0)
                 {
                     path = IndexBuffer.ToString() + (ElementStack.CurrentIndex() > 0 ? @"[" + ElementStack.CurrentIndex() + @"]" : "") + @"/" + name;
                 }
@@ -482,7 +482,7 @@ namespace CodeBuilders
                     TextBuffer buffer = new TextBuffer();
                     foreach (string item in items)
                     {
-                        buffer.kv(item);
+                        buffer.Append(item);
                     }
 
                     Output.SetColumn(pendingGroup.Path(), (string)Paths.Get(pendingGroup.Path()), buffer.ToString());

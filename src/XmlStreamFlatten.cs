@@ -129,7 +129,7 @@ namespace CodeBuilders
             {
                 // While the indexed path is longer than Output.RecordPath(), it is extended. Otherwise it
                 // restarts as a copy of PathBuffer at depth 0.
-                if (IndexBuffer.T() > Output.RecordPath().Length)
+                if (IndexBuffer.Length() > Output.RecordPath().Length)
                 {
                     // "[n]" goes onto the parent segment only when three conditions hold: n from
                     // ElementStack.IndexAt(ElementStack.Depth() - 2) is above 0, the parent path is longer
@@ -147,7 +147,7 @@ namespace CodeBuilders
                 else
                 {
                     indexDepth = -1;
-                    IndexBuffer.K(0);
+                    IndexBuffer.SetLength(0);
                     PushIndex(PathBuffer.ToString());
                 }
                 childValuesEnabled = true;
@@ -195,7 +195,7 @@ namespace CodeBuilders
                 // Same rule as at start but with n from ElementStack.CurrentIndex(). With n = 3 and attribute
                 // "id", the key is IndexBuffer plus "[3]@id"; otherwise it is IndexBuffer plus
                 // "@id".
-                if (ElementStack.CurrentIndex() > 0 && PathBuffer.T() > Output.RecordPath().Length && SeenPaths.ContainsKey(PathBuffer.ToString()))
+                if (ElementStack.CurrentIndex() > 0 && PathBuffer.Length() > Output.RecordPath().Length && SeenPaths.ContainsKey(PathBuffer.ToString()))
                 {
                     path = IndexBuffer.ToString() + @"[" + ElementStack.CurrentIndex() + @"]@" + ParseOptions.AttributeName(index);
                 }
@@ -331,8 +331,8 @@ namespace CodeBuilders
         {
             // Same scheme as PushPath, applied to IndexBuffer and indexStack.
             indexDepth++;
-            indexStack[indexDepth] = IndexBuffer.T();
-            IndexBuffer.kv(fragment);
+            indexStack[indexDepth] = IndexBuffer.Length();
+            IndexBuffer.Append(fragment);
         }
 
         /// <summary>
@@ -344,7 +344,7 @@ namespace CodeBuilders
             {
                 return;
             }
-            IndexBuffer.K(indexStack[indexDepth]);
+            IndexBuffer.SetLength(indexStack[indexDepth]);
             indexDepth--;
         }
     }

@@ -156,7 +156,7 @@ namespace CodeBuilders
                 }
             }
             Output.Clear();
-            PathBuffer.K(0);
+            PathBuffer.SetLength(0);
             // Room for 64 nesting levels, doubled by GrowPathStack on demand. A depth of -1 marks
             // an empty stack, so the first PushPath writes slot 0.
             pathStack = new int[64];
@@ -240,7 +240,7 @@ namespace CodeBuilders
 
             try
             {
-                ValueBuffer.kv(text);
+                ValueBuffer.Append(text);
             }
             catch (Exception ex)
             {
@@ -274,7 +274,7 @@ namespace CodeBuilders
                 }
                 ElementStack.Push(name);
                 // The parent's text before this child is no part of the child's value.
-                ValueBuffer.K(0);
+                ValueBuffer.SetLength(0);
                 // Read before PushPath, so this is the parent's path. Adding it to SeenPaths marks
                 // the parent as having children.
                 CurrentPath = PathBuffer.ToString();
@@ -283,7 +283,7 @@ namespace CodeBuilders
                     SeenPaths.Set(CurrentPath, "");
                 }
                 string path = null;
-                if (HasPendingRoot && !Output.IsOpen() && PathBuffer.T() == 0)
+                if (HasPendingRoot && !Output.IsOpen() && PathBuffer.Length() == 0)
                 {
                     Output.Open(@"/");
                 }
@@ -369,7 +369,7 @@ namespace CodeBuilders
                         FlushResults();
                     }
                     ValueSuppressed = false;
-                    ValueBuffer.K(0);
+                    ValueBuffer.SetLength(0);
                     ElementStack.Pop();
                     PopPath();
                     return;
@@ -382,7 +382,7 @@ namespace CodeBuilders
             else if (SeenPaths.ContainsKey(path))
             {
                 // Text after the last child is dropped, so the next element starts empty.
-                ValueBuffer.K(0);
+                ValueBuffer.SetLength(0);
                 ElementStack.Pop();
                 PopPath();
                 return;
@@ -399,7 +399,7 @@ namespace CodeBuilders
                 Error = ex;
             }
             ValueSuppressed = false;
-            ValueBuffer.K(0);
+            ValueBuffer.SetLength(0);
             ElementStack.Pop();
             PopPath();
         }
@@ -413,7 +413,7 @@ namespace CodeBuilders
 
             // Attribute values land in the same buffer as text, so they become part of the
             // element's captured value.
-            ValueBuffer.kv(value);
+            ValueBuffer.Append(value);
         }
 
         public void WriteComment(string text)
@@ -565,10 +565,10 @@ namespace CodeBuilders
         protected internal void PushPath(string fragment)
         {
             // Example: with "/a" in the buffer, pushing "/b" stores 2 and leaves "/a/b". PopPath
-            // then calls PathBuffer.K(2) to get "/a" back.
+            // then calls PathBuffer.SetLength(2) to get "/a" back.
             pathDepth++;
-            pathStack[pathDepth] = PathBuffer.T();
-            PathBuffer.kv(fragment);
+            pathStack[pathDepth] = PathBuffer.Length();
+            PathBuffer.Append(fragment);
         }
 
         /// <summary>
@@ -582,7 +582,7 @@ namespace CodeBuilders
             {
                 return;
             }
-            PathBuffer.K(pathStack[pathDepth]);
+            PathBuffer.SetLength(pathStack[pathDepth]);
             pathDepth--;
         }
 

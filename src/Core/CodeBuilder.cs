@@ -21,13 +21,13 @@ namespace CodeBuilders {
 
     /// <summary>Writes raw code.</summary>
     protected internal CodeBuilder j(string code) {
-      c.kv(code);
+      c.Append(code);
       return this;
     }
 
     /// <summary>Writes a string as a double-quoted literal, escaping backslashes and quotes.</summary>
     protected internal CodeBuilder d(string value) {
-      c.kv("\"").kv(value.Replace("\\", "\\\\").Replace("\"", "\\\"")).kv("\"");
+      c.Append("\"").Append(value.Replace("\\", "\\\\").Replace("\"", "\\\"")).Append("\"");
       return this;
     }
 

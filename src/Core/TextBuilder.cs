@@ -1,6 +1,6 @@
 /*
  * Growable text buffer used by the description builders, the code builders and the request
- * writers. Append and its short form kv return the buffer itself so that calls can be chained.
+ * writers. Append returns the buffer itself so that calls can be chained.
  */
 using System.Text;
 
@@ -13,20 +13,12 @@ namespace CodeBuilders {
       return this;
     }
 
-    public TextBuilder kv(object value) {
-      return Append(value);
-    }
-
     public int Length() {
       return text.Length;
     }
 
-    public int T() {
-      return Length();
-    }
-
-    /// <summary>Cuts or pads the buffer to the given length; K(0) empties it.</summary>
-    public void K(int length) {
+    /// <summary>Cuts or pads the buffer to the given length; SetLength(0) empties it.</summary>
+    public void SetLength(int length) {
       text.Length = length;
     }
 
