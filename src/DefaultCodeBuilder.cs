@@ -27,8 +27,8 @@ return displayName;
 /// Foo(null, true)", and returns that name.
 /// </summary>
 public string CreateVariable(string typeName, params object[] args) {
-string variableName = this.Y(StringUtil.ToVariableName(typeName));
-base.c.Append(typeName).Append(" ").Append(variableName).Append(" = ");
+string variableName = this.NewVariableName(StringUtil.ToVariableName(typeName));
+base.output.Append(typeName).Append(" ").Append(variableName).Append(" = ");
 WriteConstructorCall(typeName, args);
 string result = variableName;
 return result;
@@ -38,20 +38,20 @@ int i;
 // Only this and super are written without a leading "new ".
 bool cond = typeName.Equals("this") || typeName.Equals("super");
 if (!cond) {
-            base.c.Append("new ");
+            base.output.Append("new ");
 }
-base.c.Append(typeName).Append("(");
+base.output.Append(typeName).Append("(");
 // When args is null or empty, only the parentheses are written, as in "Foo()".
 cond = args != null && args.Length > 0;
 if (cond) {
                   for (i = 0; i < args.Length; i++) {
                      if (i > 0) {
-                        base.c.Append(", ");
+                        base.output.Append(", ");
                      }
                      object arg = args[i];
                      cond = arg == null;
                      if (cond) {
-                        base.c.Append("null");
+                        base.output.Append("null");
                      } else {
                         cond = arg is string || arg is RawCode;
                         if (cond) {
@@ -60,31 +60,31 @@ if (cond) {
                            // text goes to d.
                            cond = text.Equals("getFileBeingParsed()") || text.Equals("getWorkingDirectory()");
                            if (cond) {
-                              j(arg.ToString());
+                              WriteCode(arg.ToString());
                            } else {
-                              d(arg.ToString());
+                              WriteString(arg.ToString());
                            }
                         } else {
                            cond = arg is bool;
                            if (cond) {
                               // bool.ToString gives "True" or "False", and lowering it gives true
                               // or false.
-                              j(arg.ToString().ToLower());
+                              WriteCode(arg.ToString().ToLower());
                            } else {
                               cond = arg is ValueLiteral;
                               if (cond) {
-                                 j(((ValueLiteral) arg).J);
+                                 WriteCode(((ValueLiteral) arg).SourceForm);
                               } else {
                                  // Any other value, such as a number, is passed to kv as an
                                  // object.
-                                 base.c.Append(arg);
+                                 base.output.Append(arg);
                               }
                            }
                         }
                      }
                   }
 }
-base.c.Append(")");
+base.output.Append(")");
 CodeBuilder result = this;
 return result;
 }

@@ -1,18 +1,18 @@
 /*
- * Base of the code builders: collects generated source text in c and names the variables it
- * declares. Strings are written as quoted literals (d), other code as it is (j).
+ * Base of the code builders: collects generated source text in output and names the variables it
+ * declares. Strings are written as quoted literals (WriteString), other code as it is (WriteCode).
  */
 using System.Collections.Generic;
 
 namespace CodeBuilders {
   internal abstract class CodeBuilder {
-    protected internal TextBuilder c = new TextBuilder();
+    protected internal TextBuilder output = new TextBuilder();
     private readonly Dictionary<string, int> variableCounts = new Dictionary<string, int>();
 
     public abstract string DisplayName();
 
     /// <summary>Returns a variable name not yet used by this builder: foo, then foo2, foo3...</summary>
-    protected internal string Y(string baseName) {
+    protected internal string NewVariableName(string baseName) {
       int count;
       variableCounts.TryGetValue(baseName, out count);
       variableCounts[baseName] = ++count;
@@ -20,19 +20,19 @@ namespace CodeBuilders {
     }
 
     /// <summary>Writes raw code.</summary>
-    protected internal CodeBuilder j(string code) {
-      c.Append(code);
+    protected internal CodeBuilder WriteCode(string code) {
+      output.Append(code);
       return this;
     }
 
     /// <summary>Writes a string as a double-quoted literal, escaping backslashes and quotes.</summary>
-    protected internal CodeBuilder d(string value) {
-      c.Append("\"").Append(value.Replace("\\", "\\\\").Replace("\"", "\\\"")).Append("\"");
+    protected internal CodeBuilder WriteString(string value) {
+      output.Append("\"").Append(value.Replace("\\", "\\\\").Replace("\"", "\\\"")).Append("\"");
       return this;
     }
 
     public override string ToString() {
-      return c.ToString();
+      return output.ToString();
     }
   }
 
@@ -49,12 +49,12 @@ namespace CodeBuilders {
     }
   }
 
-  /// <summary>A value whose source form J is written as it is.</summary>
+  /// <summary>A value whose source form is written as it is.</summary>
   internal sealed class ValueLiteral {
-    public string J;
+    public string SourceForm;
 
     public ValueLiteral(string sourceForm) {
-      J = sourceForm;
+      SourceForm = sourceForm;
     }
   }
 }
