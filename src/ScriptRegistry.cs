@@ -98,20 +98,20 @@ namespace CodeBuilders
 
         /// <summary>
         /// Copies the keys of this instance's map into a new string array. Slots are filled in the
-        /// order keys.qe() returns the keys, and no sorting is applied. Each name comes back in the
+        /// order keys.Current() returns the keys, and no sorting is applied. Each name comes back in the
         /// stored uppercase form with its .RSD or .RSB suffix, so it can be passed straight back to
         /// GetScript.
         /// </summary>
         public string[] GetScriptNames()
         {
             var keys = scripts.Keys();
-            // The array length is fixed from scripts.f() before the loop starts. index counts the
+            // The array length is fixed from scripts.Count() before the loop starts. index counts the
             // slots written, one per pass, so every write lands inside the array only while the
             // loop makes no more passes than that length. A registry for an unknown connection
-            // reads f() from its empty initial map.
+            // reads Count() from its empty initial map.
             var names = new string[scripts.Count()];
             var index = 0;
-            // Each pass tests keys.qH() and then takes keys.qe(). The cast to string throws
+            // Each pass tests keys.MoveNext() and then takes keys.Current(). The cast to string throws
             // InvalidCastException for any object that is not a string. Every key the static
             // constructor stores is a string literal.
             while (keys.MoveNext()) {
@@ -122,7 +122,7 @@ namespace CodeBuilders
 
         /// <summary>
         /// Equivalent to GetForConnection with the same connection literal that the static
-        /// constructor uppercases and passes to scriptSets.R. Both sides go through ToUpper, so the
+        /// constructor uppercases and passes to scriptSets.Put. Both sides go through ToUpper, so the
         /// request reaches the same key the constructor stored. No argument is taken, so callers
         /// that know only the default connection never spell its name.
         /// </summary>
@@ -144,7 +144,7 @@ namespace CodeBuilders
             // name must not be null. Unlike GetScript there is no guard here, so ToUpper runs on
             // the argument directly, and a null reference throws NullReferenceException before any
             // registry is created. An empty name uppercases to an empty string, which the
-            // constructor never passes to scriptSets.R, so it yields a registry with no
+            // constructor never passes to scriptSets.Put, so it yields a registry with no
             // definitions.
             var key = name.ToUpper();
             // The new instance starts with the empty map created by its field initializer. That
@@ -163,7 +163,7 @@ namespace CodeBuilders
         /// <summary>
         /// Runs once, before the first use of GetDefault or GetForConnection, and fills the one
         /// connection set. Every definition follows the same pattern: its text is built up, then
-        /// passed with an uppercase name to entries.R. Twenty-six names end in .RSD; they hold
+        /// passed with an uppercase name to entries.Put. Twenty-six names end in .RSD; they hold
         /// tables, with an rsb:info block of attr columns and input elements followed by rsb:script
         /// method blocks. The eight names ending in .RSB hold procedures, which list input and
         /// output elements and run a call at the top level.
@@ -182,14 +182,14 @@ namespace CodeBuilders
             // ContainsKey test. Both sides pass through ToUpper, so the stored key and a request
             // for the same literal end up spelled the same.
             var setName = "Twitter".ToUpper();
-            // entries is passed to scriptSets.R under the set name before any definition is passed
-            // to entries.R. Every definition that follows is added through the same entries
+            // entries is passed to scriptSets.Put under the set name before any definition is passed
+            // to entries.Put. Every definition that follows is added through the same entries
             // variable.
             scriptSets.Put(setName, entries);
 
             // One builder variable serves every builder-made definition. Each definition starts by
             // assigning a new StringBuilder to it, and its text is taken with ToString just before
-            // the text is passed to entries.R. The verbatim and concatenated definitions further
+            // the text is passed to entries.Put. The verbatim and concatenated definitions further
             // down pass their literal directly and leave sb untouched.
             System.Text.StringBuilder sb = null;
             

@@ -243,14 +243,14 @@ namespace CodeBuilders {
     //INTENT: Reads a string value, removing surrounding quotes.
     protected internal string ReadStringValue( string b, IExpressionEvaluator e ) {
       // The result starts as the four-letter text null, not a null reference. It stays that way
-      // when e.M(b) returns false or when any step throws.
+      // when e.CanEvaluate(b) returns false or when any step throws.
       string i = "null";
         string k;
-        bool o = !e.M(b);
+        bool o = !e.CanEvaluate(b);
         if ( !o ) {
         try {
-            e.A( b );
-            k = e.G();
+            e.Evaluate( b );
+            k = e.GetResult();
             // o is false only when k both starts and ends with a double quote character. Any other
             // text is returned exactly as evaluated.
             o = !k.StartsWith("\"")||!k.EndsWith("\"");
@@ -293,7 +293,7 @@ namespace CodeBuilders {
       // token but no secret_key still takes the token branch.
       n = (!ConnectorUtils.IsNullOrEmpty( b ) && !ConnectorUtils.IsNullOrEmpty( e ) || m) && ( !ConnectorUtils.IsNullOrEmpty( b ) || !m );
        if ( !n ) {
-        // This is the user/password path. It passes only when Sr returns false for both user and
+        // This is the user/password path. It passes only when IsNullOrEmpty returns false for both user and
         // password; otherwise the error below is thrown and no request is made.
         n = !ConnectorUtils.IsNullOrEmpty( i ) && !ConnectorUtils.IsNullOrEmpty( k );
         if ( !n )
@@ -422,33 +422,33 @@ namespace CodeBuilders {
       for ( ; p < Context.CH( "elementmapxpaths" ); p++ ) {
         q.Set( e + Context.nw( "elementmapxpaths", p ), Context.nw( "elementmapnames", p ) );
       }
-      n.W( o );
-      n.l( q );
-      // aggregateformat is passed on only when Sr returns false for it; otherwise the query keeps
+      n.SetAggregates( o );
+      n.SetElementMaps( q );
+      // aggregateformat is passed on only when IsNullOrEmpty returns false for it; otherwise the query keeps
       // its own default.
       bool s = ConnectorUtils.IsNullOrEmpty(Context.Ci("aggregateformat"));
       if (!s) {
-        n.K(Context.Ci("aggregateformat"));
+        n.SetAggregateFormat(Context.Ci("aggregateformat"));
       }
-      n.f(AggregateQuery.afh);
+      n.SetDocumentKind(AggregateQuery.Json);
       // s is set to the opposite of m, so the three calls below run only when m is true, which is
       // the GetCursorPages call with true.
       s = !m;
       if (!s) {
         n.SetAggregate(true);
-        n.U(true);
-        n.Y(true);
+        n.SetIndexFromZero(true);
+        n.SetMetaPrefix(true);
       }
       // i may be null when the query was started through GetPage.
       n.SetListener( i );
-      // b is the text the caller took from the sender's h method, k the extra mappings such as
+      // b is the text the caller took from the sender's GetResponseText method, k the extra mappings such as
       // next_cursor, and e the root path the xpaths were prefixed with.
       n.Run( b, k, e, true );
     }
 
     //INTENT: Gets an account Id if present, or gets the first in the list for the current account.
     protected internal string ResolveAccountId( IProcedureContext b ) {
-      // Uses the accountId input of the passed context when Sr returns false for it. Otherwise it
+      // Uses the accountId input of the passed context when IsNullOrEmpty returns false for it. Otherwise it
       // runs AccountsOperation through b.nS and takes the id of the first result.
       ApiResponse[] e;
       string i;
@@ -532,8 +532,8 @@ namespace CodeBuilders {
     //INTENT: Handles selecting ACCOUNT requests via TwitterOps.
     public void Execute( IProcedureContext b ) {
       // Context has to be set before QuerySettings because authentication and mapping read it. Any
-      // failure is rewrapped as a ConnectorException, and the finally block calls e.M() whenever
-      // e.T() returns false, after success or failure alike.
+      // failure is rewrapped as a ConnectorException, and the finally block calls e.Close() whenever
+      // e.IsClosed() returns false, after success or failure alike.
       Context = b;
       HttpRequestSender e = new HttpRequestSender( Context.Ci() );
       try {
@@ -654,7 +654,7 @@ namespace CodeBuilders {
     //INTENT: Handles selecting AUDIENCEINTELLIGENCECONVERSATION requests via TwitterOps.
     void QueryConversations( HttpRequestSender b ) {
       // The steps run in this order: authenticate, read criteria (which may run
-      // AccountsOperation), build the JSON body and give it to the sender through b.V before the
+      // AccountsOperation), build the JSON body and give it to the sender through b.SetBody before the
       // POST is sent.
       InitializeAuthentication();
       LoadCriteria();

@@ -3,7 +3,7 @@
  * at a root path such as /json/data (each array item), /json/event (the object) or /json/data/*
  * (each property of the object). A record's scalar fields become columns, and a nested object's
  * fields parent_child columns; arrays of scalars are joined with commas; arrays of objects are
- * written as aggregates (XML, or JSON when K asks for it) unless SetAggregate flattens them. Each row goes to the listener's MapRow, or is pushed to the context.
+ * written as aggregates (XML, or JSON when SetAggregateFormat asks for it) unless SetAggregate flattens them. Each row goes to the listener's MapRow, or is pushed to the context.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -12,15 +12,15 @@ using System.Web.Script.Serialization;
 
 namespace CodeBuilders {
   internal class AggregateQuery {
-    /// <summary>The document kind that f selects for JSON text.</summary>
-    public static readonly string afh = "JSON";
+    /// <summary>The document kind that SetDocumentKind selects for JSON text.</summary>
+    public static readonly string Json = "JSON";
 
     private readonly ResultBuilder context;
     private readonly ItemList<ResultItem> rows = new ItemList<ResultItem>();
     private ParameterCollection aggregates = new ParameterCollection();
     private ParameterCollection elementMaps = new ParameterCollection();
     private IResponseListener listener;
-    private string documentKind = afh;
+    private string documentKind = Json;
     private string aggregateFormat = "XML";
     private bool flatten, indexFromZero, metaPrefix;
 
@@ -29,21 +29,21 @@ namespace CodeBuilders {
     }
 
     /// <summary>Paths whose whole subtree is written as text under the given column.</summary>
-    public void W(ParameterCollection pathsToNames) {
+    public void SetAggregates(ParameterCollection pathsToNames) {
       aggregates = pathsToNames;
     }
 
     /// <summary>Paths whose value is written under the given column.</summary>
-    public void l(ParameterCollection pathsToNames) {
+    public void SetElementMaps(ParameterCollection pathsToNames) {
       elementMaps = pathsToNames;
     }
 
     /// <summary>JSON or XML (the default) text for the aggregate columns.</summary>
-    public void K(string format) {
+    public void SetAggregateFormat(string format) {
       aggregateFormat = format;
     }
 
-    public void f(string kind) {
+    public void SetDocumentKind(string kind) {
       documentKind = kind;
     }
 
@@ -54,13 +54,13 @@ namespace CodeBuilders {
     }
 
     /// <summary>Flattened array items are numbered from the first: name_0_child.</summary>
-    public void U(bool value) {
+    public void SetIndexFromZero(bool value) {
       indexFromZero = value;
     }
 
     /// <summary>The record columns repeatelementname/repeatelementorder get a json: prefix, and
     /// repeatelementorder is written.</summary>
-    public void Y(bool value) {
+    public void SetMetaPrefix(bool value) {
       metaPrefix = value;
     }
 
@@ -256,7 +256,7 @@ namespace CodeBuilders {
   /// name@attr columns, and an element's text the column of its name.</summary>
   internal sealed class XmlErrorReader : AggregateQuery {
     public XmlErrorReader(ResultBuilder context) : base(context) {
-      f("XML");
+      SetDocumentKind("XML");
     }
   }
 }

@@ -1,9 +1,9 @@
 namespace CodeBuilders {
-  /// <summary>Evaluates an expression: M tells whether it can, A evaluates it, G gives the
-  /// result text.</summary>
+  /// <summary>Evaluates an expression: CanEvaluate tells whether it can, Evaluate evaluates
+  /// it, GetResult gives the result text.</summary>
   internal interface IExpressionEvaluator {
-    bool M(string expression);
-    void A(string expression);
-    string G();
+    bool CanEvaluate(string expression);
+    void Evaluate(string expression);
+    string GetResult();
   }
 }
