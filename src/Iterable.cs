@@ -25,30 +25,30 @@ namespace CodeBuilders
 		/// Callback passed to the iterator builder; when it is also an oY it is attached to the
 		/// finished iterator.
 		/// </summary>
-		private op psi;
+		private op callback;
 		/// <summary>
 		/// Iterator built by Execute; stays null when Execute reports an invalid object name, and
 		/// FetchResults then returns an empty list.
 		/// </summary>
-		private xWx pr;
+		private xWx iterator;
 		/// <summary>
 		/// Query id used in the semaphore key; "" when the request carries no query, so all such
 		/// requests on one connection share one semaphore.
 		/// </summary>
-		private string pp;
+		private string queryId;
 		/// <summary>
 		/// Slot number taken in Execute and handed back in FetchResults.
 		/// </summary>
-		private int pq;
+		private int slot;
 
 		public PageQueryRunner(QueryFactory itr, QueryRequest req, op fn)
 			: base(itr, req)
 		{
-			psi = fn;
+			callback = fn;
 			if (req.GetQuery() != null)
-				pp = req.GetQuery().GetQueryId();
+				queryId = req.GetQuery().GetQueryId();
 			else
-				pp = "";
+				queryId = "";
 		}
 
 		/// <summary>
@@ -62,95 +62,95 @@ namespace CodeBuilders
 				prop = new PathMap();
 			// Blocks for up to 120 seconds; the slot number is also written into prop under
 			// "iterator@key", and prop is then given to the builder.
-			this.pq = AcquireIterator(P, this.pp, prop);
+			this.slot = AcquireIterator(P, this.queryId, prop);
 
-			IApiProcedure dtn = this.g();
-			ScriptRegistry sa = j.GetSchema();
-			ResultBuilder cx = j.CreateQuery(base.a, null);
+			IApiProcedure procedure = this.g();
+			ScriptRegistry schema = j.GetSchema();
+			ResultBuilder builder = j.CreateQuery(base.a, null);
 
-			if (dtn != null)
+			if (procedure != null)
 			{
-				pr = CreateFromSource(cx, dtn, prop, this.psi);
+				iterator = CreateFromSource(builder, procedure, prop, this.callback);
 			}
 			else
 			{
-				string pg = (string)base.a.GetQueryIdValue();
+				string token = (string)base.a.GetQueryIdValue();
 				// A default query type, or a token that StringUtil.IsScriptFile accepts, is handed to the
 				// builder as is, with no schema lookup.
-				if (base.a.GetQueryType() == default(jU) || StringUtil.IsScriptFile(pg))
+				if (base.a.GetQueryType() == default(jU) || StringUtil.IsScriptFile(token))
 				{
-					pr = CreateFromSource(cx, pg, prop, this.psi);
+					iterator = CreateFromSource(builder, token, prop, this.callback);
 				}
 				else
 				{
-					string azv = P.B(P.Cw(), false);//catalog
-					string tn = StringUtil.GetScriptName(cx, pg);//table name
-					string cn = StringUtil.GetObjectName(cx, pg);
-					string fq = StringUtil.Combine(azv, tn);//fully qualified name
+					string catalog = P.B(P.Cw(), false);
+					string tableName = StringUtil.GetScriptName(builder, token);
+					string objectName = StringUtil.GetObjectName(builder, token);
+					string qualifiedName = StringUtil.Combine(catalog, tableName);
 
 					// A name that StringUtil.IsScriptFile accepts skips the schema and has no callback
 					// attached.
-					if (StringUtil.IsScriptFile(fq))
+					if (StringUtil.IsScriptFile(qualifiedName))
 					{
 						//expand fully qualified name
-						pr = CreateFromQualifiedName(cx, fq, prop);
+						iterator = CreateFromQualifiedName(builder, qualifiedName, prop);
 					}
 					else
 					{
-						string af = sa.GetScript(tn);
+						string script = schema.GetScript(tableName);
 						// No usable script for the table: reports the error at level 2 and builds
 						// nothing. For example, catalog "db" and name "Users" give "Invalid object
 						// name 'db.Users'.".
-						if (StringUtil.IsNullOrEmpty(af))
+						if (StringUtil.IsNullOrEmpty(script))
 						{
-							string actualTableName = cn;
-							string catalog = P.CJ();
-							if (catalog != null && catalog.Length > 0)
+							string actualTableName = objectName;
+							string catalogName = P.CJ();
+							if (catalogName != null && catalogName.Length > 0)
 							{
-								actualTableName = catalog + "." + actualTableName;
+								actualTableName = catalogName + "." + actualTableName;
 							}
 							P.vr(ga.h("Invalid object name \'{0}\'.", new object[] { actualTableName }), 2);
 							return;
 						}
 						else
 						{
-							pr = CreateFromTable(cx, af, tn, azv, prop, this.psi);
+							iterator = CreateFromTable(builder, script, tableName, catalog, prop, this.callback);
 						}
 					}
 				}
 			}
 
-			if (pr != null)
+			if (iterator != null)
 			{
-				pr.l(1);
-				pr.N(-1);
-				if (psi is oY pa)
-					pr.V(pa);
+				iterator.l(1);
+				iterator.N(-1);
+				if (callback is oY pa)
+					iterator.V(pa);
 			}
 		}
 
 		/// <summary>
 		/// Reads rows until g() turns true or M(-1) returns false. The finally block releases the
-		/// semaphore and slot even when reading throws, and also when pr is null.
+		/// semaphore and slot even when reading throws, and also when iterator is null.
 		/// </summary>
 		public override ItemList<ResultItem> FetchResults()
 		{
 			try
 			{
-				ItemList<ResultItem> xt = new ItemList<ResultItem>();
-				if (pr != null)
+				ItemList<ResultItem> rows = new ItemList<ResultItem>();
+				if (iterator != null)
 				{
-					while (pr.g() == false && pr.M(-1))
+					while (iterator.g() == false && iterator.M(-1))
 					{
-						xt.Add(pr.W());
+						rows.Add(iterator.W());
 					}
 				}
 
-				return xt;
+				return rows;
 			}
 			finally
 			{
-				ReleaseIterator(this.P, this.pp, this.pq);
+				ReleaseIterator(this.P, this.queryId, this.slot);
 			}
 		}
 
@@ -516,16 +516,16 @@ namespace CodeBuilders
 		/// </summary>
 		public override ItemList<ResultItem> FetchResults()
 		{
-			ItemList<ResultItem> yx = new ItemList<ResultItem>();
+			ItemList<ResultItem> rows = new ItemList<ResultItem>();
 			if (iterator == null)
 			{
-				return yx;
+				return rows;
 			}
 			while (iterator.g() == false && iterator.M(-1))
 			{
-				yx.Add(iterator.W());
+				rows.Add(iterator.W());
 			}
-			return yx;
+			return rows;
 		}
 		private xWx CreateFromQualifiedName(ResultBuilder yb, string ds, PathMap prop)
 		{
